@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using App_Escritorio.Clases;
-using Formulario_RC;
 using System.IO;
 using System.Windows.Documents;
 using System.Windows.Media;

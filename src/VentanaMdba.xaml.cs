@@ -12,7 +12,7 @@ using App_Escritorio.Clases;
 using App_Escritorio.Formularios;
 using Microsoft.Win32;
 using MessageBox = System.Windows.MessageBox;
-using App_Escritorio.Clases.Hash;
+using static App_Escritorio.Clases.Hash;
 using System.Configuration;
 
 namespace App_Escritorio

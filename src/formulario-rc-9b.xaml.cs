@@ -1,4 +1,3 @@
-using App_Escritorio.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

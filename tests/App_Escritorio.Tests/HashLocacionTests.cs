@@ -1,0 +1,40 @@
+using System.IO;
+using App_Escritorio.Clases;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace App_Escritorio.Tests
+{
+    public class HashLocacionTests
+    {
+        [Fact]
+        public void Md5DeCadenaYDeArchivoCoinciden()
+        {
+            var calculo = new Hash.CalcularHash();
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", calculo.CalcularCadenaHash("abc", Hash.EnumAlgoritmoHashs.MD5));
+
+            var ruta = Path.GetTempFileName();
+            File.WriteAllText(ruta, "abc");
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", calculo.CalcularArchivoHash(ruta, Hash.EnumAlgoritmoHashs.MD5));
+            File.Delete(ruta);
+        }
+
+        [Fact]
+        public void CantonesYParroquiasPorIndice()
+        {
+            var locacion = new Locacion();
+            Assert.Equal("CAMILO PONCE ENRIQUEZ", locacion.Cantones(0)[0]);
+            Assert.Contains("BAÑOS", locacion.Parroquias(0, 2));
+            Assert.Empty(locacion.Cantones(24));
+            Assert.Empty(locacion.Parroquias(24, 0));
+        }
+
+        [Fact]
+        public void OrdenarDejaLasCadenasEnOrden()
+        {
+            var ordenadas = new Locacion().Ordernar(new[] { "PAUTE", "CUENCA", "OÑA", "EL PAN" });
+            Assert.Equal(new[] { "CUENCA", "EL PAN", "OÑA", "PAUTE" }, ordenadas);
+        }
+    }
+}

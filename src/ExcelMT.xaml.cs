@@ -21,6 +21,19 @@ namespace App_Escritorio
             }
             Export(dtGrillaLocal, "MT-RDV");
         }
+        private void Export(System.Data.DataTable tabla, string nombre)
+        {
+            var saveFile = new Microsoft.Win32.SaveFileDialog() { FileName = nombre, DefaultExt = ".xlsx", Filter = "Excel Files(*.xlsx)|*.xlsx" };
+            if (saveFile.ShowDialog() == true)
+            {
+                using (var libro = new ClosedXML.Excel.XLWorkbook())
+                {
+                    libro.Worksheets.Add(tabla, nombre);
+                    libro.SaveAs(saveFile.FileName);
+                }
+                MessageBox.Show("Exportación a Excel exitosa");
+            }
+        }
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
         {
             Excel();

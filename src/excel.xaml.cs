@@ -651,6 +651,23 @@ namespace App_Escritorio
             Export(dtA, dtB, "MDBA-PP");
         }
 
+        private void Export(DataTable dtA, DataTable dtB, string nombre)
+        {
+            var saveFile = new Microsoft.Win32.SaveFileDialog() { FileName = nombre, DefaultExt = ".xlsx", Filter = "Excel Files(*.xlsx)|*.xlsx" };
+            if (saveFile.ShowDialog() == true)
+            {
+                using (var libro = new ClosedXML.Excel.XLWorkbook())
+                {
+                    if (dtA.Columns.Count != 0)
+                        libro.Worksheets.Add(dtA, "Punto-Punto");
+                    if (dtB.Columns.Count != 0)
+                        libro.Worksheets.Add(dtB, "Punto-Multipunto");
+                    libro.SaveAs(saveFile.FileName);
+                }
+                MessageBox.Show("Exportación a Excel exitosa");
+            }
+        }
+
         private void ExportToExcel()
         {
             // copy the datagrid selecting all

@@ -1,0 +1,15 @@
+using System.Windows;
+
+namespace App_Escritorio
+{
+    /// <summary>
+    /// Ventana Acerca de: el nombre y la versión del programa.
+    /// </summary>
+    public partial class AcerdaDe : Window
+    {
+        public AcerdaDe()
+        {
+            InitializeComponent();
+        }
+    }
+}

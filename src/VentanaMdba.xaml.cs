@@ -380,19 +380,8 @@ namespace App_Escritorio
         {
             try
             {
-                PersistenciaBinaria salvar = new PersistenciaBinaria();
-                salvar.Lista1B = Persistencia.Lista1B;
-                salvar.Lista2A = Persistencia.Lista2A;
-                salvar.Lista3A = Persistencia.Lista3A;
-                salvar.Lista4A = Persistencia.Lista4A;
-                salvar.Lista9A = Persistencia.Lista9A;
-                salvar.Circuito9B = Persistencia.Circuito9B;
-                salvar.Lista15A = Persistencia.Lista15A;
-
-                Stream stream = File.Create(Convert.ToString(Environment.CurrentDirectory + "\\Temporal\\"  + "MDBA_temporal.mdba"));
-                BinaryFormatter serializer = new BinaryFormatter();
-                serializer.Serialize(stream, salvar);
-                stream.Close();
+                // Written as Guardar writes it, so that Abrir can read it.
+                Persistencia.GuardarBinMdba(Environment.CurrentDirectory + "\\Temporal\\"  + "MDBA_temporal.mdba");
             }
             catch (Exception exe)
             {

@@ -1019,12 +1019,9 @@ namespace App_Escritorio.Clases
 
                 //EQUIPMENT_TRANSMITTER
                 var pagtx = lista11C.Count();
-                var a2 = 0;
 
                 for (var i = 0; i < pagtx; i++)
                 {
-                    if (i != 0 && i%2 == 0) a2++;
-
                     xmlOut.WriteStartElement("", "EQUIP_TRANSMITTER", "");
 
                     xmlOut.WriteStartElement("", "ETX_ID", "");
@@ -1047,11 +1044,10 @@ namespace App_Escritorio.Clases
                     xmlOut.WriteString("I");
                     xmlOut.WriteEndElement();
 
-                    if (Persistencia.Lista9A[a2].MaxPotenciaSalida1 != string.Empty &&
-                        Persistencia.Lista9A[a2].MaxPotenciaSalida1 != null)
+                    if (lista11C[i].Potencia != string.Empty && lista11C[i].Potencia != null)
                     {
                         xmlOut.WriteStartElement("", "ETX_EQ_OUTPUT", "");
-                        xmlOut.WriteString(Persistencia.Lista9A[a2].MaxPotenciaSalida1.Replace(',', '.'));
+                        xmlOut.WriteString(lista11C[i].Potencia.Replace(',', '.'));
                         xmlOut.WriteEndElement();
                     }
 

@@ -830,9 +830,9 @@ namespace App_Escritorio
         }
 
         /// <summary>
-        /// Shows tomo y fojas only for RENOVACIÓN (index 1) and MODIFICACIÓN (index 2), and hides
-        /// it for CONCESIÓN (0) and REGISTRO (3). With no selection (-1) neither branch runs, and
-        /// the visibility stays as it was.
+        /// Shows tomo y fojas only for Renovación (index 1) and Modificación (index 2), and hides
+        /// it for Concesión (0) and Frecuencias Temporales (3). With no selection (-1) neither
+        /// branch runs, and the visibility stays as it was.
         /// </summary>
         private void CmbObjetoSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {

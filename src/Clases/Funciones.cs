@@ -219,7 +219,7 @@ namespace App_Escritorio.Clases
             {
                 result = "PRI";
             }
-            if (Persistencia.Lista1A[0].TipoUsoFreq == "Compartido")
+            if (Persistencia.Lista1A[0].TipoUsoFreq == "Comunitario")
             {
                 result = "CO";
             }
@@ -227,7 +227,7 @@ namespace App_Escritorio.Clases
             {
                 result = "XP";
             }
-            if (Persistencia.Lista1A[0].TipoUsoFreq == "Reservado")
+            if (Persistencia.Lista1A[0].TipoUsoFreq == "Restringido")
             {
                 result = "RE";
             }
@@ -649,7 +649,7 @@ namespace App_Escritorio.Clases
             int cont = 0;
             for (int j = 0; j < Persistencia.Circuitos5A.Count; j++)
             {
-                foreach (Portatiles_5A aux in Persistencia.Circuitos5A[0].ListaPortatiles5A)
+                foreach (Portatiles_5A aux in Persistencia.Circuitos5A[j].ListaPortatiles5A)
                 {
                     if (cont >= 1)
                     {

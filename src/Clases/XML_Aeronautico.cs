@@ -1263,7 +1263,7 @@ namespace App_Escritorio.Clases
                         {
 
                             r1 = r2;
-                            string Hnm = Fn.ValorEstructura(r3);
+                            string Hnm = Fn.ValorEstructura(Persistencia.Lista2A.IndexOf(L2Aux[r3]));
 
                             textWritter.WriteStartElement("", "SITE_DATA", "");
 

@@ -1419,7 +1419,7 @@ namespace App_Escritorio.Clases
                 //SITE_DATA
                 for (int i = 0; i < lstRemuveEstructures.Count; i++)
                 {
-                    string dir = funciones.ValorEstructura(i);
+                    string dir = funciones.ValorEstructura(Persistencia.Lista2A.IndexOf(lstRemuveEstructures[i]));
 
                     xmlOut.WriteStartElement("", "SITE_DATA", "");
 

@@ -1049,7 +1049,7 @@ namespace App_Escritorio.Clases
                     {
                         //aqui codigo para comprobar si la estructura ya ha sido utilizada como repetidora y no escribirla dos veces el xml
                         astructura = s;
-                        string localidades = funcion.ValorEstructura(i); 
+                        string localidades = funcion.ValorEstructura(Persistencia.Lista2A.IndexOf(lis2ad[i])); 
                         xtwWriter.WriteStartElement("", "SITE_DATA", "");
                         xtwWriter.WriteStartElement("", "SID_ID", "");
                         xtwWriter.WriteString(lis2ad[i].SidId);

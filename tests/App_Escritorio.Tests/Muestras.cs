@@ -114,8 +114,9 @@ namespace App_Escritorio.Tests
         /// <summary>
         /// An MT trámite with two circuits, each with a repeater on 30001, a fixed station on 30002, a mobile and its
         /// own portables (E4 in circuit 1, E5 in circuit 2). Structures carry the service's ids, and 30001 was entered
-        /// twice. Repeater and fixed Eqp_id run on across circuits from 10431, one per station, as one Funciones
-        /// numbers them in CrearEstructuraVaciaMt.
+        /// twice. Eqp_id run on across circuits from 10431, one per station of any kind, as one Funciones numbers them
+        /// in CrearEstructuraVaciaMt; the repeater's and the fixed station's are the keys AsignarRepetidoras and
+        /// AsignarFijas join on.
         /// </summary>
         public static void MovilTerrestreDosCircuitos(string servicio, string modo)
         {
@@ -144,6 +145,7 @@ namespace App_Escritorio.Tests
             return sitio;
         }
 
+        /// <summary>One 5A circuit (1 repeater, 1 fixed, 1 mobile, the given portables), its Eqp_id from eqp on.</summary>
         public static Circuito5A Circuito(string numero, string modo, string tx, string rx, int eqp, string portatil, int portatiles)
         {
             var circuito = new Circuito5A

@@ -282,6 +282,7 @@ namespace App_Escritorio
             MemoryStream tempStream = new MemoryStream();
             for (int i = 0; i < Persistencia.Lista2A.Count; i += 3)
             {
+              tempStream = new MemoryStream();
               PdfReader readerRead;
               string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Estructuras_2A.pdf";
               readerRead = new PdfReader(templatePath);
@@ -453,6 +454,7 @@ namespace App_Escritorio
             MemoryStream tempStream = new MemoryStream();
             for (int i = 0; i < Persistencia.Lista3A.Count; i += 6)
             {
+              tempStream = new MemoryStream();
               PdfReader readerRead;
               string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Antenas_3A.pdf";
               readerRead = new PdfReader(templatePath);
@@ -687,6 +689,7 @@ namespace App_Escritorio
 
             for (int i = 0; i < Persistencia.Circuitos5A.Count; i++)
             {
+              tempStream = new MemoryStream();
               PdfReader readerRead;
               string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_ServiciosFMT_5A.pdf";
               readerRead = new PdfReader(templatePath);
@@ -701,13 +704,13 @@ namespace App_Escritorio
 
               int totalEstaciones = 0;
               string elegimosModoOperacion = string.Empty;
-              if (clase.ModoOperacion == "Simplex")
+              if (clase.ModoOperacion == "Símplex")
               {
                 elegimosModoOperacion = "SIM";
                 totalEstaciones = int.Parse(clase.NPortatiles) + int.Parse(clase.NMoviles) + int.Parse(clase.NFijas);
               }
 
-              if (clase.ModoOperacion == "Semiduplex")
+              if (clase.ModoOperacion == "Semidúplex")
               {
                 elegimosModoOperacion = "SEM";
                 totalEstaciones = int.Parse(clase.NPortatiles) + int.Parse(clase.NMoviles) + int.Parse(clase.NFijas) + int.Parse(clase.NRepetidoras);
@@ -832,6 +835,7 @@ namespace App_Escritorio
 
             for (int i = 0; i < Persistencia.Lista9A.Count; i++)
             {
+              tempStream = new MemoryStream();
               PdfReader readerRead;
               string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9A.pdf";
               readerRead = new PdfReader(templatePath);
@@ -939,6 +943,7 @@ namespace App_Escritorio
             MemoryStream tempStream = new MemoryStream();
             for (int j = 0; j < Persistencia.Circuito9B.Count; j++)
             {
+              tempStream = new MemoryStream();
               int taninto = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
               if (taninto < 13)
               {
@@ -1170,6 +1175,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 2
+                tempStream = new MemoryStream();
                 templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf";
                 readerRead = new PdfReader(templatePath);
                 stamper = new PdfStamper(readerRead, tempStream);
@@ -1281,6 +1287,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 2
+                tempStream = new MemoryStream();
                 templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf";
                 readerRead = new PdfReader(templatePath);
                 stamper = new PdfStamper(readerRead, tempStream);
@@ -1314,6 +1321,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 3
+                tempStream = new MemoryStream();
                 templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf";
                 readerRead = new PdfReader(templatePath);
                 stamper = new PdfStamper(readerRead, tempStream);
@@ -1383,6 +1391,7 @@ namespace App_Escritorio
 
             for (int j = 0; j < Persistencia.Lista15A.Count; j++)
             {
+              tempStream = new MemoryStream();
               PdfReader readerRead;
               string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Formulario_RC-15A.pdf";
               readerRead = new PdfReader(templatePath);
@@ -1585,6 +1594,7 @@ namespace App_Escritorio
             tempStream = new MemoryStream();
             for (int i = 0; i < Persistencia.Lista2A.Count; i += 3)
             {
+              tempStream = new MemoryStream();
               readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Estructuras_2A.pdf");
               stamper = new PdfStamper(readerRead, tempStream);
 
@@ -1657,6 +1667,7 @@ namespace App_Escritorio
             nautomatico = 1;
             for (int i = 0; i < Persistencia.Lista3A.Count; i += 6)
             {
+              tempStream = new MemoryStream();
               readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Antenas_3A.pdf");
               stamper = new PdfStamper(readerRead, tempStream);
 
@@ -1842,6 +1853,7 @@ namespace App_Escritorio
             {
               for (int i = 0; i < Persistencia.Lista9A.Count; i++)
               {
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9A.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 
@@ -1911,6 +1923,7 @@ namespace App_Escritorio
             tempStream = new MemoryStream();
             for (int j = 0; j < Persistencia.Circuito9B.Count; j++)
             {
+              tempStream = new MemoryStream();
               int taninto = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
               if (taninto < 13)
               {
@@ -2134,6 +2147,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 2
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2241,6 +2255,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 2
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2273,6 +2288,7 @@ namespace App_Escritorio
                 }
 
                 // pagina 3
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B_3.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2311,6 +2327,7 @@ namespace App_Escritorio
             {
               for (int j = 0; j < Persistencia.Lista15A.Count; j++)
               {
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Formulario_RC-15A.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2472,7 +2489,7 @@ namespace App_Escritorio
               elegimosObjeto = "T";
             }
 
-            if (clase1A.TipoSistema == "Privativo")
+            if (clase1A.TipoSistema == "Privado")
             {
               elegimosTipoSistema = "PR";
             }
@@ -2584,6 +2601,7 @@ namespace App_Escritorio
             tempStream = new MemoryStream();
             for (int i = 0; i < Persistencia.Lista2A.Count; i += 3)
             {
+              tempStream = new MemoryStream();
               readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Estructuras_2A.pdf");
               stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2658,6 +2676,7 @@ namespace App_Escritorio
             nautomatico = 1;
             for (int i = 0; i < Persistencia.Lista3A.Count; i += 6)
             {
+              tempStream = new MemoryStream();
               readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Antenas_3A.pdf");
               stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2839,6 +2858,7 @@ namespace App_Escritorio
             tempStream = new MemoryStream();
             for (int i = 0; i < Persistencia.Circuitos5A.Count; i++)
             {
+              tempStream = new MemoryStream();
               readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_ServiciosFMT_5A.pdf");
               stamper = new PdfStamper(readerRead, tempStream);
 
@@ -2850,13 +2870,13 @@ namespace App_Escritorio
 
               int totalEstaciones = 0;
               string elegimosModoOperacion = string.Empty;
-              if (clase.ModoOperacion == "Simplex")
+              if (clase.ModoOperacion == "Símplex")
               {
                 elegimosModoOperacion = "SIM";
                 totalEstaciones = int.Parse(clase.NPortatiles) + int.Parse(clase.NMoviles) + int.Parse(clase.NFijas);
               }
 
-              if (clase.ModoOperacion == "Semiduplex")
+              if (clase.ModoOperacion == "Semidúplex")
               {
                 elegimosModoOperacion = "SEM";
                 totalEstaciones = int.Parse(clase.NPortatiles) + int.Parse(clase.NMoviles) + int.Parse(clase.NFijas) + int.Parse(clase.NRepetidoras);
@@ -2946,6 +2966,7 @@ namespace App_Escritorio
             {
               for (int j = 0; j < Persistencia.Lista15A.Count; j++)
               {
+                tempStream = new MemoryStream();
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Formulario_RC-15A.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
 

@@ -145,6 +145,60 @@ namespace App_Escritorio
             }
         }
 
+        private void NuevaLineaMoviles()
+        {
+            var a = stackPanelMoviles.Children.Count;
+            var numero = txtNMoviles.Value;
+            if (numero.ToString() != string.Empty)
+            {
+                for (var i = 0; i < txtNMoviles.Value; i++)
+                {
+                    var linea = new Controles_Personalizados.EstacionesMoviles5A
+                    {
+                        lblEqpId = {Content = _eqp},
+                        txtIndicativoMoviles = {Text = "M" + (i + 1 + a)}
+                    };
+                    stackPanelMoviles.Children.Add(linea);
+                    _eqp += 1;
+                }
+
+                MessageBox.Show("Se han creado " + txtNMoviles.Value + " estaciones móviles", "Estaciones Móviles",
+                    MessageBoxButton.OK, MessageBoxImage.Information);
+            }
+            else
+            {
+                MessageBox.Show("Por favor ingrese un número de estaciones móviles", "Móviles",
+                    MessageBoxButton.OK, MessageBoxImage.Stop);
+            }
+        }
+
+        private void NuevaLineaPortatiles()
+        {
+            var a = stackPanelPortatiles.Children.Count;
+            var numero = txtNPortatiles.Value;
+            if (numero.ToString() != string.Empty)
+            {
+                for (var i = 0; i < txtNPortatiles.Value; i++)
+                {
+                    var linea = new Controles_Personalizados.EstacionesPortatiles5A
+                    {
+                        lblEqpId = {Content = _eqp},
+                        txtIndicativoPortatiles = {Text = "P" + (i + 1 + a)}
+                    };
+                    stackPanelPortatiles.Children.Add(linea);
+                    _eqp += 1;
+                }
+
+                MessageBox.Show("Se han creado " + txtNPortatiles.Value + " estaciones portátiles", "Estaciones Portátiles",
+                    MessageBoxButton.OK, MessageBoxImage.Information);
+            }
+            else
+            {
+                MessageBox.Show("Por favor ingrese un número de estaciones portátiles", "Portátiles",
+                    MessageBoxButton.OK, MessageBoxImage.Stop);
+            }
+        }
+
         private void EvaluarPotencia(object sender, System.Windows.RoutedEventArgs e)
         {
             if (txtPotenciaSalida.Text != string.Empty)
@@ -262,6 +316,72 @@ namespace App_Escritorio
 
             lblFijas.Content = stackPanelFijas.Children.Count + 1;
             lblFijas.Content = stackPanelFijas.Children.Count;
+        }
+
+        private void BtnCrearMovilesClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            NuevaLineaMoviles();
+            lblMoviles.Content = stackPanelMoviles.Children.Count;
+        }
+
+        private void BtnEliminarMovilesClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            stackPanelMoviles.Children.Clear();
+            txtNMoviles.Text = string.Empty;
+            lblMoviles.Content = "";
+        }
+
+        private void btnEliminarMoviles_Seleccionadas_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var listabuena = new List<Controles_Personalizados.EstacionesMoviles5A>();
+            for (var i = 0; i < stackPanelMoviles.Children.Count; i++)
+            {
+                var elemento = (Controles_Personalizados.EstacionesMoviles5A) stackPanelMoviles.Children[i];
+                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+            }
+
+            stackPanelMoviles.Children.Clear();
+            foreach (var item in listabuena) stackPanelMoviles.Children.Add(item);
+            for (var i = 0; i < stackPanelMoviles.Children.Count; i++)
+            {
+                var elemento = (Controles_Personalizados.EstacionesMoviles5A) stackPanelMoviles.Children[i];
+                elemento.txtIndicativoMoviles.Text = "M" + (i + 1);
+            }
+
+            lblMoviles.Content = stackPanelMoviles.Children.Count;
+        }
+
+        private void BtnCrearPortatilesClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            NuevaLineaPortatiles();
+            lblPortatiles.Content = stackPanelPortatiles.Children.Count;
+        }
+
+        private void BtnEliminarPortatilesClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            stackPanelPortatiles.Children.Clear();
+            txtNPortatiles.Text = string.Empty;
+            lblPortatiles.Content = "";
+        }
+
+        private void btnEliminarPortatiles_Seleccionadas_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var listabuena = new List<Controles_Personalizados.EstacionesPortatiles5A>();
+            for (var i = 0; i < stackPanelPortatiles.Children.Count; i++)
+            {
+                var elemento = (Controles_Personalizados.EstacionesPortatiles5A) stackPanelPortatiles.Children[i];
+                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+            }
+
+            stackPanelPortatiles.Children.Clear();
+            foreach (var item in listabuena) stackPanelPortatiles.Children.Add(item);
+            for (var i = 0; i < stackPanelPortatiles.Children.Count; i++)
+            {
+                var elemento = (Controles_Personalizados.EstacionesPortatiles5A) stackPanelPortatiles.Children[i];
+                elemento.txtIndicativoPortatiles.Text = "P" + (i + 1);
+            }
+
+            lblPortatiles.Content = stackPanelPortatiles.Children.Count;
         }
 
         private void txtPotenciaSalida_TextChanged(object sender, TextChangedEventArgs e)

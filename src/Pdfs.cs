@@ -1020,7 +1020,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto > 13 && taninto < 32)
+              else if (taninto >= 13 && taninto < 32)
               {
                 automatico = 1;
                 tempStream = new MemoryStream();
@@ -1998,7 +1998,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto > 13 && taninto < 32)
+              else if (taninto >= 13 && taninto < 32)
               {
                 nautomatico = 1;
                 tempStream = new MemoryStream();

@@ -261,10 +261,11 @@ namespace App_Escritorio.Tests
         {
             Persistencia.Circuito9B.Add(Sistema9B("1", 40));
             Persistencia.Circuito9B.Add(Sistema9B("2", 2));
+            Persistencia.Circuito9B.Add(Sistema9B("3", 13));
 
             var paginas = Generar(pdfs.PdfForm9B);
 
-            Assert.Equal(3, paginas.Length);
+            Assert.Equal(4, paginas.Length);
             Assert.Contains("CENTRAL-1", paginas[0]);
             Assert.Contains("FIJA-01", paginas[0]);
             Assert.Contains("FIJA-32", paginas[0]);
@@ -275,6 +276,9 @@ namespace App_Escritorio.Tests
             Assert.Contains("CENTRAL-2", paginas[2]);
             Assert.Contains("FIJA-02", paginas[2]);
             Assert.DoesNotContain("FIJA-03", paginas[2]);
+            // Thirteen fixed stations do not fit the first form: they go on the longer one.
+            Assert.Contains("CENTRAL-3", paginas[3]);
+            Assert.Contains("FIJA-13", paginas[3]);
         }
 
         [Fact]

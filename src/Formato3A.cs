@@ -77,6 +77,7 @@ namespace App_Escritorio
             _clienteCompletar.DownloadDataCompleted += MostrarTodo;
             _clienteAntena.DownloadDataCompleted += MostrarAntena;
             _clienteGanancia.DownloadDataCompleted += MostrarCodigo;
+            Load(this, null);
             cnsRangoFrecuencia();
             _clienteFrecuenciaAntena.DownloadDataCompleted += MostrarFrecuencia;
         }
@@ -406,7 +407,7 @@ namespace App_Escritorio
         }
 
         /// <summary>
-        /// Runs when the control loads: it hides the brand button, sets the process-wide
+        /// Runs when the control is created and again when it loads: it hides the brand button, sets the process-wide
         /// certificate check, and shows one frequency combo according to the Persistencia flags. If
         /// both mdba and mt are true, the mt check runs last and cmbFrecuenciasAntenaMt stays
         /// visible; if neither is set, both combos keep their XAML visibility.

@@ -647,7 +647,7 @@ namespace App_Escritorio
             fields.SetField("MODELO_" + nautomatico, clase.Modelo);
             fields.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase.AnchodeBanda);
             fields.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase.Separaciontxrx);
-            fields.SetField("TTIPO DE MODULACION_1", clase.Modulacion);
+            fields.SetField("TTIPO DE MODULACION_" + nautomatico, clase.Modulacion);
             fields.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase.Velocidadtx);
             fields.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase.Potencia);
             fields.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase.RangoOpeeracion);
@@ -1826,7 +1826,7 @@ namespace App_Escritorio
               fields2.SetField("MODELO_" + nautomatico, clase4A.Modelo);
               fields2.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
               fields2.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
-              fields2.SetField("TTIPO DE MODULACION_1", clase4A.Modulacion);
+              fields2.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
               fields2.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
               fields2.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
               fields2.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);
@@ -2833,7 +2833,7 @@ namespace App_Escritorio
               fields2.SetField("MODELO_" + nautomatico, clase4A.Modelo);
               fields2.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
               fields2.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
-              fields2.SetField("TTIPO DE MODULACION_1", clase4A.Modulacion);
+              fields2.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
               fields2.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
               fields2.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
               fields2.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);

@@ -120,6 +120,7 @@ namespace App_Escritorio
             // Persistencia is cleared and flagged for MDBA before the window is created, so the
             // new form starts from an empty state.
             Persistencia.LimpiarMdba();
+            Persistencia.LimpiarMt();
             Persistencia.mt = false;
             Persistencia.mdba = true;
             _mdba = new VentanaMDBA();
@@ -140,6 +141,7 @@ namespace App_Escritorio
                 MessageBox.Show("Por favor conectarse a Internet para vericación de versionamiento", "Error de conexión", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             // Same sequence as the MDBA button, with the flags reversed for the land-mobile form.
+            Persistencia.LimpiarMdba();
             Persistencia.LimpiarMt();
             Persistencia.mt = true;
             Persistencia.mdba = false;

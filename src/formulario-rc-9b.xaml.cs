@@ -27,8 +27,6 @@ namespace App_Escritorio
         private Formato9B _form9B;
 
         readonly List<Circuito9B> _auxCircuito9B = new List<Circuito9B>();
-        private int eqp_id_aux = 1022631 ;
-        private int leqNum_aux = 2768860;
 
         public FormularioRc9B()
         {
@@ -252,6 +250,8 @@ namespace App_Escritorio
         {
             _contarPestaña = tbCtrlForma9B.Items.Count;
             Persistencia.Circuito9B?.Clear();
+            var eqp_id_aux = 1022631;
+            var leqNum_aux = 2768860;
 
             for (int i = 0; i < _contarPestaña; i++)
             {

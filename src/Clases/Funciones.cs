@@ -1129,7 +1129,7 @@ namespace App_Escritorio.Clases
                             {
                                 double AltMslO = double.Parse(param1.AlturaEstructura);
                                 double AltMslD = double.Parse(param2.AlturaEstructura);
-                                result = Math.Round(Math.Atan((((AltMslO + double.Parse(aux.Altura)) - (AltMslD + double.Parse(aux2.Altura))) / distancia)), 3);
+                                result = Math.Round(Math.Atan((((AltMslO + double.Parse(aux.Altura)) - (AltMslD + double.Parse(aux2.Altura))) / (distancia * 1000))) * 180 / Math.PI, 3);
                             }
                             else
                             {

@@ -660,7 +660,7 @@ namespace App_Escritorio.Clases
                             xmlOut.WriteEndElement();
 
                             xmlOut.WriteStartElement("", "EQ_MULTIPLEX", "");
-                            xmlOut.WriteString(Persistencia.Lista9A[0].TipoOperacion);
+                            xmlOut.WriteString(Persistencia.Lista9A.First(l => l.Eqp_Id1 == asociarids.Eqp_id || l.Eqp_Id2 == asociarids.Eqp_id).TipoOperacion);
                             xmlOut.WriteEndElement();
 
                             xmlOut.WriteStartElement("", "EQ_MODULATION", "");
@@ -774,7 +774,7 @@ namespace App_Escritorio.Clases
                                 xmlOut.WriteEndElement();
 
                                 xmlOut.WriteStartElement("", "EQ_MULTIPLEX", "");
-                                xmlOut.WriteString(Persistencia.Circuito9B[0].Lista9B[0].TipoOperacion);
+                                xmlOut.WriteString(Persistencia.Circuito9B[j].Lista9B[0].TipoOperacion);
                                 xmlOut.WriteEndElement();
 
                                 xmlOut.WriteStartElement("", "EQ_MODULATION", "");
@@ -1750,11 +1750,11 @@ namespace App_Escritorio.Clases
                     xmlOut.WriteStartElement("", "TEC_COMP_SRV_CLS", "");
 
                     xmlOut.WriteStartElement("", "TCSC_ID", "");
-                    xmlOut.WriteString(Persistencia.Lista2A[i].TcsId);
+                    xmlOut.WriteString(cont.ToString());
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "TCS_TCS_ID", "");
-                    xmlOut.WriteString(cont.ToString());
+                    xmlOut.WriteString(Persistencia.Lista2A[i].TcsId);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "TCSC_CRDATE", "");

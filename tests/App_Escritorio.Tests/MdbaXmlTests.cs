@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -82,6 +83,9 @@ namespace App_Escritorio.Tests
                 raiz.Elements("EQUIP_TRANSMITTER").Select(t => extremo[V(t, "EQ_EQ_ID")] + " " + V(t, "ETX_EQ_OUTPUT")));
             Assert.Equal(new[] { "01-01 PM 5002", "01-02 PP 5003", "01-03 PP 5004", "02-01 PP 5000", "02-02 PP 5001" }, raiz.Elements("TEC_COMP_SITE").Select(s =>
                 string.Join(" ", V(s, "TCS_NAME"), V(s, "TCS_FX_SERVICE_TYPE"), V(s, "SID_SID_ID"))));
+            // Each service class belongs to a site of the file.
+            Assert.Equal(raiz.Elements("TEC_COMP_SITE").Select(s => V(s, "TCS_ID")).OrderBy(t => t),
+                raiz.Elements("TEC_COMP_SRV_CLS").Select(c => V(c, "TCS_TCS_ID")).OrderBy(t => t));
 
             // Sites: the structure kinds as their letters, coordinates with a point although the culture uses a comma.
             var sitios = raiz.Elements("SITE_DATA").ToList();
@@ -92,6 +96,30 @@ namespace App_Escritorio.Tests
             // The code the window shows is the file's MD5.
             Assert.Equal(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(ruta))),
                 new Hash.CalcularHash().CalcularArchivoHash(ruta, Hash.EnumAlgoritmoHashs.MD5));
+            File.Delete(ruta);
+        }
+
+        [Fact]
+        public void CadaEquipoLlevaLaOperacionDeSuEnlaceOSistema()
+        {
+            Muestras.MdbaConSistema9B();
+            // A second link in TDMA (central to east node) and a second system in OFDM (west node to east node).
+            Persistencia.Lista9A.Add(new Clase_9A("2", "111.2", "2400-2483.5", "TDMA", "150001", "ENL-C", "A", "30003", "4002", "5002", "6002",
+                "A3", "7201", "0.3", "E3", "250002", "ENL-D", "A", "30004", "4003", "5003", "6003", "A4", "7201", "0.2", "E4", "250003") { Validar = true });
+            Persistencia.Circuito9B.Add(new Circuito9B
+            {
+                Lista9B = new List<Clase_9B> { new Clase_9B("2", "1", "2400-2483.5", "OFDM", "FC", "A", "30005", "4004", "5004", "6004",
+                    "A5", "7201", "0.1", "E5", "1022432") { Validar = true } },
+                ListaEstacionesFijas9B = new List<ClaseEstacionesFijas_9B>
+                {
+                    new ClaseEstacionesFijas_9B("2768862", "FIJ-3", "A", "30004", "4003", "5003", "6003", "A4", "7201", "0.2", "E4", "1022633", "111.2", "30005", "A5"),
+                },
+            });
+            var ruta = ImprimirComoXmlClick();
+
+            var multiplex = XDocument.Load(ruta).Root.Elements("EQUIPMENT").Select(e => V(e, "EQP_EQP_ID") + " " + V(e, "EQ_MULTIPLEX")).Distinct();
+            Assert.Equal(new[] { "250000 OFDM", "250001 OFDM", "250002 TDMA", "250003 TDMA", "1022431 TDMA", "1022432 OFDM", "1022631 TDMA",
+                "1022632 TDMA", "1022633 OFDM" }, multiplex.OrderBy(m => m.Length).ThenBy(m => m));
             File.Delete(ruta);
         }
 

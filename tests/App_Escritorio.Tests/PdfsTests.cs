@@ -191,11 +191,12 @@ namespace App_Escritorio.Tests
             Muestras.Mdba();
             var repetidora = Muestras.Equipo("3", "Repetidora", "E3");
             repetidora.Codigo = "EQ-RP-0009";
+            repetidora.Modulacion = "DSSS";
             Persistencia.Lista4A.Add(repetidora);
 
             var pagina = Assert.Single(Generar(pdfs.PdfForm4A));
 
-            foreach (var valor in new[] { "EQ-FX-0003", "EQ-RP-0009", "Repetidora", "ROCKET M5", "OFDM", "-94" })
+            foreach (var valor in new[] { "EQ-FX-0003", "EQ-RP-0009", "Repetidora", "ROCKET M5", "OFDM", "DSSS", "-94" })
             {
                 Assert.Contains(valor, pagina);
             }

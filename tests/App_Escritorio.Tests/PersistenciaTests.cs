@@ -94,7 +94,7 @@ namespace App_Escritorio.Tests
         }
 
         [Fact]
-        public void DistanciaEntreDosEstructuras()
+        public void DistanciaYElevacionEntreDosEstructuras()
         {
             // One degree of latitude apart on the same meridian: the code's radius over its 57.3°/rad.
             var norte = Muestras.Estructura("1", "0", "A");
@@ -102,6 +102,15 @@ namespace App_Escritorio.Tests
 
             Assert.Equal(111.218, new Funciones().CalcularDistancias(norte, sur), 3);
             Assert.Equal(0, new Funciones().CalcularDistancias(norte, norte), 3);
+
+            // 2300 + 44 m looking at 2800 + 25 m over 71.561 km: atan(-481 m / 71561 m) in degrees.
+            Persistencia.LimpiarMdba();
+            Persistencia.Lista3A.AddRange(new[] { Muestras.Antena("A1"), Muestras.Antena("A2") });
+            Persistencia.Lista3A[0].Altura = "44";
+            Persistencia.Lista3A[1].Altura = "25";
+            norte.AlturaEstructura = "2300";
+            sur.AlturaEstructura = "2800";
+            Assert.Equal(-0.385, new Funciones().Elevacion(71.561, norte, sur, "A1", "A2"));
         }
     }
 }

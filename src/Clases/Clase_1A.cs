@@ -337,7 +337,10 @@ namespace App_Escritorio.Clases
         
             set
             {
+            if (this._mailEmpresa != value) {
                 this._mailEmpresa = value;
+                this.HaCambiado = true;
+            }
             }
         }
 

@@ -28,8 +28,8 @@ namespace App_Escritorio.Clases
             public string CalcularCadenaHash(string Cadena, Hash.EnumAlgoritmoHashs Alg)
             {
                 HashAlgorithm provHash = GetHashProvider(Alg);
-                //Aquí utilizo el ASCIIEncoding de la librería System.Text para crear un array de bytes de la cadena
-                byte[] Buffer = System.Text.Encoding.ASCII.GetBytes(Cadena);
+                //Aquí utilizo el UTF8Encoding de la librería System.Text para crear un array de bytes de la cadena
+                byte[] Buffer = System.Text.Encoding.UTF8.GetBytes(Cadena);
                 //Calcula el hash del array de bytes y lo convierte en una cadena hexadecimal
                 return ByteArrayToString(provHash.ComputeHash(Buffer));
             }
@@ -38,10 +38,12 @@ namespace App_Escritorio.Clases
             public string CalcularArchivoHash(string NombreArchivo, Hash.EnumAlgoritmoHashs Alg)
             {
                 HashAlgorithm provHash = GetHashProvider(Alg);
-                fs = new FileStream(NombreArchivo, FileMode.Open, FileAccess.Read);
-                string Res = ByteArrayToString(provHash.ComputeHash(fs));
-                fs.Close();
-                return Res;
+                using (fs = new FileStream(NombreArchivo, FileMode.Open, FileAccess.Read))
+                {
+                    string Res = ByteArrayToString(provHash.ComputeHash(fs));
+                    fs.Close();
+                    return Res;
+                }
             }
 
             //Este método calcula el hash para un stream de datos

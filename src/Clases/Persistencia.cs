@@ -84,10 +84,12 @@ namespace App_Escritorio.Clases
             persist.Circuito9B = Persistencia.Circuito9B;
             persist.Lista15A = Persistencia.Lista15A;
 
-            System.IO.Stream stream = File.Create(pathBin);
-            DataContractSerializer serializer = new DataContractSerializer(typeof(PersistenciaBinaria));
-            serializer.WriteObject(stream, persist);
-            stream.Close();
+            using (System.IO.Stream stream = File.Create(pathBin))
+            {
+                DataContractSerializer serializer = new DataContractSerializer(typeof(PersistenciaBinaria));
+                serializer.WriteObject(stream, persist);
+                stream.Close();
+            }
 
         }
 
@@ -95,17 +97,19 @@ namespace App_Escritorio.Clases
         {
             try
             {
-                System.IO.Stream stream = File.Open(pathBin, FileMode.Open);
-                DataContractSerializer deserializer = new DataContractSerializer(typeof(PersistenciaBinaria));
-                PersistenciaBinaria persist = (PersistenciaBinaria)deserializer.ReadObject(stream);
-                Lista1B = persist.Lista1B;
-                Lista2A = persist.Lista2A;
-                Lista3A = persist.Lista3A;
-                Lista4A = persist.Lista4A;
-                Lista9A = persist.Lista9A;
-                Circuito9B = persist.Circuito9B;
-                Lista15A = persist.Lista15A;
-                stream.Close();
+                using (System.IO.Stream stream = File.Open(pathBin, FileMode.Open))
+                {
+                    DataContractSerializer deserializer = new DataContractSerializer(typeof(PersistenciaBinaria));
+                    PersistenciaBinaria persist = (PersistenciaBinaria)deserializer.ReadObject(stream);
+                    Lista1B = persist.Lista1B;
+                    Lista2A = persist.Lista2A;
+                    Lista3A = persist.Lista3A;
+                    Lista4A = persist.Lista4A;
+                    Lista9A = persist.Lista9A;
+                    Circuito9B = persist.Circuito9B;
+                    Lista15A = persist.Lista15A;
+                    stream.Close();
+                }
             }
             catch (Exception)
             {
@@ -125,26 +129,30 @@ namespace App_Escritorio.Clases
             persist.Circuitos5A = Persistencia.Circuitos5A;
             persist.Lista15A = Persistencia.Lista15A;
 
-            System.IO.Stream stream = File.Create(System.Convert.ToString(pathBin));
-            DataContractSerializer serializer = new DataContractSerializer(typeof(PersistenciaBinaria));
-            serializer.WriteObject(stream, persist);
-            stream.Close();
+            using (System.IO.Stream stream = File.Create(System.Convert.ToString(pathBin)))
+            {
+                DataContractSerializer serializer = new DataContractSerializer(typeof(PersistenciaBinaria));
+                serializer.WriteObject(stream, persist);
+                stream.Close();
+            }
         }
 
         public static void LeerBinMovTerr(string pathBin)
         {
             try
             {
-                System.IO.Stream stream = File.Open(pathBin, FileMode.Open);
-                DataContractSerializer deserializer = new DataContractSerializer(typeof(PersistenciaBinaria));
-                PersistenciaBinaria persist = (PersistenciaBinaria)deserializer.ReadObject(stream);
-                Lista1A = persist.Lista1A;
-                Lista2A = persist.Lista2A;
-                Lista3A = persist.Lista3A;
-                Lista4A = persist.Lista4A;
-                Circuitos5A = persist.Circuitos5A;
-                Lista15A = persist.Lista15A;
-                stream.Close();
+                using (System.IO.Stream stream = File.Open(pathBin, FileMode.Open))
+                {
+                    DataContractSerializer deserializer = new DataContractSerializer(typeof(PersistenciaBinaria));
+                    PersistenciaBinaria persist = (PersistenciaBinaria)deserializer.ReadObject(stream);
+                    Lista1A = persist.Lista1A;
+                    Lista2A = persist.Lista2A;
+                    Lista3A = persist.Lista3A;
+                    Lista4A = persist.Lista4A;
+                    Circuitos5A = persist.Circuitos5A;
+                    Lista15A = persist.Lista15A;
+                    stream.Close();
+                }
             }
             catch (Exception)
             {

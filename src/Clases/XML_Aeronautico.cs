@@ -156,7 +156,7 @@ namespace App_Escritorio.Clases
 
                 String Repeated = "";
 
-                foreach (string Estructura in EstructurasRegistradas)
+                foreach (string Estructura in EstructurasRegistradas.Distinct())
                 {
                     foreach (Clase_2A Estacion in Persistencia.Lista2A)
                     {
@@ -517,7 +517,8 @@ namespace App_Escritorio.Clases
                                 textWritter.WriteString(Antena.Altura.Replace(",", "."));
                                 textWritter.WriteEndElement();
 
-                                if (Ref == 1 && Persistencia.Circuitos5A[cir].ListaRepetidoras5A.Count != 0)
+                                if (Ref == 1 && Persistencia.Circuitos5A[cir].ListaRepetidoras5A.Count != 0 &&
+                                    Persistencia.Circuitos5A[cir].ListaRepetidoras5A[0].AlturaAntenaRepetidora != null)
                                 {
                                     textWritter.WriteStartElement("", "EAC_AN_H_EFF", "");
                                     textWritter.WriteString(Persistencia.Circuitos5A[cir].ListaRepetidoras5A[0].AlturaAntenaRepetidora.Replace(",", "."));
@@ -1239,11 +1240,13 @@ namespace App_Escritorio.Clases
                     textWritter.WriteString("1");
                     textWritter.WriteEndElement();
                 }                
-
-                //Campo fijo
-                textWritter.WriteStartElement("", "LI_PERIOD_UNIT", "");
-                textWritter.WriteString("6");
-                textWritter.WriteEndElement();
+                else
+                {
+                    //Campo fijo
+                    textWritter.WriteStartElement("", "LI_PERIOD_UNIT", "");
+                    textWritter.WriteString("6");
+                    textWritter.WriteEndElement();
+                }
 
                 textWritter.WriteStartElement("", "ACD_ACD_ID", "");
                 textWritter.WriteString("1520");
@@ -1255,7 +1258,7 @@ namespace App_Escritorio.Clases
                 //Datos de sitio.
                 #region Datos de sitio
                 string r1 = string.Empty;
-                foreach (string r2 in EstructurasRegistradas)
+                foreach (string r2 in EstructurasRegistradas.Distinct())
                 {
                     for (int r3 = 0; r3 < L2Aux.Count; r3++)
                     {
@@ -1613,6 +1616,7 @@ namespace App_Escritorio.Clases
                 }
 
                 int Nw = 123;
+                Rep = string.Empty;
                 foreach (IdsMT Estacion in TransFijasRtxVoz)
                 {
                     if (Estacion.Tcs_id != null && Estacion.Tcs_id != Rep)
@@ -1696,6 +1700,7 @@ namespace App_Escritorio.Clases
 			catch (Exception ex)
 			{
 				Console.WriteLine("Exception: {0}", ex.ToString());
+				throw;
 			}
 			finally
 			{

@@ -1691,7 +1691,7 @@ namespace App_Escritorio.Clases
                             xmlOut.WriteString("1");
                             xmlOut.WriteEndElement();
 
-                            if (num < 10)
+                            if (num < 9)
                             {
                                 if (auxint < 3)
                                 {
@@ -1711,7 +1711,7 @@ namespace App_Escritorio.Clases
                                 if (auxint < 3)
                                 {
                                     xmlOut.WriteStartElement("", "TCS_NAME", "");
-                                    xmlOut.WriteString("" + num + "-0" + auxint);
+                                    xmlOut.WriteString("" + (num + 1) + "-0" + auxint);
                                     xmlOut.WriteEndElement();
                                 }
 
@@ -1789,6 +1789,7 @@ namespace App_Escritorio.Clases
             catch (Exception ex)
             {
                 Console.WriteLine("Exception: {0}", ex.ToString());
+                throw;
             }
             finally
             {

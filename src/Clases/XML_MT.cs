@@ -140,7 +140,7 @@ namespace App_Escritorio.Clases
             }
             //aha cada repetidora es una estructura nueva
             string aestructuraid = "";
-            foreach (string s in lestructuraid)
+            foreach (string s in lestructuraid.Distinct())
             {
                 foreach (Clase_2A c in Persistencia.Lista2A)
                 {
@@ -1040,7 +1040,7 @@ namespace App_Escritorio.Clases
 
             #region site data
 			string astructura = string.Empty;
-            foreach (string s in lestructuraid)
+            foreach (string s in lestructuraid.Distinct())
             {
                 for (int i = 0; i < lis2ad.Count; i++)
                 {
@@ -1359,6 +1359,7 @@ namespace App_Escritorio.Clases
 
             #region TEC COMP SRV CLASS
             int unicoid = 123;
+            aequip2 = "";
             ///escribir en el xml los tipos de servicios que ofrecen las estaciones moviles
             foreach (IdsMT ids in idsmoviles)
             {

@@ -97,6 +97,11 @@ namespace App_Escritorio.Tests
             Assert.Equal(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(ruta))),
                 new Hash.CalcularHash().CalcularArchivoHash(ruta, Hash.EnumAlgoritmoHashs.MD5));
             File.Delete(ruta);
+
+            // An antenna kept without its polarization stops the file with that error, for the window to show.
+            Muestras.MdbaConSistema9B();
+            Persistencia.Lista3A[0].Polarizacion = "";
+            Assert.ThrowsAny<ArgumentException>(() => File.Delete(ImprimirComoXmlClick()));
         }
 
         [Fact]

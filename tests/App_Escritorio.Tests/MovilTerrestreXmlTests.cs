@@ -19,11 +19,18 @@ namespace App_Escritorio.Tests
         /// for MA-RU, XML_MT otherwise.
         /// </summary>
         [Theory]
-        [InlineData("FM-SB", "Semidúplex", "NA")]
-        [InlineData("MA-RU", "Símplex", "Simplex")]
-        public void CadaCircuitoSaleConSusIdsEstacionesYFrecuencias(string servicio, string modo, string tipoRed)
+        [InlineData("FM-SB", "Semidúplex", "NA", "Concesión", "6", "")]
+        [InlineData("MA-RU", "Símplex", "Simplex", "Frecuencias Temporales", "1", "1")]
+        public void CadaCircuitoSaleConSusIdsEstacionesYFrecuencias(string servicio, string modo, string tipoRed, string objeto, string categoria, string unidad)
         {
             Muestras.MovilTerrestreDosCircuitos(servicio, modo);
+            Persistencia.Lista1A[0].ObjetoSolicitud = objeto;
+            // A third circuit: its only mobile-kind station is one mobile, and a second fixed station stands on the repeater's structure.
+            var tercero = Muestras.Circuito("3", modo, "170.5", "175.5", 10440, "E5", 0);
+            tercero.Lista5A[0].NFijas = "2";
+            tercero.ListaFijas5A.Add(new Fijas_5A("F2", "10", "30001", "830001", "730001", "630001", "A1", "", "", "E2", "10442"));
+            tercero.ListaMoviles5A[0].Eqp_id = "10443";
+            Persistencia.Circuitos5A.Add(tercero);
             var ayuda = new Funciones();
             Persistencia.AsociacionIds.Clear();
             Persistencia.CircuitosIds5A.Clear();
@@ -49,33 +56,50 @@ namespace App_Escritorio.Tests
                 new { Tx = "160500000", Rx = "165500000",
                     Equipos = new[] { "10436 RP EQ-FX-0003", "10437 FX EQ-FX-0003", "10438 MOBILE EQ-FX-0003", "10439 PT PT-5" },
                     Sitios = new[] { "630001 REPETIDOR- 01", "630002 FIJA- 01", "652882 MOVIL- 001", "652883 PORTATIL- 001" } },
+                new { Tx = "170500000", Rx = "175500000",
+                    Equipos = new[] { "10440 RP EQ-FX-0003", "10441 FX EQ-FX-0003", "10442 FX EQ-FX-0003", "10443 MOBILE EQ-FX-0003" },
+                    Sitios = new[] { "630001 REPETIDOR- 01", "630002 FIJA- 01", "630001 FIJA- 02", "652887 MOVIL- 001" } },
             };
-            for (var i = 0; i < 2; i++)
+            void Imprimir(string ruta, int circuito)
             {
-                var ruta = Path.GetTempFileName();
                 if (Persistencia.Lista1A[0].TipoServicio == "MA-RU")
                 {
-                    new XML_Aeronautico().ImprimirFijoMovil(ruta, i);
+                    new XML_Aeronautico().ImprimirFijoMovil(ruta, circuito);
                 }
                 else
                 {
-                    new XML_MT().ImprimirFijoMovil(ruta, i);
+                    new XML_MT().ImprimirFijoMovil(ruta, circuito);
                 }
+            }
+            for (var i = 0; i < 3; i++)
+            {
+                var ruta = Path.GetTempFileName();
+                Imprimir(ruta, i);
                 var xml = XDocument.Load(ruta);
                 File.Delete(ruta);
 
                 var esperado = esperados[i];
-                Assert.Equal(new[] { (i + 1) + " 6" }, Filas(xml, "APPLICATION", "AP_COMMENT_INTERN", "AP_CATEGORY"));
+                Assert.Equal(new[] { (i + 1) + " " + categoria }, Filas(xml, "APPLICATION", "AP_COMMENT_INTERN", "AP_CATEGORY"));
                 Assert.Equal(new[] { "CO 1" }, Filas(xml, "LICENCE", "LI_PAY_CATEGORY", "LI_CAT"));
+                Assert.Equal(unidad, string.Join(" ", xml.Root.Element("LICENCE").Elements("LI_PERIOD_UNIT").Select(u => u.Value)));
                 Assert.Equal(new[] { tipoRed }, Filas(xml, "TEC_COMP_COMMON", "TCC_NW_SERVICE_TYPE"));
                 Assert.Equal(new[] { "5001", "830001", "830002" }, Filas(xml, "ADDRESS", "AD_ID"));
                 Assert.Equal(new[] { "730001 M", "730002 A" }, Filas(xml, "SITE_DATA", "SID_ID", "SID_LOC"));
                 Assert.Equal(esperado.Sitios, Filas(xml, "TEC_COMP_SITE", "TCS_ID", "TCS_NAME"));
+                // Every station site has its service class, the lone mobile of circuit 3 too.
+                Assert.Equal(Filas(xml, "TEC_COMP_SITE", "TCS_ID").OrderBy(t => t), Filas(xml, "TEC_COMP_SRV_CLS", "TCS_TCS_ID").OrderBy(t => t));
                 Assert.Equal(esperado.Equipos, Filas(xml, "EQUIP_PHYSICAL", "EQP_ID", "EQP_EQUIP_TYPE", "EQP_EQUIP_IDENT"));
-                // Repeater T/R, fixed T/R, then the first mobile and its second frequency.
-                Assert.Equal(new[] { "2400103 " + esperado.Tx, "2400104 " + esperado.Rx, "2400105 " + esperado.Rx, "2400106 " + esperado.Tx,
-                    "2394 " + esperado.Rx, "2398 " + esperado.Tx }, Filas(xml, "EQUIP_FREQ_LIST", "EFL_ID", "EFL_FREQ"));
+                // Repeater T/R, fixed T/R (twice in circuit 3), then the first mobile and its second frequency.
+                var segundaFija = i == 2 ? new[] { "2400107 " + esperado.Rx, "2400108 " + esperado.Tx } : new string[0];
+                Assert.Equal(new[] { "2400103 " + esperado.Tx, "2400104 " + esperado.Rx, "2400105 " + esperado.Rx, "2400106 " + esperado.Tx }
+                    .Concat(segundaFija).Concat(new[] { "2394 " + esperado.Rx, "2398 " + esperado.Tx }), Filas(xml, "EQUIP_FREQ_LIST", "EFL_ID", "EFL_FREQ"));
             }
+
+            // An antenna kept without its polarization stops the file with that error, for the window to show.
+            Persistencia.Lista3A[0].Polarizacion = "";
+            var cortado = Path.GetTempFileName();
+            Assert.ThrowsAny<ArgumentException>(() => Imprimir(cortado, 0));
+            File.Delete(cortado);
         }
 
         /// <summary>Each RC-1A choice is one the XML codes know (through Funciones, as Pdfs does for the PDF).</summary>

@@ -15,7 +15,7 @@ namespace App_Escritorio
         private void btnExcel_Click(object sender, RoutedEventArgs e)
         {
             System.Data.DataTable dtGrillaLocal = new System.Data.DataTable();
-            if (dtg != null)
+            if (dtg.ItemsSource != null)
             {
                 dtGrillaLocal = ((System.Data.DataView)dtg.ItemsSource).ToTable();
             }

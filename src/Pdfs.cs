@@ -398,7 +398,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int j = 1; j <= reader.NumberOfPages; j++)
                 {
@@ -587,7 +587,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -786,7 +786,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -895,7 +895,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -1013,7 +1013,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1090,7 +1090,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1167,7 +1167,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1201,7 +1201,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1279,7 +1279,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1313,7 +1313,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1347,7 +1347,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -1464,7 +1464,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int i = 1; i <= reader.NumberOfPages; i++)
               {
@@ -1583,7 +1583,7 @@ namespace App_Escritorio
             stamper.Writer.CloseStream = false;
             stamper.Close();
             readerRead.Close();
-            PdfReader reader = new PdfReader(tempStream.GetBuffer());
+            PdfReader reader = new PdfReader(tempStream.ToArray());
 
             for (int j = 1; j <= reader.NumberOfPages; j++)
             {
@@ -1654,7 +1654,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -1797,7 +1797,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -1840,7 +1840,7 @@ namespace App_Escritorio
             stamper.Writer.CloseStream = false;
             stamper.Close();
             readerRead.Close();
-            reader = new PdfReader(tempStream.GetBuffer());
+            reader = new PdfReader(tempStream.ToArray());
 
             for (int j = 1; j <= reader.NumberOfPages; j++)
             {
@@ -1911,7 +1911,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int j = 1; j <= reader.NumberOfPages; j++)
                 {
@@ -1991,7 +1991,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2066,7 +2066,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2139,7 +2139,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2172,7 +2172,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2247,7 +2247,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2280,7 +2280,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2313,7 +2313,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2397,7 +2397,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
@@ -2590,7 +2590,7 @@ namespace App_Escritorio
             stamper.Writer.CloseStream = false;
             stamper.Close();
             readerRead.Close();
-            PdfReader reader = new PdfReader(tempStream.GetBuffer());
+            PdfReader reader = new PdfReader(tempStream.ToArray());
 
             for (int j = 1; j <= reader.NumberOfPages; j++)
             {
@@ -2663,7 +2663,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -2806,7 +2806,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -2847,7 +2847,7 @@ namespace App_Escritorio
             stamper.Writer.CloseStream = false;
             stamper.Close();
             readerRead.Close();
-            reader = new PdfReader(tempStream.GetBuffer());
+            reader = new PdfReader(tempStream.ToArray());
 
             for (int j = 1; j <= reader.NumberOfPages; j++)
             {
@@ -2952,7 +2952,7 @@ namespace App_Escritorio
               stamper.Writer.CloseStream = false;
               stamper.Close();
               readerRead.Close();
-              reader = new PdfReader(tempStream.GetBuffer());
+              reader = new PdfReader(tempStream.ToArray());
 
               for (int j = 1; j <= reader.NumberOfPages; j++)
               {
@@ -3036,7 +3036,7 @@ namespace App_Escritorio
                 stamper.Writer.CloseStream = false;
                 stamper.Close();
                 readerRead.Close();
-                reader = new PdfReader(tempStream.GetBuffer());
+                reader = new PdfReader(tempStream.ToArray());
 
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {

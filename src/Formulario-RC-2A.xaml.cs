@@ -60,6 +60,8 @@ namespace App_Escritorio
 
         private void BtnEliminarEstructuraClick(object sender, RoutedEventArgs e)
         {
+            if (tbCtrlEstructura.SelectedItem == null) return;
+
             bool pertenece = true;
             var currentTabCtrlEstructura = tbCtrlEstructura.SelectedItem;
             var currentTabEstructura = (Formato2A)((TabItem)currentTabCtrlEstructura).Content;
@@ -168,7 +170,7 @@ namespace App_Escritorio
                 for (int n = 0; n < Persistencia.Lista2A.Count; n++)
                 {
                     // Aux copy for saving status
-                    _auxLista2A.Add(Persistencia.Lista2A[n]);
+                    _auxLista2A.Add(Persistencia.Copia(Persistencia.Lista2A[n]));
                     _auxLista2A[n].HaCambiado = false;
                     _hacambiado = false;
                 }
@@ -432,6 +434,7 @@ namespace App_Escritorio
                     for (int i = 0; i < Persistencia.Lista2A.Count; i++)
                     {
                         Formato2A ucItem = (Formato2A)((TabItem)tbCtrlEstructura.Items[i]).Content;
+                        Persistencia.Lista2A[i].Validar = false;
                         if (ucItem.txtCodigoEs.Text.Length < 4)
                         {
                             ucItem.IsEnabled = true;

@@ -184,7 +184,7 @@ namespace App_Escritorio
                 _auxLista4A.Clear();
                 for (int i = 0; i < Persistencia.Lista4A.Count; i++)
                 {
-                    _auxLista4A.Add(Persistencia.Lista4A[i]);
+                    _auxLista4A.Add(Persistencia.Copia(Persistencia.Lista4A[i]));
                     _auxLista4A[i].HaCambiado = false;
                     _hacambiado = false;
                 }
@@ -361,7 +361,7 @@ namespace App_Escritorio
 
         private void BtnNDuplicarEquipoClick(object sender, RoutedEventArgs e)
         {
-            if (_contarTabItem == 0) return;
+            if (tbCtrlEquipo.SelectedContent == null) return;
             Formato4A usercontrol = (Formato4A) tbCtrlEquipo.SelectedContent;
 
             TabItem tabItem4A = new TabItem
@@ -415,6 +415,7 @@ namespace App_Escritorio
                     for (int i = 0; i < Persistencia.Lista4A.Count; i++)
                     {
                         Formato4A format = (Formato4A) ((TabItem) tbCtrlEquipo.Items[i]).Content;
+                        Persistencia.Lista4A[i].Validar = false;
                         format.IsEnabled = true;
                     }
                     if (Persistencia.Lista9A.Count != 0)

@@ -165,7 +165,7 @@ namespace App_Escritorio
 
                 for (var i = 0; i < App_Escritorio.Clases.Persistencia.Lista3A.Count; i++)
                 {
-                    _auxLista3A.Add(App_Escritorio.Clases.Persistencia.Lista3A[i]);
+                    _auxLista3A.Add(Persistencia.Copia(App_Escritorio.Clases.Persistencia.Lista3A[i]));
                     _auxLista3A[i].HaCambiado = false;
                     _hacambiado = false;
                 }
@@ -238,11 +238,13 @@ namespace App_Escritorio
                     var form3A = (Formato3A)((TabItem)tbCtrlAntena.Items[contar]).Content;
                     objeto3A.Codigo = form3A.txtCodigoAntena.Text;
                     objeto3A.IdMarca = form3A.lblIdMarca.Content.ToString();
+                    objeto3A.EanIdent = form3A.txtNAntena.Text;
                     objeto3A.Marca = form3A.cmbMarcaAntena.Text;
                     objeto3A.Modelo = form3A.cmbModeloAntena.Text;
                     objeto3A.Tipo = form3A.cmbTipoAntena.Text;
                     objeto3A.Impedancia = form3A.txtImpedanciaAntena.Text;
                     objeto3A.Polarizacion = form3A.cmbPolarizacionAntena.Text;
+                    objeto3A.Ganancia = form3A.txtGananciaAntena.Text;
                     if (form3A.cmbFrecuenciasAntenaMt.Visibility == Visibility.Visible)
                     {
                         form3A.cmbFrecuenciasAntena.Text = form3A.cmbFrecuenciasAntenaMt.Text;
@@ -405,6 +407,7 @@ namespace App_Escritorio
 
                     for (var i = 0; i < Persistencia.Lista3A.Count; i++)
                     {
+                        Persistencia.Lista3A[i].Validar = false;
                         ((Formato3A)((TabItem)tbCtrlAntena.Items[i]).Content).IsEnabled = true;
                     }
 

@@ -158,7 +158,7 @@ namespace App_Escritorio
                     break;
                 default:
                     MessageBox.Show("El campo debe contener 10 dígitos si es CI y 13 si es un RUC", "Advertencia", MessageBoxButton.OK, MessageBoxImage.Hand);
-                    // LimpiarEmpresa empties the boxes but leaves their enabled state unchanged.
+                    // LimpiarEmpresa empties the boxes and enables them again.
                     LimpiarEmpresa();
                     txtRuc.Text = string.Empty;
                     break;
@@ -546,10 +546,11 @@ namespace App_Escritorio
                     // Replaces the list contents instead of appending, so the session always holds
                     // at most one RC-1B entry.
                     Persistencia.Lista1B.Clear();
-                    Persistencia.Lista1B.Add(_objeto1B);
-                    // Lista1B[0] is _objeto1B itself, so this also clears the flag on the working
-                    // copy. ActivarBtnGuardar enables Guardar again once HaCambiado reads true.
+                    Persistencia.Lista1B.Add(Persistencia.Copia(_objeto1B));
+                    // Lista1B[0] is a copy of _objeto1B, so later edits reach only the working copy;
+                    // both flags are cleared. ActivarBtnGuardar enables Guardar again once HaCambiado reads true.
                     Persistencia.Lista1B[0].HaCambiado = false;
+                    _objeto1B.HaCambiado = false;
                     MessageBox.Show("Formulario RC-1B guardado", "Formulario RC-1B", MessageBoxButton.OK, MessageBoxImage.Information);
                 }
                 // Runs after any attempt with a key field filled, even when nothing had changed,
@@ -561,8 +562,8 @@ namespace App_Escritorio
 
         /// <summary>
         /// Empties the hidden labels and every box a lookup can fill, for the company and the
-        /// representative alike. Only the text changes; enabled states stay as they are, and the
-        /// activity, RUC, request and procedure boxes are left untouched.
+        /// representative alike, and enables those boxes again so that a value the next reply leaves
+        /// out can be typed in. The activity, RUC, request and procedure boxes are left untouched.
         /// </summary>
         private void LimpiarEmpresa()
         {
@@ -580,6 +581,10 @@ namespace App_Escritorio
             txtMailRepresentanteLegal.Text = string.Empty;
             txtCIRepresentanteLegal.Text = string.Empty;
             txtCargoRepresentanteLegal.Text = string.Empty;
+            txtNombreEmpresa.IsEnabled = txtProvinciaEmpresa.IsEnabled = txtCiudad.IsEnabled = txtDireccion.IsEnabled = true;
+            txtTelefono.IsEnabled = txtMailEmpresa.IsEnabled = txtNombreRepresentanteLegal.IsEnabled = true;
+            txtApellidoPaternoRepresentanteLegal.IsEnabled = txtApellidoMaternoRepresentanteLegal.IsEnabled = true;
+            txtMailRepresentanteLegal.IsEnabled = txtCIRepresentanteLegal.IsEnabled = txtCargoRepresentanteLegal.IsEnabled = true;
         }
 
         /// <summary>

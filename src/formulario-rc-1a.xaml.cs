@@ -3,7 +3,7 @@
  * service, fills and locks the returned fields, and fetches a procedure's number and date from a
  * request code. Lookups start on button clicks as asynchronous WebClient downloads, and their
  * completion handlers split the first line of the reply into pieces. Comparar copies every control
- * into the working object _objeto1A. Saving makes that object the single entry of
+ * into the working object _objeto1A. Saving makes a copy of that object the single entry of
  * Persistencia.Lista1A, which Main reads back the next time the window loads. Validation reads
  * that stored entry, and its Validar flag decides whether the window reopens locked.
  */
@@ -804,8 +804,8 @@ namespace App_Escritorio
 
         /// <summary>
         /// Empties the identifier labels, every company and representative field, and the activity.
-        /// It leaves the RUC/CI box and the request and procedure fields alone. It does not touch
-        /// IsEnabled, so a box disabled by an earlier lookup stays disabled after it is cleared.
+        /// It leaves the RUC/CI box and the request and procedure fields alone. The boxes a lookup
+        /// disables are enabled again, so a value the next reply leaves out can be typed in.
         /// </summary>
         private void LimpiarEmpresa()
         {
@@ -824,6 +824,10 @@ namespace App_Escritorio
             txtCIRepresentanteLegal.Text = "";
             txtCargoRepresentanteLegal.Text = "";
             txtActividadEmpresa.Text = "";
+            txtNombreEmpresa.IsEnabled = txtProvinciaEmpresa.IsEnabled = txtCiudad.IsEnabled = txtDireccion.IsEnabled = true;
+            txtTelefono.IsEnabled = txtMailEmpresa.IsEnabled = txtNombreRepresentanteLegal.IsEnabled = true;
+            txtApellidoPaternoRepresentanteLegal.IsEnabled = txtApellidoMaternoRepresentanteLegal.IsEnabled = true;
+            txtMailRepresentanteLegal.IsEnabled = txtCIRepresentanteLegal.IsEnabled = txtCargoRepresentanteLegal.IsEnabled = true;
 
 
 
@@ -851,7 +855,7 @@ namespace App_Escritorio
         /// <summary>
         /// Saves only when at least one of RUC, service type, system type, activity or
         /// representative names is filled; a blank form is ignored. If HaCambiado reports a change
-        /// after Comparar, _objeto1A becomes the only stored entry. Whether or not anything
+        /// after Comparar, a copy of _objeto1A becomes the only stored entry. Whether or not anything
         /// changed, Guardar is then disabled and Validar shown, since an entry now exists to
         /// validate.
         /// </summary>
@@ -866,8 +870,9 @@ namespace App_Escritorio
                 {
                     if (Persistencia.Lista1A == null) Persistencia.Lista1A = new List<Clase_1A>();
                     Persistencia.Lista1A.Clear();
-                    Persistencia.Lista1A.Add(_objeto1A);
+                    Persistencia.Lista1A.Add(Persistencia.Copia(_objeto1A));
                     Persistencia.Lista1A[0].HaCambiado = false;
+                    _objeto1A.HaCambiado = false;
                     MessageBox.Show("Formulario RC-1A guardado", "Formulario RC-1A", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
 

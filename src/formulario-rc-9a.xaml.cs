@@ -236,7 +236,7 @@ namespace App_Escritorio
                 _auxLista9A.Clear();
                 for (var g = 0; g < Persistencia.Lista9A.Count; g++)
                 {
-                    _auxLista9A.Add(Persistencia.Lista9A[g]);
+                    _auxLista9A.Add(Persistencia.Copia(Persistencia.Lista9A[g]));
                     _auxLista9A[g].HaCambiado = false;
                     _hacambiado = false;
                 }
@@ -294,6 +294,7 @@ namespace App_Escritorio
                     for (var auxilio = 0; auxilio < Persistencia.Lista9A.Count; auxilio++)
                     {
                         var fo1 = (Formato9A) ((TabItem) tbCtrlForma9A.Items[auxilio]).Content;
+                        Persistencia.Lista9A[auxilio].Validar = false;
                         fo1.IsEnabled = true;
                         fo1.cmbAntenaUtilizada.IsEnabled = true;
                         fo1.cmbAntenaUtilizada1.IsEnabled = true;
@@ -413,7 +414,7 @@ namespace App_Escritorio
                         }
                     }
                 }
-                else
+                else if (b2)
                 {
                     Persistencia.Lista9A[0].Validar = false;
                     MessageBox.Show("Por favor llene el Formulario 9A; si ya lo hizó, asegúrese de guardarlo", "Error de Validación", MessageBoxButton.OK, MessageBoxImage.Error);

@@ -466,7 +466,7 @@ namespace App_Escritorio
                 _auxCircuito9B.Clear();
                 for (int i = 0; i < Persistencia.Circuito9B.Count; i++)
                 {
-                    _auxCircuito9B.Add(Persistencia.Circuito9B[i]);
+                    _auxCircuito9B.Add(Persistencia.Copia(Persistencia.Circuito9B[i]));
                     _auxCircuito9B[i].Lista9B[0].HaCambiado = false;
                     for (int j = 0; j < _auxCircuito9B[i].ListaEstacionesFijas9B.Count; j++)
                     {
@@ -543,6 +543,7 @@ namespace App_Escritorio
                     btnEliminarForm9B.IsEnabled = true;
                     for (int i = 0; i < Persistencia.Circuito9B.Count; i++)
                     {
+                        Persistencia.Circuito9B[i].Lista9B[0].Validar = false;
                         ((Formato9B)((TabItem)tbCtrlForma9B.Items[i]).Content).IsEnabled = true;
                     }
                 }
@@ -627,15 +628,15 @@ namespace App_Escritorio
 
 
 
+                            if (Persistencia.Circuito9B[i].ListaEstacionesFijas9B.Count < 2)
+                            {
+                                estaciones = true;
+                            }
+
                             //recorre estaciones fijas
                             for (int j = 0; j < Persistencia.Circuito9B[i].ListaEstacionesFijas9B.Count; j++)
                             {
                                 var contenidoFijas = Persistencia.Circuito9B[i].ListaEstacionesFijas9B[j];
-
-                                if (Persistencia.Circuito9B[i].ListaEstacionesFijas9B.Count < 2)
-                                {
-                                    estaciones = true;
-                                }
 
                                 if (contenidoFijas.MaxPotenciaSalida2 == string.Empty)
                                 {

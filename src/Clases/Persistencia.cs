@@ -73,6 +73,21 @@ namespace App_Escritorio.Clases
             Mt.Clear();
         }
 
+        /// <summary>
+        /// Una copia aparte de un dato guardado (como la escribe y la lee el trámite), para que un formulario
+        /// compare contra ella sin tocar el dato guardado.
+        /// </summary>
+        public static T Copia<T>(T objeto)
+        {
+            DataContractSerializer serializer = new DataContractSerializer(typeof(T));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, objeto);
+                stream.Position = 0;
+                return (T)serializer.ReadObject(stream);
+            }
+        }
+
         public static void GuardarBinMdba(string pathBin)
         {
             PersistenciaBinaria persist = new PersistenciaBinaria();

@@ -78,7 +78,7 @@ namespace App_Escritorio
         {
             var valor = Convert.ToInt32(Convert.ToChar(e.Text));
 
-            if (valor >= 47 && valor <= 57)
+            if (valor >= 48 && valor <= 57)
             {
                 e.Handled = false;
             }
@@ -339,7 +339,7 @@ namespace App_Escritorio
                                     _elevacion = 0;
                                 }
 
-                                if (_resuldis.ToString() != string.Empty &&_azimuth.ToString() != string.Empty && _elevacion.ToString() != string.Empty)
+                                if (txtDistCentralFija.Text != string.Empty)
                                 {
                                     MessageBox.Show("Se ha calculado la distancia, el azimut y el ángulo de elevación");
                                 }

@@ -31,9 +31,9 @@ namespace App_Escritorio
         StreamReader _readerProvincia = null;
         readonly WebClient _clienteProvincia = new WebClient();
         StreamReader _readerCanton = null;
-        readonly WebClient _clienteCanton = new WebClient();
+        WebClient _clienteCanton = new WebClient();
         StreamReader _readerParroquia = null;
-        readonly WebClient _clienteParroquia = new WebClient();
+        WebClient _clienteParroquia = new WebClient();
 
         private Microsoft.Win32.SaveFileDialog _saveDialog = new Microsoft.Win32.SaveFileDialog();
         readonly Funciones _ayuda = new Funciones(); 
@@ -583,6 +583,9 @@ namespace App_Escritorio
         {
   
             string uriCantones = protocolo + direccionIP + "/ServicioTelratia.svc/Canton/" + txtProvinciaEstructura.SelectedItem;
+            // Each province asks through a client of its own; MostrarCanton reads only the latest one's reply.
+            _clienteCanton = new WebClient();
+            _clienteCanton.DownloadDataCompleted += MostrarCanton;
             _clienteCanton.DownloadDataAsync(new Uri(uriCantones));
             cmbCanton.Text = string.Empty;
             cmbParroquia.Text = string.Empty;
@@ -599,6 +602,8 @@ namespace App_Escritorio
             {
                 string uriParroquias = protocolo + direccionIP + "/ServicioTelratia.svc/Parroquia/" + txtProvinciaEstructura.SelectedItem + "/" + cmbCanton.SelectedItem;
               
+                _clienteParroquia = new WebClient();
+                _clienteParroquia.DownloadDataCompleted += MostrarParroquia;
                 _clienteParroquia.DownloadDataAsync(new Uri(uriParroquias));
 
                 Cursor = Cursors.Wait;
@@ -802,6 +807,7 @@ namespace App_Escritorio
 
         private void MostrarCanton(object sender, DownloadDataCompletedEventArgs e)
         {
+            if (sender != _clienteCanton) return;
             if (e.Error == null)
             {
                 Cursor = Cursors.Arrow;
@@ -830,6 +836,7 @@ namespace App_Escritorio
 
         private void MostrarParroquia(object sender, DownloadDataCompletedEventArgs e)
         {
+            if (sender != _clienteParroquia) return;
             if (e.Error == null)
             {
                 Cursor = Cursors.Arrow;
@@ -871,9 +878,9 @@ namespace App_Escritorio
        private  string  ValidarNumSegundos(string texto)
         {
             string codigoerrado = "";
-            var numSegundos = Convert.ToDouble(texto);
+            double numSegundos;
             string syd;
-            if (numSegundos > 59.99)
+            if (!Double.TryParse(texto, out numSegundos) || numSegundos > 59.99)
             {
                 MessageBox.Show("Ingrese un número válido de Segundos. Valor máximo permitido 59,99 ", "Error Segundos", MessageBoxButton.OK, MessageBoxImage.Warning);
                 codigoerrado ="";
@@ -882,7 +889,7 @@ namespace App_Escritorio
             if (texto !=string.Empty)
             {
                 string[] arregl = texto.Split(new[] { "," }, StringSplitOptions.None);
-                if (arregl.Length > 1)
+                if (arregl.Length > 1 && arregl[1] != string.Empty)
                 {
                     if (Convert.ToDouble(arregl[1]) > 99)
                     {

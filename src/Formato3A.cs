@@ -34,7 +34,7 @@ namespace App_Escritorio
         /// </summary>
         readonly WebClient _clienteAntena = new WebClient();
         readonly WebClient _clienteFrecuenciaAntena = new WebClient();
-        readonly WebClient _clienteModelo = new WebClient();
+        WebClient _clienteModelo = new WebClient();
         readonly WebClient _clienteCompletar = new WebClient();
         readonly WebClient _clienteGanancia = new WebClient();
         /// <summary>
@@ -52,7 +52,7 @@ namespace App_Escritorio
         /// These are the backing lists for the brand and frequency combos, filled by MostrarAntena
         /// and MostrarFrecuencia.
         /// </summary>
-        readonly List<String> _mensajeMa = new List<string>();
+        List<String> _mensajeMa = new List<string>();
         readonly List<String> _mensajeFrec = new List<string>();
         /// <summary>
         /// Every service address is protocolo, then direccionIP, then the service path, and it must
@@ -101,7 +101,7 @@ namespace App_Escritorio
    
         /// <summary>
         /// Handles completion of the brand request. On success the reply is split, each piece is
-        /// passed through RemoverCaracteres and added to _mensajeMa, which becomes the brand
+        /// passed through RemoverCaracteres and added to a fresh _mensajeMa, which becomes the brand
         /// combo's source; on failure a connection message is shown. Both paths restore the arrow
         /// cursor.
         /// </summary>
@@ -114,6 +114,7 @@ namespace App_Escritorio
                 // A body such as ["A","B"] splits into ["A and B"], so the end pieces still carry
                 // the outer brackets and quotes when they reach RemoverCaracteres.
                 String[] arregloDef = _readerAntena.ReadToEnd().Split(new[] { "\",\"" }, StringSplitOptions.None);
+                _mensajeMa = new List<string>();
                 for (int x = 0; x < arregloDef.Length; x++)
                 {
                     string marc = _ayuda.RemoverCaracteres(string.Format("{0}", arregloDef[x]));
@@ -135,6 +136,7 @@ namespace App_Escritorio
         /// </summary>
         private void MostrarModelo(object sender, DownloadDataCompletedEventArgs e)
         {
+            if (sender != _clienteModelo) return;
             if (e.Error == null)
             {
                 Cursor = System.Windows.Input.Cursors.Arrow;
@@ -486,8 +488,9 @@ namespace App_Escritorio
                     try
                     {
                         string url = protocolo + direccionIP + "/ServicioTelratia.svc/ModeloAntena/" + Base64Encode(item);
-                        // If _clienteModelo is still busy with an earlier brand, this call throws
-                        // and the exception is only written to the console.
+                        // Each brand asks through a client of its own; MostrarModelo reads only the latest one's reply.
+                        _clienteModelo = new WebClient();
+                        _clienteModelo.DownloadDataCompleted += MostrarModelo;
                         _clienteModelo.DownloadDataAsync(new Uri(url));
                         Cursor = System.Windows.Input.Cursors.Wait;
                         return;

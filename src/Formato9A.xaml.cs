@@ -610,7 +610,7 @@ namespace App_Escritorio
                                 }
                             }
 
-                            if (_resuldis.ToString() != string.Empty && this._azimuth.ToString() != string.Empty && this._elevacion.ToString() != string.Empty)
+                            if (this.txtDistanciaEnlace.Text != "")
                             {
                                 MessageBox.Show("Se ha calculado la distancia, el azimut y el ángulo de elevación", "Cálculo exitoso", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                             }

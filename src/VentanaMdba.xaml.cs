@@ -248,6 +248,8 @@ namespace App_Escritorio
         private void XmlClick(object sender, RoutedEventArgs e)
         {
             int numero = num.Next();
+            Persistencia.AsociarIds9A.Clear();
+            Persistencia.CircuitosIds9B.Clear();
             //Genera la estructura vacía del XML
             if (Persistencia.Lista9A.Count != 0)
             {
@@ -281,6 +283,8 @@ namespace App_Escritorio
                     CalcularHash lol = new CalcularHash();
                     _codigo = lol.CalcularArchivoHash(savePath, EnumAlgoritmoHashs.MD5);
                     MessageBox.Show(_codigo);
+                    Persistencia.LimpiarMdba();
+                    Persistencia.LimpiarMt();
                 }
                 #endregion
             }
@@ -288,8 +292,6 @@ namespace App_Escritorio
             {
                 MessageBox.Show(s.ToString());
             }
-            Persistencia.LimpiarMdba();
-            Persistencia.LimpiarMt();
 
             Actualizar();
         }
@@ -595,6 +597,10 @@ namespace App_Escritorio
                     if (txt9a.Text == "Validado y Guardado" || txt9b.Text == "Validado y Guardado")
                     {
                         ExportarExcel.IsEnabled = true;
+                    }
+                    else
+                    {
+                        ExportarExcel.IsEnabled = false;
                     }
                 }
                 else

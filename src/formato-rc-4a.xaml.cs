@@ -32,7 +32,7 @@ namespace App_Escritorio
         /// handlers catch.
         /// </summary>
         private readonly WebClient _clienteMarca = new WebClient();
-        private readonly WebClient _clienteModelo = new WebClient();
+        private WebClient _clienteModelo = new WebClient();
         private readonly WebClient _clienteFrecuencia = new WebClient();
         private readonly WebClient _clientePotencia = new WebClient();
         private readonly WebClient _clienteIdentidad = new WebClient();
@@ -173,6 +173,7 @@ namespace App_Escritorio
         /// </summary>
         private void MostrarModelo(object sender, DownloadDataCompletedEventArgs e)
         {
+            if (sender != _clienteModelo) return;
             if (e.Error == null)
             {
                 this.Cursor = Cursors.Arrow;
@@ -463,6 +464,9 @@ namespace App_Escritorio
                     txtCodigoEquipo.Text = "";
                     try
                     {
+                        // Each brand asks through a client of its own; MostrarModelo reads only the latest one's reply.
+                        _clienteModelo = new WebClient();
+                        _clienteModelo.DownloadDataCompleted += MostrarModelo;
                         switch (txtTipoEstacion.SelectedIndex)
                         {
                             case 0:
@@ -495,7 +499,7 @@ namespace App_Escritorio
                     }
                     catch (Exception ex)
                     {
-                        // A failed URL or a busy _clienteModelo is only written to the console, so
+                        // A failed URL is only written to the console, so
                         // the user sees no message and the cursor stays unchanged.
                         Console.WriteLine("Exception: {0}", ex.ToString());
                     }

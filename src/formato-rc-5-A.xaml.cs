@@ -91,6 +91,7 @@ namespace App_Escritorio
         //FUNCIÓN QUE  GENERA UN NUEVO INDICATIVO
         private void NuevaLineaRepetidoras()
         {
+            var a = stackPanelRepetidoras.Children.Count;
             var numero = txtNRepetidoras.Value;
             if (numero.ToString() != string.Empty)
             {
@@ -100,7 +101,7 @@ namespace App_Escritorio
                     {
                         lblEqpId = {Content = _eqp},
                         lblLeqNum = {Content = _leqNum},
-                        txtIndicativoRepetidoras = {Text = "R" + (i + 1)}
+                        txtIndicativoRepetidoras = {Text = "R" + (i + 1 + a)}
                     };
                     stackPanelRepetidoras.Children.Add(linea);
                     _eqp += 1;
@@ -246,7 +247,7 @@ namespace App_Escritorio
         private void BtnCrearRepetidorasClick(object sender, System.Windows.RoutedEventArgs e)
         {
             //SOLO 2 EMISORAS REPETIDORAS
-            if (stackPanelRepetidoras.Children.Count < 2)
+            if (stackPanelRepetidoras.Children.Count + txtNRepetidoras.Value <= 2)
             {
                 NuevaLineaRepetidoras();
                 lblRepetidoras.Content = stackPanelRepetidoras.Children.Count;
@@ -562,6 +563,7 @@ namespace App_Escritorio
             catch (System.Exception)
             {
                 MessageBox.Show("Por favor ingrese una frecuencia válida");
+                a = true;
             }
 
             return a;

@@ -159,7 +159,8 @@ namespace App_Escritorio.Controles_Personalizados
         {
             if (txtAlturaEfectivaRepetidoras.Text != "")
             {
-                if(Double.Parse(txtAlturaEfectivaRepetidoras.Text.Replace(".", ",")) > 2000.0)
+                double altura;
+                if(Double.TryParse(txtAlturaEfectivaRepetidoras.Text.Replace(".", ","), out altura) && altura > 2000.0)
                 {
                     MessageBox.Show("La altura no debe ser superior a 2000 m.");
                     txtAlturaEfectivaRepetidoras.Text = "";

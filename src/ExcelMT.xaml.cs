@@ -34,11 +34,11 @@ namespace App_Escritorio
                 MessageBox.Show("Exportación a Excel exitosa");
             }
         }
-        private void Window_Loaded_1(object sender, RoutedEventArgs e)
+        private void WindowLoaded(object sender, RoutedEventArgs e)
         {
-            Excel();
+            ConstruirExcel();
         }
-        public void Excel()
+        public void ConstruirExcel()
         {
             if (Clases.Persistencia.Circuitos5A.Count != 0)
             {
@@ -106,25 +106,25 @@ namespace App_Escritorio
                 int k = 1;
                 for (int i = 0; i < Clases.Persistencia.Circuitos5A.Count; i++)
                 {
-                    Clases.Circuito5A circuitoRepetidora = Clases.Persistencia.Circuitos5A[i];
-                    Clases.Clase_5A clase5ARepetidora = Clases.Persistencia.Circuitos5A[i].Lista5A[0];
-                    if (circuitoRepetidora.ListaRepetidoras5A != null)
+                    Clases.Circuito5A circuito = Clases.Persistencia.Circuitos5A[i];
+                    Clases.Clase_5A clase5A = Clases.Persistencia.Circuitos5A[i].Lista5A[0];
+                    if (circuito.ListaRepetidoras5A != null)
                     {
-                        for (int j = 0; j < circuitoRepetidora.ListaRepetidoras5A.Count; j++)
+                        for (int j = 0; j < circuito.ListaRepetidoras5A.Count; j++)
                         {
-                            Clases.Repetidoras_5A repetidora = circuitoRepetidora.ListaRepetidoras5A[j];
+                            Clases.Repetidoras_5A repetidora = circuito.ListaRepetidoras5A[j];
                             dsGrilla.Tables["grillaAplicacion"].Rows.Add(k - 1);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5ARepetidora.NCircuito;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5ARepetidora.ModoOperacion;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5ARepetidora.BandaTX;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5ARepetidora.BandaRx;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5ARepetidora.BandaFrecuencia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5ARepetidora.PotenciaSalida;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5ARepetidora.AnchuraBanda;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5ARepetidora.ClaseEmision;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5ARepetidora.Provincia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5A.NCircuito;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5A.ModoOperacion;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5A.BandaTX;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5A.BandaRx;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5A.BandaFrecuencia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5A.PotenciaSalida;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5A.AnchuraBanda;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5A.ClaseEmision;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5A.Provincia;
                             string[] estructuraRepetidora = AccesoEstructura(repetidora.EstructuraAsociadaRepetidora);
-                            string ew_Recp = "W";
+                            string ubicacionLongitud = "W";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = repetidora.IndicativoRepetidora;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = repetidora.AcRepetidora;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA EFECTIVA DE ANTENA (m)"] = repetidora.AlturaAntenaRepetidora;
@@ -142,7 +142,7 @@ namespace App_Escritorio
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["GRADOS(°) LONGITUD"] = estructuraRepetidora[11];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MINUTOS(') LONGITUD"] = estructuraRepetidora[12];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEGUNDOS(\") LONGITUD"] = estructuraRepetidora[13];
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = ew_Recp;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = ubicacionLongitud;
                             string[] equipoRepetidora = AccesoEquipo(repetidora.EquipoUtilizadoRepetidora);
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = repetidora.EquipoUtilizadoRepetidora;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTACIÓN"] = "Repetidora";
@@ -182,28 +182,27 @@ namespace App_Escritorio
                             k++;
                         }
                     }
-                    if (circuitoRepetidora.ListaFijas5A != null)
+                    if (circuito.ListaFijas5A != null)
                     {
-                        for (int j = 0; j < circuitoRepetidora.ListaFijas5A.Count; j++)
+                        for (int j = 0; j < circuito.ListaFijas5A.Count; j++)
                         {
-                            Clases.Fijas_5A temporalF = circuitoRepetidora.ListaFijas5A[j];
+                            Clases.Fijas_5A fija = circuito.ListaFijas5A[j];
                             dsGrilla.Tables["grillaAplicacion"].Rows.Add(k - 1);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5ARepetidora.NCircuito;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5ARepetidora.ModoOperacion;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5ARepetidora.BandaTX;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5ARepetidora.BandaRx;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5ARepetidora.BandaFrecuencia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5ARepetidora.PotenciaSalida;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5ARepetidora.AnchuraBanda;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5ARepetidora.ClaseEmision;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5ARepetidora.Provincia;
-                            string[] estructuraFija = AccesoEstructura(temporalF.EstructuraAsociadaFija);
-                            string ew_Recp = "W";
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = temporalF.IndicativoFija;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = temporalF.AcFija;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5A.NCircuito;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5A.ModoOperacion;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5A.BandaTX;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5A.BandaRx;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5A.BandaFrecuencia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5A.PotenciaSalida;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5A.AnchuraBanda;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5A.ClaseEmision;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5A.Provincia;
+                            string[] estructuraFija = AccesoEstructura(fija.EstructuraAsociadaFija);
+                            string ubicacionLongitud = "W";
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = fija.IndicativoFija;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = fija.AcFija;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA EFECTIVA DE ANTENA (m)"] = "";
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO DE ESTRUCTURA"] = temporalF.EstructuraAsociadaFija;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTRUCTURA DE SOPORTE"] = estructuraFija[1];
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO DE ESTRUCTURA"] = fija.EstructuraAsociadaFija;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTRUCTURA DE SOPORTE"] = estructuraFija[1];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA DE LA ESTRUCTURA s.n.m. (m)"] = estructuraFija[2];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["PROVINCIA"] = estructuraFija[4];
@@ -217,16 +216,16 @@ namespace App_Escritorio
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["GRADOS(°) LONGITUD"] = estructuraFija[11];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MINUTOS(') LONGITUD"] = estructuraFija[12];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEGUNDOS(\") LONGITUD"] = estructuraFija[13];
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = ew_Recp;
-                            string[] equipoFija = AccesoEquipo(temporalF.EquipoUtilizadoFija);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = temporalF.EquipoUtilizadoFija;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = ubicacionLongitud;
+                            string[] equipoFija = AccesoEquipo(fija.EquipoUtilizadoFija);
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = fija.EquipoUtilizadoFija;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTACIÓN"] = "Fija";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MARCA EQUIPO"] = equipoFija[0];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODELO EQUIPO"] = equipoFija[1];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA MAXIMA DEL EQUIPO (Watts)"] = equipoFija[2];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SENSIBILIDAD (mV) o (dBm)"] = equipoFija[3];
-                            string[] antenaFija = AccesoAntena(temporalF.AntenaAsociadaFija1);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO ANTENA"] = temporalF.AntenaAsociadaFija1;
+                            string[] antenaFija = AccesoAntena(fija.AntenaAsociadaFija1);
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO ANTENA"] = fija.AntenaAsociadaFija1;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MARCA ANTENA"] = antenaFija[0];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODELO ANTENA"] = antenaFija[1];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["RANGO DE FRECUENCIAS (MHz)"] = antenaFija[2];
@@ -236,7 +235,7 @@ namespace App_Escritorio
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA BASE-ANTENA (m)"] = antenaFija[6];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AZIMUT DE RADIACION MAXIMA (°)"] = antenaFija[7];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANGULO DE ELEVACION (°)"] = antenaFija[8];
-                            string[] rniFija = RNI(temporalF.AntenaAsociadaFija1, temporalF.EquipoUtilizadoFija);
+                            string[] rniFija = RNI(fija.AntenaAsociadaFija1, fija.EquipoUtilizadoFija);
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SOBREPASA LIMITES POBLACIONAL"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SOBREPASA LIMITES OCUPACIONAL"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SLIM OCUPACIONAL (W/m2)"] = rniFija[0];
@@ -261,19 +260,19 @@ namespace App_Escritorio
                     {
                         for (int j = 0; j < Clases.Persistencia.Circuitos5A[i].ListaPortatiles5A.Count; j++)
                         {
-                            Clases.Portatiles_5A temporalP = Clases.Persistencia.Circuitos5A[i].ListaPortatiles5A[j];
+                            Clases.Portatiles_5A portatil = Clases.Persistencia.Circuitos5A[i].ListaPortatiles5A[j];
                             dsGrilla.Tables["grillaAplicacion"].Rows.Add(k - 1);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5ARepetidora.NCircuito;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5ARepetidora.ModoOperacion;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5ARepetidora.BandaTX;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5ARepetidora.BandaRx;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5ARepetidora.BandaFrecuencia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5ARepetidora.PotenciaSalida;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5ARepetidora.AnchuraBanda;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5ARepetidora.ClaseEmision;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5ARepetidora.Provincia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = temporalP.IndicativoPortatil;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = temporalP.AcPortatil;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5A.NCircuito;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5A.ModoOperacion;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5A.BandaTX;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5A.BandaRx;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5A.BandaFrecuencia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5A.PotenciaSalida;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5A.AnchuraBanda;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5A.ClaseEmision;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5A.Provincia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = portatil.IndicativoPortatil;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = portatil.AcPortatil;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA EFECTIVA DE ANTENA (m)"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO DE ESTRUCTURA"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTRUCTURA DE SOPORTE"] = "";
@@ -290,8 +289,8 @@ namespace App_Escritorio
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MINUTOS(') LONGITUD"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEGUNDOS(\") LONGITUD"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = "";
-                            string[] equipoPortatil = AccesoEquipo(temporalP.EquipoUtilizadoPortatil);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = temporalP.EquipoUtilizadoPortatil;
+                            string[] equipoPortatil = AccesoEquipo(portatil.EquipoUtilizadoPortatil);
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = portatil.EquipoUtilizadoPortatil;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTACIÓN"] = "Portátil";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MARCA EQUIPO"] = equipoPortatil[0];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODELO EQUIPO"] = equipoPortatil[1];
@@ -331,19 +330,19 @@ namespace App_Escritorio
                     {
                         for (int j = 0; j < Clases.Persistencia.Circuitos5A[i].ListaMoviles5A.Count; j++)
                         {
-                            Clases.Moviles_5A temporalM = Clases.Persistencia.Circuitos5A[i].ListaMoviles5A[j];
+                            Clases.Moviles_5A movil = Clases.Persistencia.Circuitos5A[i].ListaMoviles5A[j];
                             dsGrilla.Tables["grillaAplicacion"].Rows.Add(k - 1);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5ARepetidora.NCircuito;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5ARepetidora.ModoOperacion;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5ARepetidora.BandaTX;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5ARepetidora.BandaRx;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5ARepetidora.BandaFrecuencia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5ARepetidora.PotenciaSalida;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5ARepetidora.AnchuraBanda;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5ARepetidora.ClaseEmision;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5ARepetidora.Provincia;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = temporalM.IndicativoMovil;
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = temporalM.AcMovil;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["No. CIRCUITO"] = clase5A.NCircuito;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODO DE OPERACION"] = clase5A.ModoOperacion;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA TX (MHz)"] = clase5A.BandaTX;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["FRECUENCIA RX (MHz)"] = clase5A.BandaRx;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEPARACION TX/RX"] = clase5A.BandaFrecuencia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["POTENCIA DE OPERACION (Watts)"] = clase5A.PotenciaSalida;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ANCHURA DE BANDA (kHz)"] = clase5A.AnchuraBanda;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CLASE DE EMISIÓN"] = clase5A.ClaseEmision;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AREAS DE OPERACIÓN"] = clase5A.Provincia;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["INDICATIVO"] = movil.IndicativoMovil;
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["AC. (A,M,I,E)"] = movil.AcMovil;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["ALTURA EFECTIVA DE ANTENA (m)"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO DE ESTRUCTURA"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTRUCTURA DE SOPORTE"] = "";
@@ -360,8 +359,8 @@ namespace App_Escritorio
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MINUTOS(') LONGITUD"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["SEGUNDOS(\") LONGITUD"] = "";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["E-W"] = "";
-                            string[] equipoMovil = AccesoEquipo(temporalM.EquipoUtilizadoMovil);
-                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = temporalM.EquipoUtilizadoMovil;
+                            string[] equipoMovil = AccesoEquipo(movil.EquipoUtilizadoMovil);
+                            dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["CODIGO EQUIPO ASOCIADO"] = movil.EquipoUtilizadoMovil;
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["TIPO DE ESTACIÓN"] = "Móvil";
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MARCA EQUIPO"] = equipoMovil[0];
                             dsGrilla.Tables["grillaAplicacion"].Rows[k - 1]["MODELO EQUIPO"] = equipoMovil[1];
@@ -498,7 +497,7 @@ namespace App_Escritorio
                     {
                         string rangofrecuencias = item.RangoFrecuencias;
                         double altura = double.Parse(item.Altura);
-                        double gananciaDBI = (double)GananciaDBI(item.Ganancia);
+                        double gananciaDBI = GananciaDBI(item.Ganancia);
                         double potencia = double.Parse(equ.Potencia.Replace(".", ","));
 
                         if (rangofrecuencias == "2400-2483.5" || rangofrecuencias == "5150-5250" || rangofrecuencias == "5200-5350" || rangofrecuencias == "5470-5725" || rangofrecuencias == "5725-5850")

@@ -125,7 +125,7 @@ namespace App_Escritorio
         // set form 'semantics'
         var baseFont = BaseFont.CreateFont("Helvetica", "Cp1252", true);
         fields.AddSubstitutionFont(baseFont);
-        Clase_1A persistencia = Persistencia.Lista1A[0];
+        Clase_1A clase1A = Persistencia.Lista1A[0];
 
         string elegimosObjeto = string.Empty;
 
@@ -135,87 +135,87 @@ namespace App_Escritorio
 
         string elegimosServicio = string.Empty;
 
-        if (persistencia.ObjetoSolicitud == "Concesión")
+        if (clase1A.ObjetoSolicitud == "Concesión")
         {
           elegimosObjeto = "C";
         }
 
-        if (persistencia.ObjetoSolicitud == "Renovación")
+        if (clase1A.ObjetoSolicitud == "Renovación")
         {
           elegimosObjeto = "R";
         }
 
-        if (persistencia.ObjetoSolicitud == "Modificación")
+        if (clase1A.ObjetoSolicitud == "Modificación")
         {
           elegimosObjeto = "M";
         }
 
-        if (persistencia.ObjetoSolicitud == "Frecuencias Temporales")
+        if (clase1A.ObjetoSolicitud == "Frecuencias Temporales")
         {
           elegimosObjeto = "T";
         }
 
-        if (persistencia.TipoSistema == "Privado")
+        if (clase1A.TipoSistema == "Privado")
         {
           elegimosTipoSistema = "PR";
         }
 
-        if (persistencia.TipoSistema == "Explotación")
+        if (clase1A.TipoSistema == "Explotación")
         {
           elegimosTipoSistema = "EX";
         }
 
-        if (persistencia.TipoUsoFreq == "Privativo")
+        if (clase1A.TipoUsoFreq == "Privativo")
         {
           elegimosTipoUsoFrecuencias = "PR";
         }
 
-        if (persistencia.TipoUsoFreq == "Comunitario")
+        if (clase1A.TipoUsoFreq == "Comunitario")
         {
           elegimosTipoUsoFrecuencias = "CO";
         }
 
-        if (persistencia.TipoUsoFreq == "Explotación")
+        if (clase1A.TipoUsoFreq == "Explotación")
         {
           elegimosTipoUsoFrecuencias = "XP";
         }
 
-        if (persistencia.TipoUsoFreq == "Restringido")
+        if (clase1A.TipoUsoFreq == "Restringido")
         {
           elegimosTipoUsoFrecuencias = "RE";
         }
 
-        if (persistencia.TipoUsoFreq == "Social")
+        if (clase1A.TipoUsoFreq == "Social")
         {
           elegimosTipoUsoFrecuencias = "SO";
         }
 
-        if (persistencia.TipoServicio == "FM-RDV")
+        if (clase1A.TipoServicio == "FM-RDV")
         {
           elegimosServicio = "RD";
         }
 
-        if (persistencia.TipoServicio == "FM-SB")
+        if (clase1A.TipoServicio == "FM-SB")
         {
           elegimosServicio = "SB";
         }
 
-        if (persistencia.TipoServicio == "FM-RA")
+        if (clase1A.TipoServicio == "FM-RA")
         {
           elegimosServicio = "RA";
         }
 
-        if (persistencia.TipoServicio == "F-ER")
+        if (clase1A.TipoServicio == "F-ER")
         {
           elegimosServicio = "ER";
         }
 
-        if (persistencia.TipoServicio == "FMS-FS")
+        if (clase1A.TipoServicio == "FMS-FS")
         {
           elegimosServicio = "FS";
         }
 
-        if (persistencia.TipoServicio == "FM-TR")
+        if (clase1A.TipoServicio == "FM-TR")
         {
           elegimosServicio = "TR";
         }
@@ -227,21 +227,21 @@ namespace App_Escritorio
           fields.SetField("TIPO DE SISTEMA", elegimosTipoSistema);
           fields.SetField("TIPO DE USO DE FRECUENCIAS", elegimosTipoUsoFrecuencias);
           fields.SetField("SERVICIO", elegimosServicio);
-          fields.SetField("RUC", persistencia.Ruc);
-          fields.SetField("NOMBRE DE LA EMPRESA", persistencia.NombreEmpresa);
-          fields.SetField("ACTIVIDAD DE LA EMPRESA", persistencia.ActividadEmpresa);
-          fields.SetField("PROVINCIA", persistencia.ProvinciaEmpresa);
-          fields.SetField("CIUDAD", persistencia.CiudadEmpresa);
-          fields.SetField("DIRECCION", persistencia.DireccionEmpresa);
-          fields.SetField("TELEFONO  FAX", persistencia.TelefonoEmpresa);
-          fields.SetField("NOMBRES", persistencia.NombresRepresentanteLegal);
-          fields.SetField("APELLIDO MATERNO", persistencia.ApellidoMaternoRepresentanteLegal);
-          fields.SetField("APELLIDO PATERNO", persistencia.ApellidoPaternoRepresentanteLegal);
-          fields.SetField("CI", persistencia.CedulaRepresentanteLegal);
-          fields.SetField("NOMBRE", persistencia.NombresRepresentanteLegal + " " + persistencia.ApellidoPaternoRepresentanteLegal + " " + persistencia.ApellidoMaternoRepresentanteLegal);
-          fields.SetField("CARGO", persistencia.CargoRepresentante);
-          fields.SetField("e-mail", persistencia.MailRepresentante);
-          fields.SetField("DIRECCION CIUDAD, CALLE Y No", persistencia.DireccionEmpresa);
+          fields.SetField("RUC", clase1A.Ruc);
+          fields.SetField("NOMBRE DE LA EMPRESA", clase1A.NombreEmpresa);
+          fields.SetField("ACTIVIDAD DE LA EMPRESA", clase1A.ActividadEmpresa);
+          fields.SetField("PROVINCIA", clase1A.ProvinciaEmpresa);
+          fields.SetField("CIUDAD", clase1A.CiudadEmpresa);
+          fields.SetField("DIRECCION", clase1A.DireccionEmpresa);
+          fields.SetField("TELEFONO  FAX", clase1A.TelefonoEmpresa);
+          fields.SetField("NOMBRES", clase1A.NombresRepresentanteLegal);
+          fields.SetField("APELLIDO MATERNO", clase1A.ApellidoMaternoRepresentanteLegal);
+          fields.SetField("APELLIDO PATERNO", clase1A.ApellidoPaternoRepresentanteLegal);
+          fields.SetField("CI", clase1A.CedulaRepresentanteLegal);
+          fields.SetField("NOMBRE", clase1A.NombresRepresentanteLegal + " " + clase1A.ApellidoPaternoRepresentanteLegal + " " + clase1A.ApellidoMaternoRepresentanteLegal);
+          fields.SetField("CARGO", clase1A.CargoRepresentante);
+          fields.SetField("e-mail", clase1A.MailRepresentante);
+          fields.SetField("DIRECCION CIUDAD, CALLE Y No", clase1A.DireccionEmpresa);
           fields.SetField("FECHA", fecha);
           fields.SetField("FECHA_2", fecha);
           stamper.FormFlattening = true;
@@ -944,8 +944,8 @@ namespace App_Escritorio
             for (int j = 0; j < Persistencia.Circuito9B.Count; j++)
             {
               tempStream = new MemoryStream();
-              int taninto = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
-              if (taninto < 13)
+              int numeroFijas = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
+              if (numeroFijas < 13)
               {
                 PdfReader readerRead;
                 string templatePath = (System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B.pdf";
@@ -995,16 +995,16 @@ namespace App_Escritorio
                 fields.SetField("POTENCIA DE OPERACION", clase.MaxPotenciaSalida1);
                 fields.SetField("EQUIPO UTILIZADO", clase.EquipoUtilizado1);
                 automatico = 1;
-                for (int i = 0; i < taninto; i++)
+                for (int i = 0; i < numeroFijas; i++)
                 {
-                  ClaseEstacionesFijas_9B clase3 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
-                  fields.SetField("INDICATIVORow" + automatico, clase3.Indicativo2);
-                  fields.SetField("AC AMIERow" + automatico, clase3.Ac2);
-                  fields.SetField("ESTRUCTURA ASOCIADARow" + automatico, clase3.EstructuraAsociada2);
-                  fields.SetField("ANTENA ASOCIADARow" + automatico, clase3.AntenaAsociada2);
-                  fields.SetField("POTENCIA DE OPERACION mWRow" + automatico, clase3.MaxPotenciaSalida2);
-                  fields.SetField("EQUIPO UTILIZADORow" + automatico, clase3.EquipoUtilizado2);
-                  fields.SetField("DISTANCIA EST CENTRAL  ESTACION FIJA KmRow" + automatico, clase3.DistanciaCentralFija);
+                  ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
+                  fields.SetField("INDICATIVORow" + automatico, clase2.Indicativo2);
+                  fields.SetField("AC AMIERow" + automatico, clase2.Ac2);
+                  fields.SetField("ESTRUCTURA ASOCIADARow" + automatico, clase2.EstructuraAsociada2);
+                  fields.SetField("ANTENA ASOCIADARow" + automatico, clase2.AntenaAsociada2);
+                  fields.SetField("POTENCIA DE OPERACION mWRow" + automatico, clase2.MaxPotenciaSalida2);
+                  fields.SetField("EQUIPO UTILIZADORow" + automatico, clase2.EquipoUtilizado2);
+                  fields.SetField("DISTANCIA EST CENTRAL  ESTACION FIJA KmRow" + automatico, clase2.DistanciaCentralFija);
                   automatico++;
                 }
 
@@ -1020,7 +1020,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto >= 13 && taninto < 32)
+              else if (numeroFijas >= 13 && numeroFijas < 32)
               {
                 automatico = 1;
                 tempStream = new MemoryStream();
@@ -1097,7 +1097,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto >= 32 && taninto <= 77)
+              else if (numeroFijas >= 32 && numeroFijas <= 77)
               {
                 automatico = 1;
                 tempStream = new MemoryStream();
@@ -1183,7 +1183,7 @@ namespace App_Escritorio
                 fields = stamper.AcroFields;
                 fields.AddSubstitutionFont(baseFont);
                 automatico = 1;
-                for (int i = 32; i < taninto; i++)
+                for (int i = 32; i < numeroFijas; i++)
                 {
                   ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
                   fields.SetField("INDICATIVORow" + automatico, clase2.Indicativo2);
@@ -1208,7 +1208,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto > 77 && taninto <= 112)
+              else if (numeroFijas > 77 && numeroFijas <= 112)
               {
                 automatico = 1;
                 tempStream = new MemoryStream();
@@ -1329,7 +1329,7 @@ namespace App_Escritorio
                 fields = stamper.AcroFields;
                 fields.AddSubstitutionFont(baseFont);
                 automatico = 1;
-                for (int i = 77; i < taninto; i++)
+                for (int i = 77; i < numeroFijas; i++)
                 {
                   ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
                   fields.SetField("INDICATIVORow" + automatico, clase2.Indicativo2);
@@ -1811,27 +1811,27 @@ namespace App_Escritorio
             readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Equipamiento_4A.pdf");
             stamper = new PdfStamper(readerRead, tempStream);
 
-            AcroFields fields2 = stamper.AcroFields;
+            AcroFields fields4A = stamper.AcroFields;
 
             // set form 'semantics'
 
-            fields2.AddSubstitutionFont(baseFont);
+            fields4A.AddSubstitutionFont(baseFont);
             for (int i = 0; i < Persistencia.Lista4A.Count; i++)
             {
               Clase_4A clase4A = Persistencia.Lista4A[i];
 
-              fields2.SetField("TIPO DE ESTACION_" + nautomatico, clase4A.Tipo);
-              fields2.SetField("CODIGO DEL EQUIPO_" + nautomatico, clase4A.Codigo);
-              fields2.SetField("MARCA_" + nautomatico, clase4A.Marca);
-              fields2.SetField("MODELO_" + nautomatico, clase4A.Modelo);
-              fields2.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
-              fields2.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
-              fields2.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
-              fields2.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
-              fields2.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
-              fields2.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);
-              fields2.SetField("SENSIBILIDAD mV o dBm_" + nautomatico, clase4A.Sencibilidad);
-              fields2.SetField("MAXIMA DESVIACION DE FRECUENCIA kHz_" + nautomatico, clase4A.MaximaDesviacionF);
+              fields4A.SetField("TIPO DE ESTACION_" + nautomatico, clase4A.Tipo);
+              fields4A.SetField("CODIGO DEL EQUIPO_" + nautomatico, clase4A.Codigo);
+              fields4A.SetField("MARCA_" + nautomatico, clase4A.Marca);
+              fields4A.SetField("MODELO_" + nautomatico, clase4A.Modelo);
+              fields4A.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
+              fields4A.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
+              fields4A.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
+              fields4A.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
+              fields4A.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
+              fields4A.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);
+              fields4A.SetField("SENSIBILIDAD mV o dBm_" + nautomatico, clase4A.Sencibilidad);
+              fields4A.SetField("MAXIMA DESVIACION DE FRECUENCIA kHz_" + nautomatico, clase4A.MaximaDesviacionF);
               nautomatico++;
             }
 
@@ -1924,8 +1924,8 @@ namespace App_Escritorio
             for (int j = 0; j < Persistencia.Circuito9B.Count; j++)
             {
               tempStream = new MemoryStream();
-              int taninto = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
-              if (taninto < 13)
+              int numeroFijas = Persistencia.Circuito9B[j].ListaEstacionesFijas9B.Count;
+              if (numeroFijas < 13)
               {
                 readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Banda_Ancha_9B.pdf");
                 stamper = new PdfStamper(readerRead, tempStream);
@@ -1973,7 +1973,7 @@ namespace App_Escritorio
                 fields9B.SetField("POTENCIA DE OPERACION", clase9B.MaxPotenciaSalida1);
                 fields9B.SetField("EQUIPO UTILIZADO", clase9B.EquipoUtilizado1);
                 nautomatico = 1;
-                for (int i = 0; i < taninto; i++)
+                for (int i = 0; i < numeroFijas; i++)
                 {
                   ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
                   fields9B.SetField("INDICATIVORow" + nautomatico, clase2.Indicativo2);
@@ -1998,7 +1998,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto >= 13 && taninto < 32)
+              else if (numeroFijas >= 13 && numeroFijas < 32)
               {
                 nautomatico = 1;
                 tempStream = new MemoryStream();
@@ -2073,7 +2073,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto >= 32 && taninto <= 77)
+              else if (numeroFijas >= 32 && numeroFijas <= 77)
               {
                 nautomatico = 1;
                 tempStream = new MemoryStream();
@@ -2154,7 +2154,7 @@ namespace App_Escritorio
                 fields9B = stamper.AcroFields;
                 fields9B.AddSubstitutionFont(baseFont);
                 nautomatico = 1;
-                for (int i = 32; i < taninto; i++)
+                for (int i = 32; i < numeroFijas; i++)
                 {
                   ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
                   fields9B.SetField("INDICATIVORow" + nautomatico, clase2.Indicativo2);
@@ -2179,7 +2179,7 @@ namespace App_Escritorio
                   copy.AddPage(copy.GetImportedPage(reader, i));
                 }
               }
-              else if (taninto > 77 && taninto <= 112)
+              else if (numeroFijas > 77 && numeroFijas <= 112)
               {
                 nautomatico = 1;
                 tempStream = new MemoryStream();
@@ -2295,7 +2295,7 @@ namespace App_Escritorio
                 fields9B = stamper.AcroFields;
                 fields9B.AddSubstitutionFont(baseFont);
                 nautomatico = 1;
-                for (int i = 77; i < taninto; i++)
+                for (int i = 77; i < numeroFijas; i++)
                 {
                   ClaseEstacionesFijas_9B clase2 = Persistencia.Circuito9B[j].ListaEstacionesFijas9B[i];
                   fields9B.SetField("INDICATIVORow" + nautomatico, clase2.Indicativo2);
@@ -2556,7 +2556,7 @@ namespace App_Escritorio
 
             try
             {
-              string date = DateTime.Today.ToString("D");
+              string fecha = DateTime.Today.ToString("D");
               fields.SetField("OBJETO DE LA SOLICITUD", elegimosObjeto);
               fields.SetField("TIPO DE SISTEMA", elegimosTipoSistema);
               fields.SetField("TIPO DE USO DE FRECUENCIAS", elegimosTipoUsoFrecuencias);
@@ -2576,8 +2576,8 @@ namespace App_Escritorio
               fields.SetField("CARGO", clase1A.CargoRepresentante);
               fields.SetField("e-mail", clase1A.MailRepresentante);
               fields.SetField("DIRECCION CIUDAD, CALLE Y No", clase1A.DireccionEmpresa);
-              fields.SetField("FECHA", date);
-              fields.SetField("FECHA_2", date);
+              fields.SetField("FECHA", fecha);
+              fields.SetField("FECHA_2", fecha);
             }
             catch (Exception ex)
             {
@@ -2819,26 +2819,26 @@ namespace App_Escritorio
             nautomatico = 1;
             readerRead = new PdfReader((System.Environment.CurrentDirectory.Contains("\\bin") ? @"..\..\" : "") + @"Templates\Forma_Equipamiento_4A.pdf");
             stamper = new PdfStamper(readerRead, tempStream);
-            AcroFields fields2 = stamper.AcroFields;
+            AcroFields fields4A = stamper.AcroFields;
 
             // set form 'semantics'
-            fields2.AddSubstitutionFont(baseFont);
+            fields4A.AddSubstitutionFont(baseFont);
             for (int i = 0; i < Persistencia.Lista4A.Count; i++)
             {
               Clase_4A clase4A = Persistencia.Lista4A[i];
 
-              fields2.SetField("TIPO DE ESTACION_" + nautomatico, clase4A.Tipo);
-              fields2.SetField("CODIGO DEL EQUIPO_" + nautomatico, clase4A.Codigo);
-              fields2.SetField("MARCA_" + nautomatico, clase4A.Marca);
-              fields2.SetField("MODELO_" + nautomatico, clase4A.Modelo);
-              fields2.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
-              fields2.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
-              fields2.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
-              fields2.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
-              fields2.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
-              fields2.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);
-              fields2.SetField("SENSIBILIDAD mV o dBm_" + nautomatico, clase4A.Sencibilidad);
-              fields2.SetField("MAXIMA DESVIACION DE FRECUENCIA kHz_" + nautomatico, clase4A.MaximaDesviacionF);
+              fields4A.SetField("TIPO DE ESTACION_" + nautomatico, clase4A.Tipo);
+              fields4A.SetField("CODIGO DEL EQUIPO_" + nautomatico, clase4A.Codigo);
+              fields4A.SetField("MARCA_" + nautomatico, clase4A.Marca);
+              fields4A.SetField("MODELO_" + nautomatico, clase4A.Modelo);
+              fields4A.SetField("ANCHURA DE BANDA kHz o MHz_" + nautomatico, clase4A.AnchodeBanda);
+              fields4A.SetField("SEPARACION ENTRE Tx Y Rx MHz_" + nautomatico, clase4A.Separaciontxrx);
+              fields4A.SetField("TTIPO DE MODULACION_" + nautomatico, clase4A.Modulacion);
+              fields4A.SetField("VELOCIDAD DE TRANSMISION Kbps_" + nautomatico, clase4A.Velocidadtx);
+              fields4A.SetField("POTENCIA DE SALIDA Watts_" + nautomatico, clase4A.Potencia);
+              fields4A.SetField("RANGO DE OPERACION MHz_" + nautomatico, clase4A.RangoOpeeracion);
+              fields4A.SetField("SENSIBILIDAD mV o dBm_" + nautomatico, clase4A.Sencibilidad);
+              fields4A.SetField("MAXIMA DESVIACION DE FRECUENCIA kHz_" + nautomatico, clase4A.MaximaDesviacionF);
               nautomatico++;
             }
 

@@ -690,68 +690,68 @@ namespace App_Escritorio
 
         private string[] AccesoEstructura(string codigoEstructura)
         {
-            string[] x = new string[15];
+            string[] estructura = new string[15];
             foreach (var e in Clases.Persistencia.Lista2A)
             {
                 if (codigoEstructura == e.RegistroEstructura)
                 {
-                    x[0] = e.NombreNodo;
-                    x[1] = e.TipoEstructura.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                    x[2] = e.AlturaEstructura;
-                    x[4] = e.Provincia;
-                    x[5] = e.Canton;
-                    x[6] = e.Localidad;
-                    x[7] = e.GradoLatitud;
-                    x[8] = e.MinutoLatitud;
-                    x[9] = e.SegundoLatitud;
-                    x[10] = e.UbicacionLatitud;
-                    x[11] = e.GradoLongitud;
-                    x[12] = e.MinutoLongitud;
-                    x[13] = e.SegundoLongitud;
-                    x[14] = e.AlturaEstructura.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    estructura[0] = e.NombreNodo;
+                    estructura[1] = e.TipoEstructura.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    estructura[2] = e.AlturaEstructura;
+                    estructura[4] = e.Provincia;
+                    estructura[5] = e.Canton;
+                    estructura[6] = e.Localidad;
+                    estructura[7] = e.GradoLatitud;
+                    estructura[8] = e.MinutoLatitud;
+                    estructura[9] = e.SegundoLatitud;
+                    estructura[10] = e.UbicacionLatitud;
+                    estructura[11] = e.GradoLongitud;
+                    estructura[12] = e.MinutoLongitud;
+                    estructura[13] = e.SegundoLongitud;
+                    estructura[14] = e.AlturaEstructura.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
 
             }
-            return x;
+            return estructura;
         }
 
         private string[] AccesoEquipo(string codigoEquipo)
         {
-            string[] x = new string[5];
+            string[] equipo = new string[5];
             foreach (var e in Clases.Persistencia.Lista4A)
             {
                 if (codigoEquipo == e.NEquipo)
                 {
-                    x[0] = e.Marca;
-                    x[1] = e.Modelo;
-                    x[2] = e.AnchodeBanda;
-                    x[3] = e.Potencia;
-                    x[4] = e.Sencibilidad;
+                    equipo[0] = e.Marca;
+                    equipo[1] = e.Modelo;
+                    equipo[2] = e.AnchodeBanda;
+                    equipo[3] = e.Potencia;
+                    equipo[4] = e.Sencibilidad;
                 }
 
             }
-            return x;
+            return equipo;
         }
 
         private string[] AccesoAntena(string codigoAntena)
         {
-            string[] x = new string[8];
+            string[] antena = new string[8];
             foreach (var e in Clases.Persistencia.Lista3A)
             {
                 if (codigoAntena == e.Codigo)
                 {
-                    x[0] = e.Marca;
-                    x[1] = e.Modelo;
-                    x[2] = e.RangoFrecuencias;
-                    x[3] = e.Tipo;
-                    x[4] = e.Polarizacion;
-                    x[5] = e.Ganancia;
-                    x[6] = e.Altura;
-                    x[7] = e.Azimut;
+                    antena[0] = e.Marca;
+                    antena[1] = e.Modelo;
+                    antena[2] = e.RangoFrecuencias;
+                    antena[3] = e.Tipo;
+                    antena[4] = e.Polarizacion;
+                    antena[5] = e.Ganancia;
+                    antena[6] = e.Altura;
+                    antena[7] = e.Azimut;
                 }
 
             }
-            return x;
+            return antena;
         }
 
         private double GananciaDBI(string ganancia)
@@ -782,7 +782,7 @@ namespace App_Escritorio
 
         private string[] RNI(string codigoAntena, string codigoEquipo)
         {
-            string[] x = new string[15];
+            string[] rni = new string[15];
             foreach (var e in Clases.Persistencia.Lista3A)
             {
                 foreach (var j in Clases.Persistencia.Lista4A)
@@ -798,13 +798,13 @@ namespace App_Escritorio
                         if (banda != "2400-2483.5" && banda != "5150-5250" && banda != "5200-5350" && banda != "5470-5725" && banda != "5725-5850")
                         {
 
-                            x[0] = "10";
-                            x[1] = "2";
+                            rni[0] = "10";
+                            rni[1] = "2";
                         }
                         else
                         {
-                            x[0] = "50";
-                            x[1] = "10";
+                            rni[0] = "50";
+                            rni[1] = "10";
                         }
 
                         double res2m = Math.Sqrt(Math.Pow(2, 2) + Math.Pow((h - 1.5), 2));
@@ -814,23 +814,23 @@ namespace App_Escritorio
                         double res50m = Math.Sqrt(Math.Pow(50, 2) + Math.Pow((h - 1.5), 2));
 
 
-                        x[2] = res2m.ToString("#.##");
-                        x[3] = res5m.ToString("#.##");
-                        x[4] = res10m.ToString("#.##");
-                        x[5] = res20m.ToString("#.##");
-                        x[6] = res50m.ToString("#.##");
+                        rni[2] = res2m.ToString("#.##");
+                        rni[3] = res5m.ToString("#.##");
+                        rni[4] = res10m.ToString("#.##");
+                        rni[5] = res20m.ToString("#.##");
+                        rni[6] = res50m.ToString("#.##");
 
                         double PIRE = potencia * (Math.Pow(10, ganantena / 10));
 
-                        x[7] = potencia.ToString("#.####");
-                        x[8] = ganantena.ToString("#.####");
-                        x[9] = PIRE.ToString("#.####");
+                        rni[7] = potencia.ToString("#.####");
+                        rni[8] = ganantena.ToString("#.####");
+                        rni[9] = PIRE.ToString("#.####");
 
-                        double ared2 = 3.141592653589793 * (Math.Pow(res2m, 2));
-                        double ared5 = 3.141592653589793 * (Math.Pow(res5m, 2));
-                        double ared10 = 3.141592653589793 * (Math.Pow(res10m, 2));
-                        double ared20 = 3.141592653589793 * (Math.Pow(res20m, 2));
-                        double ared50 = 3.141592653589793 * (Math.Pow(res50m, 2));
+                        double ared2 = Math.PI * (Math.Pow(res2m, 2));
+                        double ared5 = Math.PI * (Math.Pow(res5m, 2));
+                        double ared10 = Math.PI * (Math.Pow(res10m, 2));
+                        double ared20 = Math.PI * (Math.Pow(res20m, 2));
+                        double ared50 = Math.PI * (Math.Pow(res50m, 2));
 
                         double rued2 = PIRE / ared2;
                         double rued5 = PIRE / ared5;
@@ -838,11 +838,11 @@ namespace App_Escritorio
                         double rued20 = PIRE / ared20;
                         double rued50 = PIRE / ared50;
 
-                        x[10] = rued2.ToString("#.####");
-                        x[11] = rued5.ToString("#.####");
-                        x[12] = rued10.ToString("#.####");
-                        x[13] = rued20.ToString("#.#####");
-                        x[14] = rued50.ToString("#.#####");
+                        rni[10] = rued2.ToString("#.####");
+                        rni[11] = rued5.ToString("#.####");
+                        rni[12] = rued10.ToString("#.####");
+                        rni[13] = rued20.ToString("#.#####");
+                        rni[14] = rued50.ToString("#.#####");
 
 
                     }
@@ -850,7 +850,7 @@ namespace App_Escritorio
                 }
 
             }
-            return x;
+            return rni;
         }
     }
 }

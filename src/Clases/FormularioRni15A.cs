@@ -58,18 +58,18 @@ namespace App_Escritorio.Clases
             double gan = 0;
             try
             {
-                string[] y = ganancia.Split(' ');
+                string[] partes = ganancia.Split(' ');
                 if (ganancia != "")
                 {
-                    if (y[1] == "dbd")
+                    if (partes[1] == "dbd")
                     {
                         
-                        gan = Convert.ToDouble(y[0].Replace(".",",")) + 2.15;
+                        gan = Convert.ToDouble(partes[0].Replace(".",",")) + 2.15;
                     }
                     else
                     {
                         
-                        gan = Convert.ToDouble(y[0].Replace(".", ","));
+                        gan = Convert.ToDouble(partes[0].Replace(".", ","));
                     }
                 }
             }
@@ -83,8 +83,8 @@ namespace App_Escritorio.Clases
         private void RNI(string codigoAntena, string codigoEquipo, string codigoEstructura)
         {
 
-            int z;
-            int z2;
+            int slimOcupacional;
+            int slimPoblacional;
             foreach (Clase_2A _objeto2A15 in Persistencia.Lista2A)
             {
                 foreach (Clase_3A _objeto3A15 in Persistencia.Lista3A)
@@ -95,11 +95,11 @@ namespace App_Escritorio.Clases
                         {
                             string rangoFrecuencias15 = _objeto3A15.RangoFrecuencias;
                             double altura15 = double.Parse(_objeto3A15.Altura);
-                            double ganancia15 = (double)GananciaDBI(_objeto3A15.Ganancia);
+                            double ganancia15 = GananciaDBI(_objeto3A15.Ganancia);
                             double potencia = double.Parse(_objeto4A15.Potencia.Replace(".", ","));
 
-                            z = 10;
-                            z2 = 2;
+                            slimOcupacional = 10;
+                            slimPoblacional = 2;
                             double x2m15 = Math.Sqrt(Math.Pow(2, 2) + Math.Pow((altura15 - 1.5), 2));
                             double x5m15 = Math.Sqrt(Math.Pow(5, 2) + Math.Pow((altura15 - 1.5), 2));
                             double x10m15 = Math.Sqrt(Math.Pow(10, 2) + Math.Pow((altura15 - 1.5), 2));
@@ -119,11 +119,11 @@ namespace App_Escritorio.Clases
                             double s20m15 = potR15 / a20m15;
                             double s50m15 = potR15 / a50m15;
 
-                            string c3 = _objeto2A15.GradoLatitud + "°" + _objeto2A15.MinutoLatitud + "'" + _objeto2A15.SegundoLatitud + "\"" + _objeto2A15.UbicacionLatitud;
-                            string c4 = _objeto2A15.GradoLongitud + "°" + _objeto2A15.MinutoLongitud + "'" + _objeto2A15.SegundoLongitud + "\" W";
+                            string latitud = _objeto2A15.GradoLatitud + "°" + _objeto2A15.MinutoLatitud + "'" + _objeto2A15.SegundoLatitud + "\"" + _objeto2A15.UbicacionLatitud;
+                            string longitud = _objeto2A15.GradoLongitud + "°" + _objeto2A15.MinutoLongitud + "'" + _objeto2A15.SegundoLongitud + "\" W";
 
                             _objeto15A = new Clase15A(_objeto2A15.RegistroEstructura, _objeto2A15.Provincia, _objeto2A15.Canton, _objeto2A15.Localidad,
-                                c3, c4, rangoFrecuencias15, z.ToString(CultureInfo.InvariantCulture), z2.ToString(CultureInfo.InvariantCulture), altura15.ToString(CultureInfo.InvariantCulture),
+                                latitud, longitud, rangoFrecuencias15, slimOcupacional.ToString(CultureInfo.InvariantCulture), slimPoblacional.ToString(CultureInfo.InvariantCulture), altura15.ToString(CultureInfo.InvariantCulture),
                                 x2m15.ToString("#.##"), x5m15.ToString("#.##"), x10m15.ToString("#.##"), x20m15.ToString("#.##"), x50m15.ToString("#.##"),
                                 potencia.ToString("#.#######"), ganancia15.ToString(CultureInfo.InvariantCulture), potR15.ToString("#.#####"), a2m15.ToString("#.##"), a5m15.ToString("#.##"),
                                 a10m15.ToString("#.##"), a20m15.ToString("#.##"), a50m15.ToString("#.##"),s2m15.ToString("#.#####"), s5m15.ToString("#.#####"), 

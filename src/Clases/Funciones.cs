@@ -429,10 +429,10 @@ namespace App_Escritorio.Clases
             return listsIds;
         }
 
-        public void CrearEstructuraVaciaMdba(int FA)
+        public void CrearEstructuraVaciaMdba(int numeroEnlaces)
         {
             
-            int cuenta = FA * 4;//cantidad de estaciones
+            int cuenta = numeroEnlaces * 4;//cantidad de estaciones
             int cont = 0;
             int eqp2Inicial = 250000;
             for (int i = 0; i < cuenta; i++)
@@ -967,26 +967,22 @@ namespace App_Escritorio.Clases
 
         public List<Ids9B> Transmisores(int circuito)
         {
-            List<Ids9B> listaTransmisores = Persistencia.CircuitosIds9B[circuito].ListaDatosPor9B.Where(aux1 => aux1.Equip_type == "T").ToList<Ids9B>();
-            return listaTransmisores;
+            return Persistencia.CircuitosIds9B[circuito].ListaDatosPor9B.Where(aux1 => aux1.Equip_type == "T").ToList<Ids9B>();
         }
 
         public List<IdsPuntoPunto> TransmisoresPP()
         {
-            List<IdsPuntoPunto> listaTransmisores = Persistencia.AsociarIds9A.Where(aux1 => aux1.Equip_type == "T").ToList<IdsPuntoPunto>();
-            return listaTransmisores;
+            return Persistencia.AsociarIds9A.Where(aux1 => aux1.Equip_type == "T").ToList<IdsPuntoPunto>();
         }
 
         public List<Ids9B> Receptores(int circuito)
         {
-            List<Ids9B> listaReceptores = Persistencia.CircuitosIds9B[circuito].ListaDatosPor9B.Where(aux1 => aux1.Equip_type == "R").ToList<Ids9B>();
-            return listaReceptores;
+            return Persistencia.CircuitosIds9B[circuito].ListaDatosPor9B.Where(aux1 => aux1.Equip_type == "R").ToList<Ids9B>();
         }
 
         public List<IdsPuntoPunto> ReceptoresPP()
         {
-            List<IdsPuntoPunto> listaReceptores = Persistencia.AsociarIds9A.Where(aux1 => aux1.Equip_type == "R").ToList<IdsPuntoPunto>();
-            return listaReceptores;
+            return Persistencia.AsociarIds9A.Where(aux1 => aux1.Equip_type == "R").ToList<IdsPuntoPunto>();
         }
 
         public List<double> CambioGeoUtm(double lon, double lat)
@@ -994,10 +990,10 @@ namespace App_Escritorio.Clases
             List<double> temporal = new List<double>();
             double dePrima = Math.Sqrt((Math.Pow(6378388.0, 2.0) - Math.Pow(6356911.9461300001, 2.0)) / Math.Pow(6356911.9461300001, 2.0));
             lat = Math.Abs(lat);
-            double dla = (lon * 3.1415926535897931) / 180.0;
-            double dlat = (lat * 3.1415926535897931) / 180.0;
-            double huso = ((int)Math.Truncate(Math.Abs((double)((lon / 6.0) + 31.0)))) * 6.0;
-            double difLong = ((huso - 183.0) * 3.1415926535897931) / 180.0;
+            double dla = (lon * Math.PI) / 180.0;
+            double dlat = (lat * Math.PI) / 180.0;
+            double huso = ((int)Math.Truncate(Math.Abs((lon / 6.0) + 31.0))) * 6.0;
+            double difLong = ((huso - 183.0) * Math.PI) / 180.0;
             double dif = dla - difLong;
             double dX = Math.Cos(dlat) * Math.Sin(dif);
             double W = 0.5 * Math.Log((1.0 + dX) / (1.0 - dX));
@@ -1068,11 +1064,11 @@ namespace App_Escritorio.Clases
 
         public double CalcularDistancias(Clase_2A param1, Clase_2A param2)
         {
-            double radianLatitudOricen = this.ConvertirLatitud(param1) / Factor;
+            double radianLatitudOrigen = this.ConvertirLatitud(param1) / Factor;
             double radianLatitudDestino = this.ConvertirLatitud(param2) / Factor;
             double radianLongitudOrigen = this.ConvertirLongitud(param1) / Factor;
             double radianLongitudDestino = this.ConvertirLongitud(param2) / Factor;
-            return Math.Round((double)(Math.Acos((Math.Cos(radianLatitudOricen) * Math.Cos(radianLatitudDestino)) * Math.Cos(radianLongitudDestino - radianLongitudOrigen) + Math.Sin(radianLatitudOricen) * Math.Sin(radianLatitudDestino)) * 6372.795477), 3);
+            return Math.Round(Math.Acos((Math.Cos(radianLatitudOrigen) * Math.Cos(radianLatitudDestino)) * Math.Cos(radianLongitudDestino - radianLongitudOrigen) + Math.Sin(radianLatitudOrigen) * Math.Sin(radianLatitudDestino)) * 6372.795477, 3);
 
         }
 
@@ -1114,16 +1110,16 @@ namespace App_Escritorio.Clases
             return angulo;
         }
 
-        public double Elevacion(double distancia, Clase_2A param1, Clase_2A param2, string datoA31, string datoA32)
+        public double Elevacion(double distancia, Clase_2A param1, Clase_2A param2, string codigoAntena1, string codigoAntena2)
         {
             double result = 0.0;
             foreach (Clase_3A aux in Persistencia.Lista3A)
             {
-                if (datoA31 == aux.Codigo)
+                if (codigoAntena1 == aux.Codigo)
                 {
                     foreach (Clase_3A aux2 in Persistencia.Lista3A)
                     {
-                        if (aux2.Codigo == datoA32)
+                        if (aux2.Codigo == codigoAntena2)
                         {
                             if ((((aux.Altura != string.Empty) && (aux2.Altura != string.Empty)) && (param1.AlturaEstructura != string.Empty)) && (param2.AlturaEstructura != string.Empty))
                             {

@@ -394,7 +394,7 @@ namespace App_Escritorio.Clases
 
         }
 
-        public String[] Ordernar(String[] cadenas)
+        public String[] Ordenar(String[] cadenas)
         {
             for (int i = 1; i < cadenas.Length; i++)
             {
@@ -402,9 +402,9 @@ namespace App_Escritorio.Clases
                 {
                     if (cadenas[i].CompareTo(cadenas[j]) < 0)
                     {
-                        String td = cadenas[i];
+                        String temporal = cadenas[i];
                         cadenas[i] = cadenas[j];
-                        cadenas[j] = td;
+                        cadenas[j] = temporal;
                     }
                 }
             }

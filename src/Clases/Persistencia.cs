@@ -43,7 +43,6 @@ namespace App_Escritorio.Clases
 
         public static void LimpiarMt()
         {
-            PersistenciaBinaria persist = new PersistenciaBinaria();
             Lista1A.Clear();
             Lista2A.Clear();
             Lista3A.Clear();
@@ -58,7 +57,6 @@ namespace App_Escritorio.Clases
         }
         public static void LimpiarMdba() 
         {
-            PersistenciaBinaria persist = new PersistenciaBinaria();
             Lista1B.Clear();
             Lista2A.Clear();
             Lista3A.Clear();

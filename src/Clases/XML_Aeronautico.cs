@@ -11,7 +11,7 @@ namespace App_Escritorio.Clases
         
         public void ImprimirFijoMovil(string path,int cir)
         {
-            int c = cir + 1;
+            int numeroCircuito = cir + 1;
             _mStrFileName=path;
 			XmlTextWriter textWritter = new XmlTextWriter(_mStrFileName,null);
             Funciones Fn = new Funciones();
@@ -32,7 +32,6 @@ namespace App_Escritorio.Clases
                 if (Estacion.Tipo_Estacion == "MOVIL" || Estacion.Tipo_Estacion == "PORTATIL") 
                     TransFijasRtxVoz.Add(Estacion);
             }
-            //Primera parte
             try
 			{
 
@@ -302,7 +301,7 @@ namespace App_Escritorio.Clases
                 textWritter.WriteEndElement();
 
                 textWritter.WriteStartElement("", "AP_COMMENT_INTERN", "");
-                textWritter.WriteString(c.ToString());
+                textWritter.WriteString(numeroCircuito.ToString());
                 textWritter.WriteEndElement();
 
                 textWritter.WriteStartElement("", "ACD_ACD_ID", "");
@@ -318,7 +317,7 @@ namespace App_Escritorio.Clases
                 #region Antenas
                 for (int index = 0; index < L3Aux.Count(); index++)
                 {
-                    string[] Pro = L3Aux[index].Ganancia.Split(' ');
+                    string[] ganancias = L3Aux[index].Ganancia.Split(' ');
 
                     textWritter.WriteStartElement("", "EQUIP_ANTENNA", "");
 
@@ -343,7 +342,7 @@ namespace App_Escritorio.Clases
                     textWritter.WriteEndElement();
 
                     textWritter.WriteStartElement("", "EAN_GAIN", "");
-                    textWritter.WriteString(Pro[0].Replace(",", "."));
+                    textWritter.WriteString(ganancias[0].Replace(",", "."));
                     textWritter.WriteEndElement();
 
                     textWritter.WriteStartElement("", "EAN_MANUFACTURE", "");
@@ -356,14 +355,14 @@ namespace App_Escritorio.Clases
 
                     try
                     {
-                        if (Pro[1] == "dbi")
+                        if (ganancias[1] == "dbi")
                         {
                             textWritter.WriteStartElement("", "EAN_REF_ANT", "");
                             textWritter.WriteString("I");
                             textWritter.WriteEndElement();
                         }
 
-                        if (Pro[1] == "dbd")
+                        if (ganancias[1] == "dbd")
                         {
                             textWritter.WriteStartElement("", "EAN_REF_ANT", "");
                             textWritter.WriteString("E");
@@ -1198,7 +1197,7 @@ namespace App_Escritorio.Clases
                 //VAlores fijos
                 #region Valores fijos
 
-                String PTx = Fn.ValorUsoFrecuencias();
+                String usoFrecuencias = Fn.ValorUsoFrecuencias();
                 String Cat = Fn.ValorTipoUsoMt();
 
                 textWritter.WriteStartElement("", "LICENCE", "");
@@ -1219,7 +1218,7 @@ namespace App_Escritorio.Clases
                 }                
 
                 textWritter.WriteStartElement("", "LI_PAY_CATEGORY", "");
-                textWritter.WriteString(PTx);
+                textWritter.WriteString(usoFrecuencias);
                 textWritter.WriteEndElement();
 
                 textWritter.WriteStartElement("", "LI_CAT", "");
@@ -1257,21 +1256,21 @@ namespace App_Escritorio.Clases
 
                 //Datos de sitio.
                 #region Datos de sitio
-                string r1 = string.Empty;
-                foreach (string r2 in EstructurasRegistradas.Distinct())
+                string estructuraAnterior = string.Empty;
+                foreach (string estructura in EstructurasRegistradas.Distinct())
                 {
-                    for (int r3 = 0; r3 < L2Aux.Count; r3++)
+                    for (int i = 0; i < L2Aux.Count; i++)
                     {
-                        if (L2Aux[r3].RegistroEstructura == r2 && r2 != r1)
+                        if (L2Aux[i].RegistroEstructura == estructura && estructura != estructuraAnterior)
                         {
 
-                            r1 = r2;
-                            string Hnm = Fn.ValorEstructura(Persistencia.Lista2A.IndexOf(L2Aux[r3]));
+                            estructuraAnterior = estructura;
+                            string tipoEstructura = Fn.ValorEstructura(Persistencia.Lista2A.IndexOf(L2Aux[i]));
 
                             textWritter.WriteStartElement("", "SITE_DATA", "");
 
                             textWritter.WriteStartElement("", "SID_ID", "");
-                            textWritter.WriteString(L2Aux[r3].SidId);
+                            textWritter.WriteString(L2Aux[i].SidId);
                             textWritter.WriteEndElement();
 
                             //Campo fijo
@@ -1285,7 +1284,7 @@ namespace App_Escritorio.Clases
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LONG_DEG", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].GradoLongitud));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].GradoLongitud));
                             textWritter.WriteEndElement();
 
                             //Campo fijo
@@ -1294,36 +1293,36 @@ namespace App_Escritorio.Clases
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LONG_MIN", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].MinutoLongitud));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].MinutoLongitud));
                             textWritter.WriteEndElement();
 
 
                             textWritter.WriteStartElement("", "SID_LONG_SEC", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].SegundoLongitud).Replace("'",""));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].SegundoLongitud).Replace("'",""));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LAT_DEG", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].GradoLatitud));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].GradoLatitud));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LAT_N_S", "");
-                            textWritter.WriteString(L2Aux[r3].UbicacionLatitud);
+                            textWritter.WriteString(L2Aux[i].UbicacionLatitud);
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LAT_MIN", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].MinutoLatitud));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].MinutoLatitud));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LAT_SEC", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].SegundoLatitud).Replace("'", ""));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].SegundoLatitud).Replace("'", ""));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_H_NN", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[r3].AlturaEstructura));
+                            textWritter.WriteString(Fn.ReemplazarComas(L2Aux[i].AlturaEstructura));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LOC", "");
-                            textWritter.WriteString(Hnm);
+                            textWritter.WriteString(tipoEstructura);
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_COMMENT", "");
@@ -1346,19 +1345,19 @@ namespace App_Escritorio.Clases
                             textWritter.WriteString("3");  //Campo fijo.
                             textWritter.WriteEndElement();
 
-                            if (L2Aux[r3].CodigoEstructura.Length > 4)
+                            if (L2Aux[i].CodigoEstructura.Length > 4)
                             {
                                 textWritter.WriteStartElement("", "SID_SITE_IDENT", "");
-                                textWritter.WriteString(L2Aux[r3].CodigoEstructura);
+                                textWritter.WriteString(L2Aux[i].CodigoEstructura);
                                 textWritter.WriteEndElement();
                             }
                             
                             textWritter.WriteStartElement("", "SID_LONG", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(Fn.ConvertirLongitud(L2Aux[r3]).ToString()));
+                            textWritter.WriteString(Fn.ReemplazarComas(Fn.ConvertirLongitud(L2Aux[i]).ToString()));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "SID_LAT", "");
-                            textWritter.WriteString(Fn.ReemplazarComas(Fn.ConvertirLatitud(L2Aux[r3]).ToString()));
+                            textWritter.WriteString(Fn.ReemplazarComas(Fn.ConvertirLatitud(L2Aux[i]).ToString()));
                             textWritter.WriteEndElement();
 
                             textWritter.WriteStartElement("", "ACD_ACD_ID", "");

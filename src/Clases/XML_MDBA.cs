@@ -19,22 +19,22 @@ namespace App_Escritorio.Clases
             var funciones = new Funciones();
             funciones.ValorObjetoSolicitud();
 
-            var lista5A = new List<IdsPuntoPunto>();
-            var lista8B = new List<IdsPuntoPunto>();
-            var lista11C = new List<IdsPuntoPunto>();
-            var lista12 = new List<IdsPuntoPunto>();
-            var lista13L = new List<Ids9B>();
-            var lista14L = new List<Ids9B>();
+            var equiposFisicosPp = new List<IdsPuntoPunto>();
+            var receptoresPp = new List<IdsPuntoPunto>();
+            var transmisoresPp = new List<IdsPuntoPunto>();
+            var equiposPpPorSitio = new List<IdsPuntoPunto>();
+            var receptores9B = new List<Ids9B>();
+            var transmisores9B = new List<Ids9B>();
 
             var lstRemoveDuplicates3A = new List<Clase_3A>();
             var lstRemuveEstructures = new List<Clase_2A>();
 
             lstRemoveDuplicates3A = funciones.RemoveDuplicates(Persistencia.Lista3A);
             lstRemuveEstructures = funciones.RemoveEstructures(Persistencia.Lista2A);
-            lista5A = funciones.RemoveEquiposPp(Persistencia.AsociarIds9A);
-            lista11C = funciones.TransmisoresPP();
-            lista8B = funciones.ReceptoresPP();
-            lista12 = funciones.RemoveEquiposPp(Persistencia.AsociarIds9A);
+            equiposFisicosPp = funciones.RemoveEquiposPp(Persistencia.AsociarIds9A);
+            transmisoresPp = funciones.TransmisoresPP();
+            receptoresPp = funciones.ReceptoresPP();
+            equiposPpPorSitio = funciones.RemoveEquiposPp(Persistencia.AsociarIds9A);
 
             try
             {
@@ -281,8 +281,7 @@ namespace App_Escritorio.Clases
                 for (var i = 0; i < lstRemoveDuplicates3A.Count(); i++)
                 {
                     List<long> vs = new List<long>();
-                    string vs2 = lstRemoveDuplicates3A[i].RangoFrecuencias;
-                    funciones.ValorFrecuenciaMdba(vs2);
+                    funciones.ValorFrecuenciaMdba(lstRemoveDuplicates3A[i].RangoFrecuencias);
                     vs.Add(funciones.FreqLo);
                     vs.Add(funciones.FreqUp);
 
@@ -511,8 +510,7 @@ namespace App_Escritorio.Clases
                 foreach (var asociarids in Persistencia.AsociarIds9A)
                 {
                     List<long> vs = new List<long>();
-                    string vs2 = asociarids.Freq;
-                    funciones.ValorFrecuenciaMdba(vs2);
+                    funciones.ValorFrecuenciaMdba(asociarids.Freq);
                     vs.Add(funciones.FreqLo);
                     vs.Add(funciones.FreqUp);
 
@@ -562,8 +560,7 @@ namespace App_Escritorio.Clases
                     {
                         List<long> vs = new List<long>();
                         List<long> vs4 = new List<long>();
-                        string vs5 = Persistencia.CircuitosIds9B[j].ListaDatosPor9B[i].Freq;
-                        funciones.ValorFrecuenciaMdba(vs5);
+                        funciones.ValorFrecuenciaMdba(Persistencia.CircuitosIds9B[j].ListaDatosPor9B[i].Freq);
                         vs.Add(funciones.FreqUp);
                         vs4.Add(funciones.FreqLo);
 
@@ -619,7 +616,7 @@ namespace App_Escritorio.Clases
                             vs.Add(funciones.FreqLo);
                             vs.Add(funciones.FreqUp);
 
-                            var c = funciones.ValorBandaFrecuenciasMdba(asociarids.Freq);
+                            var bandaFrecuencia = funciones.ValorBandaFrecuenciasMdba(asociarids.Freq);
 
                             xmlOut.WriteStartElement("", "EQUIPMENT", "");
 
@@ -656,7 +653,7 @@ namespace App_Escritorio.Clases
                             xmlOut.WriteEndElement();
 
                             xmlOut.WriteStartElement("", "EQ_FREQ_BAND", "");
-                            xmlOut.WriteString(c);
+                            xmlOut.WriteString(bandaFrecuencia);
                             xmlOut.WriteEndElement();
 
                             xmlOut.WriteStartElement("", "EQ_MULTIPLEX", "");
@@ -733,7 +730,7 @@ namespace App_Escritorio.Clases
                                 vs.Add(funciones.FreqLo);
                                 vs.Add(funciones.FreqUp);
 
-                                var c = funciones.ValorBandaFrecuenciasMdba(idscircuitos.Freq);
+                                var bandaFrecuencia = funciones.ValorBandaFrecuenciasMdba(idscircuitos.Freq);
 
                                 xmlOut.WriteStartElement("", "EQUIPMENT", "");
 
@@ -770,7 +767,7 @@ namespace App_Escritorio.Clases
                                 xmlOut.WriteEndElement();
 
                                 xmlOut.WriteStartElement("", "EQ_FREQ_BAND", "");
-                                xmlOut.WriteString(c);
+                                xmlOut.WriteString(bandaFrecuencia);
                                 xmlOut.WriteEndElement();
 
                                 xmlOut.WriteStartElement("", "EQ_MULTIPLEX", "");
@@ -834,7 +831,7 @@ namespace App_Escritorio.Clases
                 //FIN EQUIPMENT 9B_TX_RX
 
                 //EQUIPMENT_PHYSICAL PP_TX_RX
-                foreach (var asociarids in lista5A)
+                foreach (var asociarids in equiposFisicosPp)
                 {
                     foreach (var lista4A in Persistencia.Lista4A)
                     {
@@ -894,9 +891,9 @@ namespace App_Escritorio.Clases
                 //FIN EQUIPMENT_PHYSICAL PP_TX_RX
 
                 //EQUIPMENT_PHYSICAL 9B_TX_RX
-                foreach (var a in Enumerable.Range(0, Persistencia.CircuitosIds9B.Count()))
+                foreach (var circuito in Enumerable.Range(0, Persistencia.CircuitosIds9B.Count()))
                 {
-                    foreach (var idscircuitos in funciones.RemoveEquipos(Persistencia.CircuitosIds9B[a].ListaDatosPor9B))
+                    foreach (var idscircuitos in funciones.RemoveEquipos(Persistencia.CircuitosIds9B[circuito].ListaDatosPor9B))
                     {
                         foreach (var lista4A in Persistencia.Lista4A)
                         {
@@ -956,17 +953,16 @@ namespace App_Escritorio.Clases
                 //FIN EQUIPMENT_PHYSICAL 9B_TX_RX
 
                 //EQUIPMENT_RECEIVER
-                var pagrx = lista8B.Count();
-                for (var i = 0; i < pagrx; i++)
+                for (var i = 0; i < receptoresPp.Count(); i++)
                 {
                     xmlOut.WriteStartElement("", "EQUIP_RECEIVER", "");
 
                     xmlOut.WriteStartElement("", "ERX_ID", "");
-                    xmlOut.WriteString(lista8B[i].Erx_id);
+                    xmlOut.WriteString(receptoresPp[i].Erx_id);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "EQ_EQ_ID", "");
-                    xmlOut.WriteString(lista8B[i].Eq_id);
+                    xmlOut.WriteString(receptoresPp[i].Eq_id);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "ERX_CRDATE", "");
@@ -986,18 +982,17 @@ namespace App_Escritorio.Clases
 
                 for (var j = 0; j < Persistencia.CircuitosIds9B.Count(); j++)
                 {
-                    lista13L = funciones.Receptores(j);
-                    var pagrx2 = lista13L.Count();
-                    for (var i = 0; i < pagrx2; i++)
+                    receptores9B = funciones.Receptores(j);
+                    for (var i = 0; i < receptores9B.Count(); i++)
                     {
                         xmlOut.WriteStartElement("", "EQUIP_RECEIVER", "");
 
                         xmlOut.WriteStartElement("", "ERX_ID", "");
-                        xmlOut.WriteString(lista13L[i].Erx_id);
+                        xmlOut.WriteString(receptores9B[i].Erx_id);
                         xmlOut.WriteEndElement();
 
                         xmlOut.WriteStartElement("", "EQ_EQ_ID", "");
-                        xmlOut.WriteString(lista13L[i].Eq_id);
+                        xmlOut.WriteString(receptores9B[i].Eq_id);
                         xmlOut.WriteEndElement();
 
                         xmlOut.WriteStartElement("", "ERX_CRDATE", "");
@@ -1018,18 +1013,16 @@ namespace App_Escritorio.Clases
                 //FIN EQUIPMENT_RECEIVER
 
                 //EQUIPMENT_TRANSMITTER
-                var pagtx = lista11C.Count();
-
-                for (var i = 0; i < pagtx; i++)
+                for (var i = 0; i < transmisoresPp.Count(); i++)
                 {
                     xmlOut.WriteStartElement("", "EQUIP_TRANSMITTER", "");
 
                     xmlOut.WriteStartElement("", "ETX_ID", "");
-                    xmlOut.WriteString(lista11C[i].Etx_id);
+                    xmlOut.WriteString(transmisoresPp[i].Etx_id);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "EQ_EQ_ID", "");
-                    xmlOut.WriteString(lista11C[i].Eq_id);
+                    xmlOut.WriteString(transmisoresPp[i].Eq_id);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "ETX_CRDATE", "");
@@ -1044,10 +1037,10 @@ namespace App_Escritorio.Clases
                     xmlOut.WriteString("I");
                     xmlOut.WriteEndElement();
 
-                    if (lista11C[i].Potencia != string.Empty && lista11C[i].Potencia != null)
+                    if (transmisoresPp[i].Potencia != string.Empty && transmisoresPp[i].Potencia != null)
                     {
                         xmlOut.WriteStartElement("", "ETX_EQ_OUTPUT", "");
-                        xmlOut.WriteString(lista11C[i].Potencia.Replace(',', '.'));
+                        xmlOut.WriteString(transmisoresPp[i].Potencia.Replace(',', '.'));
                         xmlOut.WriteEndElement();
                     }
 
@@ -1064,18 +1057,17 @@ namespace App_Escritorio.Clases
 
                 for (var j = 0; j < Persistencia.CircuitosIds9B.Count(); j++)
                 {
-                    lista14L = funciones.Transmisores(j);
-                    var pagtx2 = lista14L.Count();
-                    for (var i = 0; i < pagtx2; i++)
+                    transmisores9B = funciones.Transmisores(j);
+                    for (var i = 0; i < transmisores9B.Count(); i++)
                     {
                         xmlOut.WriteStartElement("", "EQUIP_TRANSMITTER", "");
 
                         xmlOut.WriteStartElement("", "ETX_ID", "");
-                        xmlOut.WriteString(lista14L[i].Etx_id);
+                        xmlOut.WriteString(transmisores9B[i].Etx_id);
                         xmlOut.WriteEndElement();
 
                         xmlOut.WriteStartElement("", "EQ_EQ_ID", "");
-                        xmlOut.WriteString(lista14L[i].Eq_id);
+                        xmlOut.WriteString(transmisores9B[i].Eq_id);
                         xmlOut.WriteEndElement();
 
                         xmlOut.WriteStartElement("", "ETX_CRDATE", "");
@@ -1090,10 +1082,10 @@ namespace App_Escritorio.Clases
                         xmlOut.WriteString("I");
                         xmlOut.WriteEndElement();
 
-                        if (lista14L[i].Potencia != string.Empty && lista14L[i].Potencia != null)
+                        if (transmisores9B[i].Potencia != string.Empty && transmisores9B[i].Potencia != null)
                         {
                             xmlOut.WriteStartElement("", "ETX_EQ_OUTPUT", "");
-                            xmlOut.WriteString(lista14L[i].Potencia.Replace(',', '.'));
+                            xmlOut.WriteString(transmisores9B[i].Potencia.Replace(',', '.'));
                             xmlOut.WriteEndElement();
                         }
 
@@ -1153,7 +1145,7 @@ namespace App_Escritorio.Clases
                 //FIN LICENSE
 
                 //LINK_EQUIP_PP
-                var y = 2;
+                var tipoTxPp = 2;
 
                 foreach (var asociarids2 in Persistencia.AsociarIds9A)
                 {
@@ -1165,28 +1157,28 @@ namespace App_Escritorio.Clases
                         xmlOut.WriteString(asociarids2.Leq_num);
                         xmlOut.WriteEndElement();
 
-                        foreach (var b in lista11C)
+                        foreach (var transmisor in transmisoresPp)
                         {
-                            if (asociarids2.Etx_id == b.Etx_id)
+                            if (asociarids2.Etx_id == transmisor.Etx_id)
                             {
                                 xmlOut.WriteStartElement("", "EQ_EQ_ID_TX", "");
-                                xmlOut.WriteString(b.Eq_id);
+                                xmlOut.WriteString(transmisor.Eq_id);
                                 xmlOut.WriteEndElement();
                             }
                         }
 
-                        foreach (var c in lista8B)
+                        foreach (var receptor in receptoresPp)
                         {
-                            if (asociarids2.Erx_id == c.Erx_id)
+                            if (asociarids2.Erx_id == receptor.Erx_id)
                             {
                                 xmlOut.WriteStartElement("", "EQ_EQ_ID_RX", "");
-                                xmlOut.WriteString(c.Eq_id);
+                                xmlOut.WriteString(receptor.Eq_id);
                                 xmlOut.WriteEndElement();
                             }
                         }
 
                         xmlOut.WriteStartElement("", "LEQ_TX_TYPE", "");
-                        xmlOut.WriteString(y.ToString()); //TX Y RX=2  RX Y TX=1
+                        xmlOut.WriteString(tipoTxPp.ToString()); //TX Y RX=2  RX Y TX=1
                         xmlOut.WriteEndElement();
 
                         xmlOut.WriteStartElement("", "LEQ_TRANSFER_RATE_DUNIT", "");
@@ -1199,21 +1191,21 @@ namespace App_Escritorio.Clases
 
                         xmlOut.WriteEndElement();
 
-                        y = y + 1;
+                        tipoTxPp = tipoTxPp + 1;
 
-                        if (y == 3)
+                        if (tipoTxPp == 3)
                         {
-                            y = 1;
+                            tipoTxPp = 1;
                         }
                     }
                 }
 
-                var op = 2;
+                var tipoTx9B = 2;
 
                 for (var j = 0; j < Persistencia.CircuitosIds9B.Count(); j++)
                 {
-                    lista14L = funciones.Transmisores(j);
-                    lista13L = funciones.Receptores(j);
+                    transmisores9B = funciones.Transmisores(j);
+                    receptores9B = funciones.Receptores(j);
 
                     foreach (var idscircuitos in Persistencia.CircuitosIds9B[j].ListaDatosPor9B)
                     {
@@ -1225,28 +1217,28 @@ namespace App_Escritorio.Clases
                             xmlOut.WriteString(idscircuitos.Leq_num);
                             xmlOut.WriteEndElement();
 
-                            foreach (var c in lista14L)
+                            foreach (var transmisor in transmisores9B)
                             {
-                                if (idscircuitos.Etx_id == c.Etx_id)
+                                if (idscircuitos.Etx_id == transmisor.Etx_id)
                                 {
                                     xmlOut.WriteStartElement("", "EQ_EQ_ID_TX", "");
-                                    xmlOut.WriteString(c.Eq_id);
+                                    xmlOut.WriteString(transmisor.Eq_id);
                                     xmlOut.WriteEndElement();
                                 }
                             }
 
-                            foreach (var d in lista13L)
+                            foreach (var receptor in receptores9B)
                             {
-                                if (idscircuitos.Erx_id == d.Erx_id)
+                                if (idscircuitos.Erx_id == receptor.Erx_id)
                                 {
                                     xmlOut.WriteStartElement("", "EQ_EQ_ID_RX", "");
-                                    xmlOut.WriteString(d.Eq_id);
+                                    xmlOut.WriteString(receptor.Eq_id);
                                     xmlOut.WriteEndElement();
                                 }
                             }
 
                             xmlOut.WriteStartElement("", "LEQ_TX_TYPE", "");
-                            xmlOut.WriteString(op.ToString()); //TX Y RX=2  RX Y TX=1
+                            xmlOut.WriteString(tipoTx9B.ToString()); //TX Y RX=2  RX Y TX=1
                             xmlOut.WriteEndElement();
 
                             xmlOut.WriteStartElement("", "LEQ_TRANSFER_RATE_DUNIT", "");
@@ -1259,11 +1251,11 @@ namespace App_Escritorio.Clases
 
                             xmlOut.WriteEndElement();
 
-                            op = op + 1;
+                            tipoTx9B = tipoTx9B + 1;
 
-                            if (op == 3)
+                            if (tipoTx9B == 3)
                             {
-                                op = 1;
+                                tipoTx9B = 1;
                             }
                         }
                     }
@@ -1419,7 +1411,7 @@ namespace App_Escritorio.Clases
                 //SITE_DATA
                 for (int i = 0; i < lstRemuveEstructures.Count; i++)
                 {
-                    string dir = funciones.ValorEstructura(Persistencia.Lista2A.IndexOf(lstRemuveEstructures[i]));
+                    string tipoEstructura = funciones.ValorEstructura(Persistencia.Lista2A.IndexOf(lstRemuveEstructures[i]));
 
                     xmlOut.WriteStartElement("", "SITE_DATA", "");
 
@@ -1472,7 +1464,7 @@ namespace App_Escritorio.Clases
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "SID_LOC", "");
-                    xmlOut.WriteString(dir);
+                    xmlOut.WriteString(tipoEstructura);
                     xmlOut.WriteEndElement();
 
                     xmlOut.WriteStartElement("", "SID_COMMENT", "");
@@ -1655,7 +1647,7 @@ namespace App_Escritorio.Clases
                 var auxint = 1;
                 var num = contTCS;
 
-                foreach (var listar in lista12)
+                foreach (var listar in equiposPpPorSitio)
                 {
                     foreach (var lista2A in Persistencia.Lista2A)
                     {

@@ -20,7 +20,7 @@ namespace App_Escritorio.Clases
         /// <param name="cir"></param>
         public void ImprimirFijoMovil(string path, int cir)
         {
-            int ccir = cir+1;
+            int numeroCircuito = cir+1;
             _mStrFileName = path;
             XmlTextWriter xtwWriter = new XmlTextWriter(_mStrFileName, null);
             Funciones funcion = new Funciones();
@@ -139,15 +139,15 @@ namespace App_Escritorio.Clases
                 }
             }
             //aha cada repetidora es una estructura nueva
-            string aestructuraid = "";
+            string estructuraAnterior = "";
             foreach (string s in lestructuraid.Distinct())
             {
                 foreach (Clase_2A c in Persistencia.Lista2A)
                 {
                     //comprobar en que posición estaban
-                    if (c.RegistroEstructura == s && s != aestructuraid)
+                    if (c.RegistroEstructura == s && s != estructuraAnterior)
                     {
-                        aestructuraid = s;
+                        estructuraAnterior = s;
                         xtwWriter.WriteStartElement("", "ADDRESS", "");
                         xtwWriter.WriteStartElement("", "AD_ID", "");
                         xtwWriter.WriteString(c.IdEstructura);
@@ -266,7 +266,7 @@ namespace App_Escritorio.Clases
             xtwWriter.WriteString(accion);
             xtwWriter.WriteEndElement();
             xtwWriter.WriteStartElement("", "AP_COMMENT_INTERN", "");
-            xtwWriter.WriteString(ccir.ToString());
+            xtwWriter.WriteString(numeroCircuito.ToString());
             xtwWriter.WriteEndElement();
             xtwWriter.WriteStartElement("", "ACD_ACD_ID", "");
             xtwWriter.WriteString("1989");
@@ -277,7 +277,6 @@ namespace App_Escritorio.Clases
             #region EQUIPMENT ANTENNA
             for (int j = 0; j < lis3ad.Count(); j++)
             {
-                string id = Persistencia.Lista3A[j].RangoFrecuencias;
                 string[] ganancias = lis3ad[j].Ganancia.Split(' ');
                 //escritura en el xml de los datos de la tabla EQUIPMENT ANTENNA
                 xtwWriter.WriteStartElement("", "EQUIP_ANTENNA", "");
@@ -347,9 +346,9 @@ namespace App_Escritorio.Clases
             int contara = 1;
             foreach (IdsMT idss in Persistencia.CircuitosIds5A[cir].ListaDatosPorEstacion)
             {
-                foreach (Clase_3A c3Axd in Persistencia.Lista3A)
+                foreach (Clase_3A antena in Persistencia.Lista3A)
                 {
-                    if (idss.Eac_id != null && idss.Antena == c3Axd.Codigo)
+                    if (idss.Eac_id != null && idss.Antena == antena.Codigo)
                     {
                         xtwWriter.WriteStartElement("", "EQUIP_ANTENNA_CONFIG", "");
                         xtwWriter.WriteStartElement("", "EAC_ID", "");
@@ -377,7 +376,7 @@ namespace App_Escritorio.Clases
                         xtwWriter.WriteString("2013-07-13T14:53:24-05:00");
                         xtwWriter.WriteEndElement();
                         xtwWriter.WriteStartElement("", "EAC_AN_H", "");
-                        xtwWriter.WriteString(c3Axd.Altura.Replace(",", "."));
+                        xtwWriter.WriteString(antena.Altura.Replace(",", "."));
                         xtwWriter.WriteEndElement();
                         //antes se pregunta si hay estaciones repetidoras en el circuito 
                         if (contara == 1 && Persistencia.Circuitos5A[cir].ListaRepetidoras5A.Count != 0)
@@ -396,18 +395,18 @@ namespace App_Escritorio.Clases
                                 xtwWriter.WriteEndElement();                            
                             }                             
                         } xtwWriter.WriteStartElement("", "EAC_AN_POL", "");
-                        xtwWriter.WriteString(c3Axd.Polarizacion.Substring(0, 1));
+                        xtwWriter.WriteString(antena.Polarizacion.Substring(0, 1));
                         xtwWriter.WriteEndElement();
-                        if (c3Axd.Azimut != string.Empty)
+                        if (antena.Azimut != string.Empty)
                         {
                             xtwWriter.WriteStartElement("", "EAC_AN_AZI", "");
-                            xtwWriter.WriteString(funcion.ReemplazarComas(c3Axd.Azimut));
+                            xtwWriter.WriteString(funcion.ReemplazarComas(antena.Azimut));
                             xtwWriter.WriteEndElement();
                         }
-                        if (c3Axd.Angulo != string.Empty)
+                        if (antena.Angulo != string.Empty)
                         {
                             xtwWriter.WriteStartElement("", "EAC_AN_ELEV", "");
-                            xtwWriter.WriteString(funcion.ReemplazarComas(c3Axd.Angulo));
+                            xtwWriter.WriteString(funcion.ReemplazarComas(antena.Angulo));
                             xtwWriter.WriteEndElement();
                         }
                         xtwWriter.WriteStartElement("", "ACD_ACD_ID", "");
@@ -434,7 +433,7 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString("2013-07-13T14:53:24-05:00");
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EAC_AN_H", "");
-                            xtwWriter.WriteString(c3Axd.Altura.Replace(",", "."));
+                            xtwWriter.WriteString(antena.Altura.Replace(",", "."));
                             xtwWriter.WriteEndElement();
                             //si hay estaciones repetidoras en el circuito 
                             if (contara == 1 && Persistencia.Circuitos5A[cir].ListaRepetidoras5A.Count != 0)
@@ -444,18 +443,18 @@ namespace App_Escritorio.Clases
                                 xtwWriter.WriteEndElement();                            
                             } 
                             xtwWriter.WriteStartElement("", "EAC_AN_POL", "");
-                            xtwWriter.WriteString(c3Axd.Polarizacion.Substring(0, 1));
+                            xtwWriter.WriteString(antena.Polarizacion.Substring(0, 1));
                             xtwWriter.WriteEndElement();
-                            if (c3Axd.Azimut != string.Empty)
+                            if (antena.Azimut != string.Empty)
                             {
                                 xtwWriter.WriteStartElement("", "EAC_AN_AZI", "");
-                                xtwWriter.WriteString(funcion.ReemplazarComas(c3Axd.Azimut));
+                                xtwWriter.WriteString(funcion.ReemplazarComas(antena.Azimut));
                                 xtwWriter.WriteEndElement();
                             }
-                            if (c3Axd.Angulo != string.Empty)
+                            if (antena.Angulo != string.Empty)
                             {
                                 xtwWriter.WriteStartElement("", "EAC_AN_ELEV", "");
-                                xtwWriter.WriteString(funcion.ReemplazarComas(c3Axd.Angulo));
+                                xtwWriter.WriteString(funcion.ReemplazarComas(antena.Angulo));
                                 xtwWriter.WriteEndElement();
                             }
                             xtwWriter.WriteStartElement("", "ACD_ACD_ID", "");
@@ -470,19 +469,19 @@ namespace App_Escritorio.Clases
             #endregion
 
             #region EQUIP EMI
-            string aequipei = "";
+            string ultimaEmision = "";
             foreach (IdsMT idsr in Persistencia.CircuitosIds5A[cir].ListaDatosPorEstacion)
             {
-                foreach (Clase_4A c4Ad in Persistencia.Lista4A)
+                foreach (Clase_4A equipo in Persistencia.Lista4A)
                 {
                     //asociar el equipo con sus emisiones
-                    if (idsr.Eqe_id != null && idsr.Equipo == c4Ad.NEquipo && aequipei!=idsr.Eqe_id)
+                    if (idsr.Eqe_id != null && idsr.Equipo == equipo.NEquipo && ultimaEmision!=idsr.Eqe_id)
                     {
-                        aequipei = idsr.Eqe_id;
+                        ultimaEmision = idsr.Eqe_id;
                         //escritura en el xml de los datos de la tabla EQUIP EMI
                         xtwWriter.WriteStartElement("", "EQUIP_EMI", "");
                         xtwWriter.WriteStartElement("", "EQE_ID", "");
-                        xtwWriter.WriteString(aequipei);
+                        xtwWriter.WriteString(ultimaEmision);
                         xtwWriter.WriteEndElement();
                         xtwWriter.WriteStartElement("", "EQ_EQ_ID", "");
                         xtwWriter.WriteString(idsr.Eq_id);
@@ -650,21 +649,21 @@ namespace App_Escritorio.Clases
 
             #region EQUIPMENT
             //escritura en el xml de los datos de la tabla EQUIPMENT
-            string aequip = "";
+            string ultimoEquipo = "";
             foreach (IdsMT idsr in Persistencia.CircuitosIds5A[cir].ListaDatosPorEstacion)
             {
                 //busca si el equipo esta en la lista previamente definida
-                foreach (Clase_4A c4Ad in Persistencia.Lista4A)
+                foreach (Clase_4A equipo in Persistencia.Lista4A)
                 {
-                    if (idsr.Eq_id != null && idsr.Equipo == c4Ad.NEquipo)
+                    if (idsr.Eq_id != null && idsr.Equipo == equipo.NEquipo)
                     {
                         //busca si ese equipo no ha sido ya escrito del mismo modo que el tcs
-                        if (aequip != idsr.Eq_id)
+                        if (ultimoEquipo != idsr.Eq_id)
                         {
-                            aequip = idsr.Eq_id;
+                            ultimoEquipo = idsr.Eq_id;
                             xtwWriter.WriteStartElement("", "EQUIPMENT", "");
                             xtwWriter.WriteStartElement("", "EQ_ID", "");
-                            xtwWriter.WriteString(aequip);
+                            xtwWriter.WriteString(ultimoEquipo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQP_ID", "");
                             xtwWriter.WriteString(idsr.Eqp_id);
@@ -684,10 +683,10 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQ_COMMENT", "");
                             //la potencia del equipo por usado en el xml
-                            xtwWriter.WriteString(c4Ad.Potencia.Replace(",", "."));
+                            xtwWriter.WriteString(equipo.Potencia.Replace(",", "."));
                             xtwWriter.WriteEndElement();                            
                             xtwWriter.WriteStartElement("", "EQ_MODULATION", "");
-                            xtwWriter.WriteString(c4Ad.Modulacion);
+                            xtwWriter.WriteString(equipo.Modulacion);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQ_RF_BWIDTH", "");
                             xtwWriter.WriteString(_mDoubleAnchBan.ToString());
@@ -731,10 +730,10 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString("R");
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQ_COMMENT", "");
-                            xtwWriter.WriteString(c4Ad.Potencia.Replace(",", "."));
+                            xtwWriter.WriteString(equipo.Potencia.Replace(",", "."));
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQ_MODULATION", "");
-                            xtwWriter.WriteString(c4Ad.Modulacion);
+                            xtwWriter.WriteString(equipo.Modulacion);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQ_RF_BWIDTH", "");
                             xtwWriter.WriteString(_mDoubleAnchBan.ToString());
@@ -761,20 +760,20 @@ namespace App_Escritorio.Clases
 
             #region equipment physical
             //escritura en el xml de los datos de la tabla EQUIPMENT
-            string aequipphi = "";
+            string ultimoEquipoFisico = "";
             foreach (IdsMT idsr in idsrepetidoras)
             {
-                foreach (Clase_4A c4Ad in Persistencia.Lista4A)
+                foreach (Clase_4A equipo in Persistencia.Lista4A)
                 {
-                    if (idsr.Equipo == c4Ad.NEquipo)
+                    if (idsr.Equipo == equipo.NEquipo)
                     {
                         //comprobar no escribir el mismo PE varias veces
-                        if (aequipphi != idsr.Eqp_id)
+                        if (ultimoEquipoFisico != idsr.Eqp_id)
                         {                                   
-                            aequipphi = idsr.Eqp_id;
+                            ultimoEquipoFisico = idsr.Eqp_id;
                             xtwWriter.WriteStartElement("", "EQUIP_PHYSICAL", "");
                             xtwWriter.WriteStartElement("", "EQP_ID", "");
-                            xtwWriter.WriteString(aequipphi);
+                            xtwWriter.WriteString(ultimoEquipoFisico);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "TCS_TCS_ID", "");
                             xtwWriter.WriteString(idsr.Tcs_id);
@@ -786,11 +785,11 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString("2013-07-13T14:46:59-05:00");
                             xtwWriter.WriteEndElement();
                             string tipo = string.Empty;
-                            if (c4Ad.Tipo == "Repetidor")
+                            if (equipo.Tipo == "Repetidor")
                             {
                                 tipo = "RP";
                             }
-                            if (c4Ad.Tipo == "Fija" || c4Ad.Tipo == null || c4Ad.Tipo == "Móvil")
+                            if (equipo.Tipo == "Fija" || equipo.Tipo == null || equipo.Tipo == "Móvil")
                             {
                                 tipo = "FX";
                             }                         
@@ -798,13 +797,13 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString(tipo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_IDENT", "");
-                            xtwWriter.WriteString(c4Ad.Codigo);
+                            xtwWriter.WriteString(equipo.Codigo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_PROD", "");
-                            xtwWriter.WriteString(c4Ad.Marca);
+                            xtwWriter.WriteString(equipo.Marca);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_MODEL", "");
-                            xtwWriter.WriteString(c4Ad.Modelo);
+                            xtwWriter.WriteString(equipo.Modelo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_MAX_AGGREG_POW_DUNIT", "");
                             xtwWriter.WriteString("W");
@@ -817,21 +816,21 @@ namespace App_Escritorio.Clases
                     }
                 }
             }
-            string aequipphii = "";
+            string ultimoEquipoFisicoMovil = "";
             foreach (IdsMT idsr in idsmoviles)
             {
-                foreach(Clase_4A c4Ad in Persistencia.Lista4A)
+                foreach(Clase_4A equipo in Persistencia.Lista4A)
                 {
-                    if (idsr.Equipo == c4Ad.NEquipo)
+                    if (idsr.Equipo == equipo.NEquipo)
                     {
                         //comprobar no escribir el mismo PE varias veces
-                        if (aequipphii != idsr.Eqp_id)
+                        if (ultimoEquipoFisicoMovil != idsr.Eqp_id)
                         {
-                            aequipphii = idsr.Eqp_id;
+                            ultimoEquipoFisicoMovil = idsr.Eqp_id;
                             //escritura en el xml de los datos de la tabla EQUIPMENT
                             xtwWriter.WriteStartElement("", "EQUIP_PHYSICAL", "");
                             xtwWriter.WriteStartElement("", "EQP_ID", "");
-                            xtwWriter.WriteString(aequipphii);
+                            xtwWriter.WriteString(ultimoEquipoFisicoMovil);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "TCS_TCS_ID", "");
                             xtwWriter.WriteString(idsr.Tcs_id);
@@ -843,15 +842,15 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString("2013-07-13T14:46:59-05:00");
                             xtwWriter.WriteEndElement();
                             string tipo = string.Empty;
-                            if (c4Ad.Tipo == "Portátil")
+                            if (equipo.Tipo == "Portátil")
                             {
                                 tipo = "PT";
                             }
-                            if (c4Ad.Tipo == "Móvil")
+                            if (equipo.Tipo == "Móvil")
                             {
                                 tipo = "MOBILE";
                             }
-                            if (c4Ad.Tipo == "")
+                            if (equipo.Tipo == "")
                             {
                                 tipo = "FX";
                             }
@@ -859,16 +858,16 @@ namespace App_Escritorio.Clases
                             xtwWriter.WriteString(tipo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_IDENT", "");
-                            xtwWriter.WriteString(c4Ad.Codigo);
+                            xtwWriter.WriteString(equipo.Codigo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_PROD", "");
-                            xtwWriter.WriteString(c4Ad.Marca);
+                            xtwWriter.WriteString(equipo.Marca);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_TYPE_APROV_NO", "");
                             xtwWriter.WriteString("1");
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_EQUIP_MODEL", "");
-                            xtwWriter.WriteString(c4Ad.Modelo);
+                            xtwWriter.WriteString(equipo.Modelo);
                             xtwWriter.WriteEndElement();
                             xtwWriter.WriteStartElement("", "EQP_MAX_AGGREG_POW_DUNIT", "");
                             xtwWriter.WriteString("W");
@@ -1039,17 +1038,17 @@ namespace App_Escritorio.Clases
             #endregion
 
             #region site data
-			string astructura = string.Empty;
+			string sitioAnterior = string.Empty;
             foreach (string s in lestructuraid.Distinct())
             {
                 for (int i = 0; i < lis2ad.Count; i++)
                 {
                     //comparar que ide de repetidora tiene relacion con la estructura
-                    if (lis2ad[i].RegistroEstructura == s && s != astructura)
+                    if (lis2ad[i].RegistroEstructura == s && s != sitioAnterior)
                     {
                         //aqui codigo para comprobar si la estructura ya ha sido utilizada como repetidora y no escribirla dos veces el xml
-                        astructura = s;
-                        string localidades = funcion.ValorEstructura(Persistencia.Lista2A.IndexOf(lis2ad[i])); 
+                        sitioAnterior = s;
+                        string tipoEstructura = funcion.ValorEstructura(Persistencia.Lista2A.IndexOf(lis2ad[i])); 
                         xtwWriter.WriteStartElement("", "SITE_DATA", "");
                         xtwWriter.WriteStartElement("", "SID_ID", "");
                         xtwWriter.WriteString(lis2ad[i].SidId);
@@ -1089,7 +1088,7 @@ namespace App_Escritorio.Clases
                         xtwWriter.WriteString(funcion.ReemplazarComas(lis2ad[i].AlturaEstructura));
                         xtwWriter.WriteEndElement();
                         xtwWriter.WriteStartElement("", "SID_LOC", "");
-                        xtwWriter.WriteString(localidades);
+                        xtwWriter.WriteString(tipoEstructura);
                         xtwWriter.WriteEndElement();
                         xtwWriter.WriteStartElement("", "SID_COMMENT", "");
                         xtwWriter.WriteString("OK");
@@ -1175,7 +1174,7 @@ namespace App_Escritorio.Clases
 			#endregion
 
             #region TEC COMP SITE
-            string aequip2 = "";
+            string ultimoTcs = "";
             int contarr = 1;
             int contar1 = 1;
             int contarm = 1;
@@ -1185,11 +1184,11 @@ namespace App_Escritorio.Clases
             //voy a imprimir en el xml las repetidoras y las fijas
             foreach (IdsMT ids in idsrepetidoras)
             {
-                foreach (Clase_2A c2Ad in Persistencia.Lista2A)
+                foreach (Clase_2A estructura in Persistencia.Lista2A)
                 {
-                    if (ids.Tcs_id == c2Ad.TcsId && ids.Tcs_id !=aequip2)
+                    if (ids.Tcs_id == estructura.TcsId && ids.Tcs_id !=ultimoTcs)
                     {
-                        aequip2 = ids.Tcs_id;                        
+                        ultimoTcs = ids.Tcs_id;                        
                         xtwWriter.WriteStartElement("", "TEC_COMP_SITE", "");
                         xtwWriter.WriteStartElement("", "TCS_ID", "");
                         xtwWriter.WriteString(ids.Tcs_id);
@@ -1260,9 +1259,9 @@ namespace App_Escritorio.Clases
             //voy a imprimir en el xml las mobil
             foreach (IdsMT ids in idsmoviles)
             {
-                if (ids.Tcs_id != null && ids.Tcs_id != aequip2)
+                if (ids.Tcs_id != null && ids.Tcs_id != ultimoTcs)
                 {
-                    aequip2 = ids.Tcs_id;
+                    ultimoTcs = ids.Tcs_id;
                     xtwWriter.WriteStartElement("", "TEC_COMP_SITE", "");
                     xtwWriter.WriteStartElement("", "TCS_ID", "");
                     xtwWriter.WriteString(ids.Tcs_id);
@@ -1359,13 +1358,13 @@ namespace App_Escritorio.Clases
 
             #region TEC COMP SRV CLASS
             int unicoid = 123;
-            aequip2 = "";
+            ultimoTcs = "";
             ///escribir en el xml los tipos de servicios que ofrecen las estaciones moviles
             foreach (IdsMT ids in idsmoviles)
             {
-                if (ids.Tcs_id != null && ids.Tcs_id != aequip2)
+                if (ids.Tcs_id != null && ids.Tcs_id != ultimoTcs)
                 {                   
-                    aequip2 = ids.Tcs_id;
+                    ultimoTcs = ids.Tcs_id;
                     xtwWriter.WriteStartElement("", "TEC_COMP_SRV_CLS", "");
                     //este id tma que ser diferente al id usado en equipment site, id que se repite en excel tambien
                     xtwWriter.WriteStartElement("", "TCSC_ID", "");
@@ -1394,9 +1393,9 @@ namespace App_Escritorio.Clases
             //escribir en el xml los tipos de servicios que ofrecen las estaciones fijas
             foreach (IdsMT ids in idsrepetidoras)
             {
-                if (ids.Tcs_id != null && ids.Tcs_id != aequip2)
+                if (ids.Tcs_id != null && ids.Tcs_id != ultimoTcs)
                 {                    
-                    aequip2 = ids.Tcs_id;
+                    ultimoTcs = ids.Tcs_id;
                     xtwWriter.WriteStartElement("", "TEC_COMP_SRV_CLS", "");
                     //este id tiene que ser diferente al id usado en equipment site, id que se repite en excel tambien
                     xtwWriter.WriteStartElement("", "TCSC_ID", "");

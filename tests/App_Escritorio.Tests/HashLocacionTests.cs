@@ -41,7 +41,7 @@ namespace App_Escritorio.Tests
         [Fact]
         public void OrdenarDejaLasCadenasEnOrden()
         {
-            var ordenadas = new Locacion().Ordernar(new[] { "PAUTE", "CUENCA", "OÑA", "EL PAN" });
+            var ordenadas = new Locacion().Ordenar(new[] { "PAUTE", "CUENCA", "OÑA", "EL PAN" });
             Assert.Equal(new[] { "CUENCA", "EL PAN", "OÑA", "PAUTE" }, ordenadas);
         }
     }

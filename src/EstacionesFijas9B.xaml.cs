@@ -151,8 +151,7 @@ namespace App_Escritorio
                 }
             }
 
-            var resultado = ayuda.CalcularDistancias(estructura1, estructura2);
-            txtDistCentralFija.Text = resultado.ToString();
+            txtDistCentralFija.Text = ayuda.CalcularDistancias(estructura1, estructura2).ToString();
         }
 
         /// <summary>
@@ -274,27 +273,27 @@ namespace App_Escritorio
 
         public bool ValidarPolarizacion(string antena1, string antena2)
         {
-            string obli1 = "";
-            string obli2 = "";
-            bool polari = false;
+            string polarizacion1 = "";
+            string polarizacion2 = "";
+            bool distintas = false;
             foreach (var registro3A in Persistencia.Lista3A)
             {
                 if (antena1 == registro3A.Codigo)
                 {
-                    obli1 = registro3A.Polarizacion;
+                    polarizacion1 = registro3A.Polarizacion;
                 }
                 if (antena2==registro3A.Codigo)
                 {
-                    obli2 = registro3A.Polarizacion;
+                    polarizacion2 = registro3A.Polarizacion;
                 }
             }
 
-            if (obli1 != obli2)
+            if (polarizacion1 != polarizacion2)
             {
-                polari= true;
+                distintas= true;
             }
 
-            return polari;
+            return distintas;
         }
 
         /// <summary>
@@ -511,10 +510,10 @@ namespace App_Escritorio
                                         {
                                             var expresadaDbi = GananciaDBI(registro3A.Ganancia);
                                             var validarPotencia = new ValidarPotencia();
-                                            double frecuenciaMaxPotencia = validarPotencia.Calcular(registro3A.RangoFrecuencias, (decimal)expresadaDbi) / 1000;
-                                            if (float.Parse(txtPmax.Text.Replace(".", ",")) > frecuenciaMaxPotencia)
+                                            double potenciaMaxima = validarPotencia.Calcular(registro3A.RangoFrecuencias, (decimal)expresadaDbi) / 1000;
+                                            if (float.Parse(txtPmax.Text.Replace(".", ",")) > potenciaMaxima)
                                             {
-                                                MessageBox.Show("Por favor ingrese una potencia inferior a " + frecuenciaMaxPotencia.ToString("#.#####") + " W");
+                                                MessageBox.Show("Por favor ingrese una potencia inferior a " + potenciaMaxima.ToString("#.#####") + " W");
                                                 txtPmax.Text = "";
                                             }
 
@@ -546,16 +545,16 @@ namespace App_Escritorio
 
             switch (valor)
             {
-                case (int)'A':
+                case 'A':
                     e.Handled = false;
                     break;
-                case (int)'E':
+                case 'E':
                     e.Handled = false;
                     break;
-                case (int)'I':
+                case 'I':
                     e.Handled = false;
                     break;
-                case (int)'M':
+                case 'M':
                     e.Handled = false;
                     break;
                 default:

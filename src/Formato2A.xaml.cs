@@ -23,9 +23,9 @@ namespace App_Escritorio
         private readonly WebClient _cliente = new WebClient();
 
         StreamReader _readerDireccion = null;
-        readonly WebClient _clientedireccion = new WebClient();
+        readonly WebClient _clienteDireccion = new WebClient();
         StreamReader _readerEstructura = null;
-        readonly WebClient _clientedEstructura = new WebClient();
+        readonly WebClient _clienteEstructura = new WebClient();
         readonly Funciones _ayudas = new Funciones();
 
         StreamReader _readerProvincia = null;
@@ -44,8 +44,8 @@ namespace App_Escritorio
             InitializeComponent();
             
             _cliente.DownloadDataCompleted += MostrarImagen;
-            _clientedireccion.DownloadDataCompleted += MostrarDireccion;
-            _clientedEstructura.DownloadDataCompleted += MostrarEstructura;
+            _clienteDireccion.DownloadDataCompleted += MostrarDireccion;
+            _clienteEstructura.DownloadDataCompleted += MostrarEstructura;
             cnsProvincias();
             _clienteProvincia.DownloadDataCompleted += MostrarProvincia;
             _clienteCanton.DownloadDataCompleted += MostrarCanton;
@@ -92,7 +92,7 @@ namespace App_Escritorio
             {
                 Cursor = Cursors.Wait;
                 string uriEstructura = protocolo  + direccionIP +"/ServicioTelratia.svc/BuscarEstructura/" + txtCodigoEs.Text;
-                _clientedEstructura.DownloadDataAsync(new Uri(uriEstructura));
+                _clienteEstructura.DownloadDataAsync(new Uri(uriEstructura));
  
             }
             catch (Exception ex)
@@ -107,8 +107,7 @@ namespace App_Escritorio
             {
                 Cursor = Cursors.Arrow;
                 _readerEstructura = new StreamReader(new MemoryStream(e.Result));
-                string cadResult = string.Empty;
-                cadResult = _readerEstructura.ReadToEnd();
+                string cadResult = _readerEstructura.ReadToEnd();
                 if (cadResult != string.Empty)
                 {
 
@@ -427,8 +426,7 @@ namespace App_Escritorio
 
             string cordenadas = latitude + "," + longitude;
 
-            string convertirCoordenadas = _ayuda.Coordenadas(cordenadas);
-            return convertirCoordenadas;
+            return _ayuda.Coordenadas(cordenadas);
         }
 
         private void IrGoogleMaps(object sender, RoutedEventArgs e)
@@ -448,7 +446,7 @@ namespace App_Escritorio
             Process.Start(url);
         }
 
-        private void UserControlLoaded1(object sender, RoutedEventArgs e)
+        private void UserControlLoaded(object sender, RoutedEventArgs e)
         {
             btnConsultarEstructura.Visibility = Visibility.Hidden;
             lblIdSitio.Visibility = Visibility.Hidden;
@@ -613,11 +611,9 @@ namespace App_Escritorio
 
         private void CambiarPunto(object sender, RoutedEventArgs e)
         {
-            var s =txtLongitudSegundos.Text.Replace(".", ","); 
-            txtLongitudSegundos.Text = s; 
+            txtLongitudSegundos.Text = txtLongitudSegundos.Text.Replace(".", ",");
 
-            var r = txtLatitudSegundos.Text.Replace(".", ","); 
-            txtLatitudSegundos.Text = r;
+            txtLatitudSegundos.Text = txtLatitudSegundos.Text.Replace(".", ",");
             if (txtLatitudSegundos.Text != string.Empty)
             {
                 var t = ValidarNumSegundos(txtLatitudSegundos.Text); 
@@ -642,8 +638,7 @@ namespace App_Escritorio
                 }
 
             }
-            var q = txtAlturaEstructura.Text.Replace(".", ",");              
-            txtAlturaEstructura.Text = q;
+            txtAlturaEstructura.Text = txtAlturaEstructura.Text.Replace(".", ",");
 
             try
             {
@@ -705,7 +700,7 @@ namespace App_Escritorio
             int numero = 0;
             if (txtLatitudGrados.Text != string.Empty)
             {
-                     txtLatitudGrados.Text = (txtLatitudGrados.Text.ToString().PadLeft(2,'0'));
+                     txtLatitudGrados.Text = txtLatitudGrados.Text.PadLeft(2, '0');
                     numero = Convert.ToInt16(txtLatitudGrados.Text);
                     if (numero < 0 || numero > 5)
                     {
@@ -722,7 +717,7 @@ namespace App_Escritorio
         {
             if (txtLatitudMinutos.Text != string.Empty)
             {
-                    txtLatitudMinutos.Text = (txtLatitudMinutos.Text.ToString().PadLeft(2,'0'));
+                    txtLatitudMinutos.Text = txtLatitudMinutos.Text.PadLeft(2, '0');
                   
             }
             
@@ -740,7 +735,7 @@ namespace App_Escritorio
             if (txtLongitudGrados.Text != string.Empty)
             { 
                 
-                    txtLongitudGrados.Text = (txtLongitudGrados.Text.ToString().PadLeft(2,'0'));
+                    txtLongitudGrados.Text = txtLongitudGrados.Text.PadLeft(2, '0');
                     numero = Convert.ToInt16(txtLongitudGrados.Text);
                     if (numero < 75 || numero > 91)
                     {
@@ -755,7 +750,7 @@ namespace App_Escritorio
         {
             if (txtLongitudMinutos.Text != string.Empty)
             {
-                txtLongitudMinutos.Text = (txtLongitudMinutos.Text.ToString().PadLeft(2,'0'));
+                txtLongitudMinutos.Text = txtLongitudMinutos.Text.PadLeft(2, '0');
             }
             if (ValidarNumMinutos(txtLongitudMinutos.Text))
             {
@@ -786,13 +781,12 @@ namespace App_Escritorio
                 Cursor = Cursors.Arrow;
                 var lstProvincia = new List<string>();
                 _readerProvincia = new StreamReader(new MemoryStream(e.Result));
-                string cadena2 = _readerProvincia.ReadToEnd();
-                string[] arreglo2 = cadena2.Split(new[] { "\",\"" }, StringSplitOptions.None);
+                string respuesta = _readerProvincia.ReadToEnd();
+                string[] partes = respuesta.Split(new[] { "\",\"" }, StringSplitOptions.None);
 
-                for (int i = 0; i < arreglo2.Length; i++)
+                for (int i = 0; i < partes.Length; i++)
                 {
-                    string datoProvincia = _ayuda.RemoverCaracteres(string.Format("{0}", arreglo2[i]));
-                    lstProvincia.Add(datoProvincia);
+                    lstProvincia.Add(_ayuda.RemoverCaracteres(partes[i]));
                 }
 
                 txtProvinciaEstructura.ItemsSource = lstProvincia;
@@ -812,16 +806,14 @@ namespace App_Escritorio
             {
                 Cursor = Cursors.Arrow;
                 _readerCanton = new StreamReader(new MemoryStream(e.Result));
-                string cadena3 = _readerCanton.ReadToEnd();
-                string[] arreglo3;
+                string respuesta = _readerCanton.ReadToEnd();
                 var lstCanton = new List<string>();
 
-                arreglo3 = cadena3.Split(new[] { "\",\"" }, StringSplitOptions.None);
+                string[] partes = respuesta.Split(new[] { "\",\"" }, StringSplitOptions.None);
 
-                for (int i = 0; i < arreglo3.Length; i++)
+                for (int i = 0; i < partes.Length; i++)
                 {
-                    string datoCanton = _ayuda.RemoverCaracteres(string.Format("{0}", arreglo3[i]));
-                    lstCanton.Add(datoCanton);
+                    lstCanton.Add(_ayuda.RemoverCaracteres(partes[i]));
                 }
 
                 cmbCanton.ItemsSource = lstCanton;
@@ -841,16 +833,14 @@ namespace App_Escritorio
             {
                 Cursor = Cursors.Arrow;
                 _readerParroquia = new StreamReader(new MemoryStream(e.Result));
-                string cadena4 = _readerParroquia.ReadToEnd();
-                string[] arreglo4;
+                string respuesta = _readerParroquia.ReadToEnd();
                 var lstParroquia = new List<string>();
 
-                arreglo4 = cadena4.Split(new[] { "\",\"" }, StringSplitOptions.None);
+                string[] partes = respuesta.Split(new[] { "\",\"" }, StringSplitOptions.None);
 
-                for (int i = 0; i < arreglo4.Length; i++)
+                for (int i = 0; i < partes.Length; i++)
                 {
-                    string datoParroquia = _ayuda.RemoverCaracteres(string.Format("{0}", arreglo4[i]));
-                    lstParroquia.Add(datoParroquia);
+                    lstParroquia.Add(_ayuda.RemoverCaracteres(partes[i]));
                 }
 
                 cmbParroquia.ItemsSource = lstParroquia;
@@ -877,36 +867,36 @@ namespace App_Escritorio
        
        private  string  ValidarNumSegundos(string texto)
         {
-            string codigoerrado = "";
+            string resultado = "";
             double numSegundos;
-            string syd;
+            string decimales;
             if (!Double.TryParse(texto, out numSegundos) || numSegundos > 59.99)
             {
                 MessageBox.Show("Ingrese un número válido de Segundos. Valor máximo permitido 59,99 ", "Error Segundos", MessageBoxButton.OK, MessageBoxImage.Warning);
-                codigoerrado ="";
-                return codigoerrado ;  
+                resultado ="";
+                return resultado ;  
             }
             if (texto !=string.Empty)
             {
-                string[] arregl = texto.Split(new[] { "," }, StringSplitOptions.None);
-                if (arregl.Length > 1 && arregl[1] != string.Empty)
+                string[] partes = texto.Split(new[] { "," }, StringSplitOptions.None);
+                if (partes.Length > 1 && partes[1] != string.Empty)
                 {
-                    if (Convert.ToDouble(arregl[1]) > 99)
+                    if (Convert.ToDouble(partes[1]) > 99)
                     {
                         MessageBox.Show("Ingrese un número válido de Segundos. Valor Decimal No debe superar ,99", "Error Segundos", MessageBoxButton.OK, MessageBoxImage.Warning);
-                        codigoerrado = "";
-                        return codigoerrado;
+                        resultado = "";
+                        return resultado;
                     }
-                    else { syd = arregl[1].PadRight(2, '0'); }
+                    else { decimales = partes[1].PadRight(2, '0'); }
 
                 }
                 else
                 {
-                    syd = ("00");
+                    decimales = ("00");
                 }
-                   codigoerrado=arregl[0].PadLeft(2,'0') + "," + syd; 
+                   resultado=partes[0].PadLeft(2,'0') + "," + decimales; 
                 }
-           return  codigoerrado ; 
+           return  resultado ; 
             }
 
         private void SoloAlfanumerico(object sender, TextCompositionEventArgs e)

@@ -67,9 +67,9 @@ namespace App_Escritorio
         public void SeleccionarAntenas1()
         {
             antenas1.Clear();
-            foreach (var frec in Persistencia.Lista3A)
+            foreach (var antena in Persistencia.Lista3A)
             {
-                antenas1.Add(frec.Codigo);
+                antenas1.Add(antena.Codigo);
             }
         }
         public void SeleccionarEquipos1()
@@ -91,9 +91,9 @@ namespace App_Escritorio
         public void SeleccionarAntenas2()
         {
             antenas2.Clear();
-            foreach (var frec in Persistencia.Lista3A)
+            foreach (var antena in Persistencia.Lista3A)
             {
-                antenas2.Add(frec.Codigo);
+                antenas2.Add(antena.Codigo);
             }
         }
         public void SeleccionarEquipos2()
@@ -135,13 +135,13 @@ namespace App_Escritorio
         }
         public void ActualizarEstructuras(string id)
         {
-            foreach (var u in Persistencia.Lista2A)
+            foreach (var estructura in Persistencia.Lista2A)
             {
-                if (u.RegistroEstructura == id)
+                if (estructura.RegistroEstructura == id)
                 {
-                    lblAdId.Content = u.IdEstructura;
-                    lblSidId.Content = u.SidId;
-                    lblTcsId.Content = u.TcsId;
+                    lblAdId.Content = estructura.IdEstructura;
+                    lblSidId.Content = estructura.SidId;
+                    lblTcsId.Content = estructura.TcsId;
 
 
                 }
@@ -149,13 +149,13 @@ namespace App_Escritorio
         }
         public void ActualizarEstructuras1(string id)
         {
-            foreach (var u in Persistencia.Lista2A)
+            foreach (var estructura in Persistencia.Lista2A)
             {
-                if (u.RegistroEstructura == id)
+                if (estructura.RegistroEstructura == id)
                 {
-                    lblAdId1.Content = u.IdEstructura;
-                    lblSidId1.Content = u.SidId;
-                    lblTcsId1.Content = u.TcsId;
+                    lblAdId1.Content = estructura.IdEstructura;
+                    lblSidId1.Content = estructura.SidId;
+                    lblTcsId1.Content = estructura.TcsId;
 
 
                 }
@@ -192,21 +192,21 @@ namespace App_Escritorio
         }
         public void ActualizarAntenas(string id)
         {
-            foreach (var u in Persistencia.Lista3A)
+            foreach (var antena in Persistencia.Lista3A)
             {
-                if (id == u.Codigo)
+                if (id == antena.Codigo)
                 {
-                    lblEanId.Content = u.IdMarca;
+                    lblEanId.Content = antena.IdMarca;
                 }
             }
         }
         public void ActualizarAntenas1(string id)
         {
-            foreach (var u in Persistencia.Lista3A)
+            foreach (var antena in Persistencia.Lista3A)
             {
-                if (id == u.Codigo)
+                if (id == antena.Codigo)
                 {
-                    lblEanId1.Content = u.IdMarca;
+                    lblEanId1.Content = antena.IdMarca;
                 }
             }
         }
@@ -365,14 +365,14 @@ namespace App_Escritorio
         private void AnalizarPotencia(object sender, RoutedEventArgs e)
         {
 
-            decimal potenciaDki = 0;
+            decimal potenciaIngresada = 0;
             // tratamiento de la potencia de entrada
             try
             {
                 if (txtPmaxima1.Text != string.Empty)
                 {
-                    potenciaDki = decimal.Parse(txtPmaxima1.Text.Replace(".", ","));
-                    txtPmaxima1.Text = potenciaDki.ToString();
+                    potenciaIngresada = decimal.Parse(txtPmaxima1.Text.Replace(".", ","));
+                    txtPmaxima1.Text = potenciaIngresada.ToString();
                 }
 
 
@@ -420,8 +420,8 @@ namespace App_Escritorio
                         {
                             if (cmbEquipoUtilizado.Text == equipo.NEquipo)
                             {
-                                decimal eq = decimal.Parse(equipo.Potencia.Replace(".", ","));
-                                if (potenciaDki > eq)
+                                decimal potenciaEquipo = decimal.Parse(equipo.Potencia.Replace(".", ","));
+                                if (potenciaIngresada > potenciaEquipo)
                                 {
                                     MessageBox.Show("Ingrese una potencia inferior a la Máxima Potencia del Equipo");
                                     txtPmaxima1.Text = "";
@@ -432,8 +432,8 @@ namespace App_Escritorio
                                     {
                                         if (cmbAntenaUtilizada.Text == antena.Codigo && antena.Ganancia != string.Empty)
                                         {
-                                            decimal gananciaDki = ((decimal)GananciaDBI(antena.Ganancia));
-                                            double resultado = Potencia.Calcular(cmbFrecuencias.Text, gananciaDki) / 1000;
+                                            decimal gananciaDbi = (decimal)GananciaDBI(antena.Ganancia);
+                                            double resultado = Potencia.Calcular(cmbFrecuencias.Text, gananciaDbi) / 1000;
                                             if (float.Parse( txtPmaxima1.Text.Replace(".", ",")) > resultado)
                                             {
                                                 MessageBox.Show("Por favor ingrese una potencia inferior a " + resultado.ToString("#.######") + " W");
@@ -450,9 +450,9 @@ namespace App_Escritorio
                     }
                 }
             }
-            catch (Exception po)
+            catch (Exception ex)
             {
-                Console.WriteLine("Exception: {0}", po.ToString());
+                Console.WriteLine("Exception: {0}", ex.ToString());
                 MessageBox.Show("Ingrese una potencia válida.");
                 txtPmaxima1.Text = "";
             }
@@ -460,14 +460,14 @@ namespace App_Escritorio
 
         private void AnalizarPotencia_2(object sender, RoutedEventArgs e)
         {
-            decimal potenciaDki = 0;
+            decimal potenciaIngresada = 0;
             // tratamiento de la potencia de entrada
             try
             {
                 if (txtPmaxima2.Text != string.Empty)
                 {
-                    potenciaDki = decimal.Parse(txtPmaxima2.Text.Replace(".", ","));
-                    txtPmaxima2.Text = potenciaDki.ToString();
+                    potenciaIngresada = decimal.Parse(txtPmaxima2.Text.Replace(".", ","));
+                    txtPmaxima2.Text = potenciaIngresada.ToString();
                 }
 
 
@@ -514,8 +514,8 @@ namespace App_Escritorio
                         {
                             if (cmbEquipoUtilizado1.Text == equipo.NEquipo)
                             {
-                                decimal eq = decimal.Parse(equipo.Potencia.Replace(".", ","));
-                                if (potenciaDki > eq)
+                                decimal potenciaEquipo = decimal.Parse(equipo.Potencia.Replace(".", ","));
+                                if (potenciaIngresada > potenciaEquipo)
                                 {
                                     MessageBox.Show("Ingrese una potencia inferior a la Máxima Potencia del Equipo");
                                     this.txtPmaxima2.Text = "";
@@ -526,8 +526,8 @@ namespace App_Escritorio
                                     {
                                         if (cmbAntenaUtilizada1.Text == antena.Codigo && antena.Ganancia != string.Empty)
                                         {
-                                            decimal gananciaDki = ((decimal)GananciaDBI(antena.Ganancia));
-                                            double resultado = Potencia.Calcular(cmbFrecuencias.Text, gananciaDki) / 1000;
+                                            decimal gananciaDbi = (decimal)GananciaDBI(antena.Ganancia);
+                                            double resultado = Potencia.Calcular(cmbFrecuencias.Text, gananciaDbi) / 1000;
                                             if (float.Parse(this.txtPmaxima2.Text.Replace(".", ",")) > resultado)
                                             {
                                                 MessageBox.Show("Por favor ingrese una potencia inferior a " + resultado.ToString("#.######") + " W");
@@ -543,9 +543,9 @@ namespace App_Escritorio
                     }
                 }
             }
-            catch (Exception po)
+            catch (Exception ex)
             {
-                Console.WriteLine("Exception: {0}", po.ToString());
+                Console.WriteLine("Exception: {0}", ex.ToString());
                 MessageBox.Show("Ingrese una potencia válida");
                 this.txtPmaxima2.Text = "";
             }
@@ -652,7 +652,7 @@ namespace App_Escritorio
         {
             txtPmaxima2.Background = Brushes.White;
         }
-        private void BlanquearPotemcia(object sender, SelectionChangedEventArgs e)
+        private void BlanquearPotencia1(object sender, SelectionChangedEventArgs e)
         {
             txtPmaxima1.Text = "";
         }

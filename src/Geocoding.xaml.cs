@@ -69,10 +69,10 @@ namespace App_Escritorio
         private void ShowGeocode()
         {
             string strStatus = geoDoc2.Descendants("status").
-            ElementAt(0).Value.ToString();
+            ElementAt(0).Value;
             if (strStatus == "OK")
             {
-                string formatted_address = geoDoc2.Descendants("formatted_address").ElementAt(0).Value.ToString();
+                string formatted_address = geoDoc2.Descendants("formatted_address").ElementAt(0).Value;
                 AddressTxtBlck.Text = formatted_address;
             }
             else if (strStatus == "ZERO_RESULTS")

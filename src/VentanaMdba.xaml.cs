@@ -28,16 +28,16 @@ namespace App_Escritorio
 
         private Funciones ayuda = new Funciones();
 
-        private Random num = new Random();
+        private Random aleatorio = new Random();
         //Formularios
-        private FormularioRc_1B _form1A;
+        private FormularioRc_1B _form1B;
         private Formulario_RC_2A _form2A;
         private FormularioRc3A _form3A;
         private Formulario_RC_4A _form4A;
         private FormularioRc9B _form9B;
         private Formulario_RC_9A _form9A;
         private FormularioRni _formRni;
-        private AcerdaDe _acerca;
+        private AcercaDe _acerca;
         private Pdfs _pdf;
         #endregion
 
@@ -52,7 +52,7 @@ namespace App_Escritorio
             InitializeComponent();
         }
 
-        private void WindowLoaded1(object sender, RoutedEventArgs e)
+        private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -79,8 +79,8 @@ namespace App_Escritorio
 
         private void BtnRc1BClick(object sender, RoutedEventArgs e)
         {
-            _form1A = new FormularioRc_1B { Owner = GetWindow(this) };
-            _form1A.ShowDialog();
+            _form1B = new FormularioRc_1B { Owner = GetWindow(this) };
+            _form1B.ShowDialog();
         }
 
         private void BtnRc2AClick(object sender, RoutedEventArgs e)
@@ -221,8 +221,7 @@ namespace App_Escritorio
                         {
                             // Guarda el Binario
                             Persistencia.GuardarBinMdba(saveFileDialog.FileName);
-                            var mw = new MainWindow();
-                            mw.Show();
+                            new MainWindow().Show();
                         }
                         if (resultado == false)
                         {
@@ -230,8 +229,7 @@ namespace App_Escritorio
                         }
                         break;
                     case MessageBoxResult.No:
-                        var main = new MainWindow();
-                        main.Show();
+                        new MainWindow().Show();
                         break;
                     case MessageBoxResult.Cancel:
                         e.Cancel = true;
@@ -240,14 +238,13 @@ namespace App_Escritorio
             }
             else
             {
-                MainWindow main = new MainWindow();
-                main.Show();
+                new MainWindow().Show();
             }
         }
 
         private void XmlClick(object sender, RoutedEventArgs e)
         {
-            int numero = num.Next();
+            int numero = aleatorio.Next();
             Persistencia.AsociarIds9A.Clear();
             Persistencia.CircuitosIds9B.Clear();
             //Genera la estructura vacía del XML
@@ -280,8 +277,8 @@ namespace App_Escritorio
                 {
                     string savePath = saveFileDialog.FileName;
                     _xmlMdbaEnlaces.ImprimirMdbaEnlaces(savePath);
-                    CalcularHash lol = new CalcularHash();
-                    _codigo = lol.CalcularArchivoHash(savePath, EnumAlgoritmoHashs.MD5);
+                    CalcularHash hash = new CalcularHash();
+                    _codigo = hash.CalcularArchivoHash(savePath, EnumAlgoritmoHashs.MD5);
                     MessageBox.Show(_codigo);
                     Persistencia.LimpiarMdba();
                     Persistencia.LimpiarMt();
@@ -358,8 +355,8 @@ namespace App_Escritorio
 
         private void btnLlenar9A_Click(object sender, RoutedEventArgs e)
         {
-            Window1 ventana1 = new Window1();
-            ventana1.Show();
+            VentanaLlenar9A ventana = new VentanaLlenar9A();
+            ventana.Show();
         }
 
         
@@ -372,7 +369,7 @@ namespace App_Escritorio
 
         private void AcercaDeClick(object sender, RoutedEventArgs e)
         {
-            _acerca = new AcerdaDe { Owner = GetWindow(this) };
+            _acerca = new AcercaDe { Owner = GetWindow(this) };
             _acerca.ShowDialog();
         }
 
@@ -629,12 +626,12 @@ namespace App_Escritorio
             }
         }
 
-        private void Mouse(object sender, MouseEventArgs e)
+        private void LayoutRootMouseEnter(object sender, MouseEventArgs e)
         {
             Actualizar();
         }
 
-        private void ClickExcell(object sender, RoutedEventArgs e)
+        private void ExportarExcelClick(object sender, RoutedEventArgs e)
         {
             try
             {

@@ -27,7 +27,7 @@ namespace App_Escritorio
             InitializeComponent();
         }
 
-        private void WindowLoaded1(object sender, RoutedEventArgs e)
+        private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             ExportarExcel.IsEnabled = false;
             //Programando para el timer que guarda el binario cada 15 min
@@ -272,10 +272,10 @@ namespace App_Escritorio
 
         private void AcercaDeClick(object sender, RoutedEventArgs e)
         {
-            new AcerdaDe { Owner = GetWindow(this) }.ShowDialog();
+            new AcercaDe { Owner = GetWindow(this) }.ShowDialog();
         }
 
-        private void ClickExcell(object sender, RoutedEventArgs e)
+        private void ExportarExcelClick(object sender, RoutedEventArgs e)
         {
             new ExcelMT().ShowDialog();
         }
@@ -336,7 +336,7 @@ namespace App_Escritorio
             }
         }
 
-        private void Mouse(object sender, MouseEventArgs e)
+        private void LayoutRootMouseEnter(object sender, MouseEventArgs e)
         {
             Actualizar();
         }

@@ -40,7 +40,7 @@ namespace App_Escritorio
         /// Each completion handler overwrites its reader with a new one over the reply bytes; the
         /// reader is only read once, right after it is created.
         /// </summary>
-        StreamReader _readerEquipo;
+        StreamReader _readerMarca;
         StreamReader _readerModelo;
         StreamReader _readerFrecuencia;
         StreamReader _readerPotencia;
@@ -145,17 +145,15 @@ namespace App_Escritorio
             if (e.Error == null)
             {
                 this.Cursor = Cursors.Arrow;
-                _readerEquipo = new StreamReader(new MemoryStream(e.Result));
+                _readerMarca = new StreamReader(new MemoryStream(e.Result));
                 var data = new List<string>();
                 // Splits the reply on the three characters quote, comma, quote. For example, a
                 // body of ["ACME","BETA"] yields ["ACME and BETA"]. Each piece then goes through
                 // RemoverCaracteres before being listed. An empty body yields one empty item.
-                var modelos = _readerEquipo.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
-                for (var i = 0; i < modelos.Length; i++)
+                var marcas = _readerMarca.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
+                for (var i = 0; i < marcas.Length; i++)
                 {
-                    var valor1 = string.Format("{0}", modelos[i]);
-                    var valor2 = _ayudas.RemoverCaracteres(valor1);
-                    data.Add(valor2);
+                    data.Add(_ayudas.RemoverCaracteres(marcas[i]));
                 }
                 // Setting the brand list here lets the user pick a brand, which fires CambiarMarca
                 // and starts the model request.
@@ -183,9 +181,7 @@ namespace App_Escritorio
                 var modelos = _readerModelo.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
                 for (var i = 0; i < modelos.Length; i++)
                 {
-                    var valor1 = string.Format("{0}", modelos[i]);
-                    var valor2 = _ayudas.RemoverCaracteres(valor1);
-                    data.Add(valor2);
+                    data.Add(_ayudas.RemoverCaracteres(modelos[i]));
                 }
                 cmbModeloEquipo.ItemsSource = data;
             }
@@ -210,12 +206,10 @@ namespace App_Escritorio
                     _readerFrecuencia = new StreamReader(new MemoryStream(e.Result));
 
                     var data = new List<string>();
-                    var modelos = _readerFrecuencia.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
-                    for (var i = 0; i < modelos.Length; i++)
+                    var frecuencias = _readerFrecuencia.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
+                    for (var i = 0; i < frecuencias.Length; i++)
                     {
-                        var valor1 = string.Format("{0}", modelos[i]);
-                        var valor2 = _ayudas.RemoverCaracteres(valor1);
-                        data.Add(valor2);
+                        data.Add(_ayudas.RemoverCaracteres(frecuencias[i]));
                     }
                     txtRangoOperacionEquipo.ItemsSource = data;
                 }
@@ -244,12 +238,10 @@ namespace App_Escritorio
                     _readerPotencia = new StreamReader(new MemoryStream(e.Result));
 
                     var data = new List<string>();
-                    var modelos = _readerPotencia.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
-                    for (var i = 0; i < modelos.Length; i++)
+                    var potencias = _readerPotencia.ReadToEnd().Split(new string[] { "\",\"" }, StringSplitOptions.None);
+                    for (var i = 0; i < potencias.Length; i++)
                     {
-                        var valor1 = string.Format("{0}", modelos[i]);
-                        var valor2 = _ayudas.RemoverCaracteres(valor1);
-                        data.Add(valor2);
+                        data.Add(_ayudas.RemoverCaracteres(potencias[i]));
                     }
                     cmbPotencia.ItemsSource = data;
                 }
@@ -295,7 +287,7 @@ namespace App_Escritorio
         /// Runs when the control loads, before the user can pick a station type, so the certificate
         /// callback is in place before the first HTTPS request.
         /// </summary>
-        private void UserControlLoaded1(object sender, RoutedEventArgs e)
+        private void UserControlLoaded(object sender, RoutedEventArgs e)
         {
             lblEqpId.Visibility = Visibility.Hidden;
             // Hidden keeps the label's layout space while it is invisible.
@@ -544,8 +536,8 @@ namespace App_Escritorio
                                 break;
                             case 3:
                                 blanquearModelo();
-                                var camposPotenciaSMM = protocolo + direccionIP+ "/ServicioTelratia.svc/FrecuenciaEquipo/MOBILE/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(item);
-                                _clienteFrecuencia.DownloadDataAsync(new Uri(camposPotenciaSMM));
+                                var camposFrecuenciaSMM = protocolo + direccionIP+ "/ServicioTelratia.svc/FrecuenciaEquipo/MOBILE/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(item);
+                                _clienteFrecuencia.DownloadDataAsync(new Uri(camposFrecuenciaSMM));
                                 this.Cursor = Cursors.Wait;
                                 break;
                         }
@@ -635,13 +627,13 @@ namespace App_Escritorio
                                 break;
                             case 1:
                                 blanquearPotencia();
-                                var camposIdentidadFM = protocolo + direccionIP + "/ServicioTelratia.svc/IdentidadEquipo/FX/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(cmbModeloEquipo.Text) + "/" + txtRangoOperacionEquipo.Text.Replace(',', '.') + "/" + item.Replace(',', '.'); ;
+                                var camposIdentidadFM = protocolo + direccionIP + "/ServicioTelratia.svc/IdentidadEquipo/FX/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(cmbModeloEquipo.Text) + "/" + txtRangoOperacionEquipo.Text.Replace(',', '.') + "/" + item.Replace(',', '.');
                                 _clienteIdentidad.DownloadDataAsync(new Uri(camposIdentidadFM));
                                 this.Cursor = Cursors.Wait;
                                 break;
                             case 2:
                                 blanquearPotencia();
-                                var camposIdentidadPMP = protocolo + direccionIP+ "/ServicioTelratia.svc/IdentidadEquipo/PT/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(cmbModeloEquipo.Text) + "/" + txtRangoOperacionEquipo.Text.Replace(',', '.') + "/" + item.Replace(',', '.'); ;
+                                var camposIdentidadPMP = protocolo + direccionIP+ "/ServicioTelratia.svc/IdentidadEquipo/PT/" + Base64Encode(cmbMarcaEquipo.Text) + "/" + Base64Encode(cmbModeloEquipo.Text) + "/" + txtRangoOperacionEquipo.Text.Replace(',', '.') + "/" + item.Replace(',', '.');
                                 _clienteIdentidad.DownloadDataAsync(new Uri(camposIdentidadPMP));
                                 this.Cursor = Cursors.Wait;
                                 break;

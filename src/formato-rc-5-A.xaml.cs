@@ -8,7 +8,7 @@ using System.Windows.Media;
 namespace App_Escritorio
 {
     /// <summary>
-    ///     Lógica de interacción para formato-rc-5a.xaml
+    ///     Lógica de interacción para formato-rc-5-A.xaml
     /// </summary>
     public partial class Formato5A : UserControl
     {
@@ -91,9 +91,8 @@ namespace App_Escritorio
         //FUNCIÓN QUE  GENERA UN NUEVO INDICATIVO
         private void NuevaLineaRepetidoras()
         {
-            var a = stackPanelRepetidoras.Children.Count;
-            var numero = txtNRepetidoras.Value;
-            if (numero.ToString() != string.Empty)
+            var existentes = stackPanelRepetidoras.Children.Count;
+            if (txtNRepetidoras.Value.ToString() != string.Empty)
             {
                 for (var i = 0; i < txtNRepetidoras.Value; i++)
                 {
@@ -101,7 +100,7 @@ namespace App_Escritorio
                     {
                         lblEqpId = {Content = _eqp},
                         lblLeqNum = {Content = _leqNum},
-                        txtIndicativoRepetidoras = {Text = "R" + (i + 1 + a)}
+                        txtIndicativoRepetidoras = {Text = "R" + (i + 1 + existentes)}
                     };
                     stackPanelRepetidoras.Children.Add(linea);
                     _eqp += 1;
@@ -121,16 +120,15 @@ namespace App_Escritorio
 
         private void NuevaLineaFijas()
         {
-            var a = stackPanelFijas.Children.Count;
-            var numero = txtNFijas.Value;
-            if (numero.ToString() != string.Empty)
+            var existentes = stackPanelFijas.Children.Count;
+            if (txtNFijas.Value.ToString() != string.Empty)
             {
                 for (var i = 0; i < txtNFijas.Value; i++)
                 {
                     var linea = new Controles_Personalizados.EstacionesFijas5A
                     {
                         lblEqpId = {Content = _eqp},
-                        txtIndicativoFijas = {Text = "F" + (i + 1 + a)}
+                        txtIndicativoFijas = {Text = "F" + (i + 1 + existentes)}
                     };
                     stackPanelFijas.Children.Add(linea);
                     _eqp += 1;
@@ -148,16 +146,15 @@ namespace App_Escritorio
 
         private void NuevaLineaMoviles()
         {
-            var a = stackPanelMoviles.Children.Count;
-            var numero = txtNMoviles.Value;
-            if (numero.ToString() != string.Empty)
+            var existentes = stackPanelMoviles.Children.Count;
+            if (txtNMoviles.Value.ToString() != string.Empty)
             {
                 for (var i = 0; i < txtNMoviles.Value; i++)
                 {
                     var linea = new Controles_Personalizados.EstacionesMoviles5A
                     {
                         lblEqpId = {Content = _eqp},
-                        txtIndicativoMoviles = {Text = "M" + (i + 1 + a)}
+                        txtIndicativoMoviles = {Text = "M" + (i + 1 + existentes)}
                     };
                     stackPanelMoviles.Children.Add(linea);
                     _eqp += 1;
@@ -175,16 +172,15 @@ namespace App_Escritorio
 
         private void NuevaLineaPortatiles()
         {
-            var a = stackPanelPortatiles.Children.Count;
-            var numero = txtNPortatiles.Value;
-            if (numero.ToString() != string.Empty)
+            var existentes = stackPanelPortatiles.Children.Count;
+            if (txtNPortatiles.Value.ToString() != string.Empty)
             {
                 for (var i = 0; i < txtNPortatiles.Value; i++)
                 {
                     var linea = new Controles_Personalizados.EstacionesPortatiles5A
                     {
                         lblEqpId = {Content = _eqp},
-                        txtIndicativoPortatiles = {Text = "P" + (i + 1 + a)}
+                        txtIndicativoPortatiles = {Text = "P" + (i + 1 + existentes)}
                     };
                     stackPanelPortatiles.Children.Add(linea);
                     _eqp += 1;
@@ -276,7 +272,7 @@ namespace App_Escritorio
             for (var i = 0; i < stackPanelRepetidoras.Children.Count; i++)
             {
                 var elemento = (Controles_Personalizados.EstacionesRepetidoras5A) stackPanelRepetidoras.Children[i];
-                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+                if (elemento.chkSeleccionada.IsChecked != true) listabuena.Add(elemento);
             }
 
             stackPanelRepetidoras.Children.Clear();
@@ -287,7 +283,6 @@ namespace App_Escritorio
                 elemento.txtIndicativoRepetidoras.Text = "R" + (i + 1);
             }
 
-            lblRepetidoras.Content = stackPanelRepetidoras.Children.Count + 1;
             lblRepetidoras.Content = stackPanelRepetidoras.Children.Count;
         }
 
@@ -304,7 +299,7 @@ namespace App_Escritorio
             for (var i = 0; i < stackPanelFijas.Children.Count; i++)
             {
                 var elemento = (Controles_Personalizados.EstacionesFijas5A) stackPanelFijas.Children[i];
-                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+                if (elemento.chkSeleccionada.IsChecked != true) listabuena.Add(elemento);
             }
 
             stackPanelFijas.Children.Clear();
@@ -315,7 +310,6 @@ namespace App_Escritorio
                 elemento.txtIndicativoFijas.Text = "F" + (i + 1);
             }
 
-            lblFijas.Content = stackPanelFijas.Children.Count + 1;
             lblFijas.Content = stackPanelFijas.Children.Count;
         }
 
@@ -338,7 +332,7 @@ namespace App_Escritorio
             for (var i = 0; i < stackPanelMoviles.Children.Count; i++)
             {
                 var elemento = (Controles_Personalizados.EstacionesMoviles5A) stackPanelMoviles.Children[i];
-                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+                if (elemento.chkSeleccionada.IsChecked != true) listabuena.Add(elemento);
             }
 
             stackPanelMoviles.Children.Clear();
@@ -371,7 +365,7 @@ namespace App_Escritorio
             for (var i = 0; i < stackPanelPortatiles.Children.Count; i++)
             {
                 var elemento = (Controles_Personalizados.EstacionesPortatiles5A) stackPanelPortatiles.Children[i];
-                if (elemento.chkFijas.IsChecked != true) listabuena.Add(elemento);
+                if (elemento.chkSeleccionada.IsChecked != true) listabuena.Add(elemento);
             }
 
             stackPanelPortatiles.Children.Clear();
@@ -457,7 +451,7 @@ namespace App_Escritorio
 
         private bool AnalizarFreq(string freq)
         {
-            var a = false;
+            var invalida = false;
             try
             {
                 var dfreq = double.Parse(freq);
@@ -466,7 +460,7 @@ namespace App_Escritorio
                     if (dfreq < 117.975 || dfreq > 137)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia de 117.975 a 137 MHz ");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -475,13 +469,13 @@ namespace App_Escritorio
                     if (dfreq < 138)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia mayor a 138 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 174)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 174 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -490,13 +484,13 @@ namespace App_Escritorio
                     if (dfreq < 138)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia mayor a 138 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 174)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 174 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -505,13 +499,13 @@ namespace App_Escritorio
                     if (dfreq < 440)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia mayor a 440 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 450)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 450 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -520,13 +514,13 @@ namespace App_Escritorio
                     if (dfreq < 440)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia mayor a 440 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 506)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 506 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -535,13 +529,13 @@ namespace App_Escritorio
                     if (dfreq < 488)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 488 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 512)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 512 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
 
@@ -550,23 +544,23 @@ namespace App_Escritorio
                     if (dfreq < 450)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 450 MHz");
-                        a = true;
+                        invalida = true;
                     }
 
                     if (dfreq > 470)
                     {
                         MessageBox.Show("Por favor ingrese una frecuencia menor a 470 MHz");
-                        a = true;
+                        invalida = true;
                     }
                 }
             }
             catch (System.Exception)
             {
                 MessageBox.Show("Por favor ingrese una frecuencia válida");
-                a = true;
+                invalida = true;
             }
 
-            return a;
+            return invalida;
         }
 
         private void txtBandaRx_LostFocus(object sender, System.Windows.RoutedEventArgs e)
@@ -584,7 +578,7 @@ namespace App_Escritorio
         private void BorrarFreq(object sender, SelectionChangedEventArgs e)
         {
             foreach (var x in e.AddedItems)
-                if (((ListBoxItem) x).ToString() != cmbBandaFrecuencias.Text)
+                if (x.ToString() != cmbBandaFrecuencias.Text)
                 {
                     txtBandaTx.Text = "";
                     txtBandaRx.Text = "";

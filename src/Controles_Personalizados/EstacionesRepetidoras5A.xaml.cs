@@ -23,30 +23,26 @@ namespace App_Escritorio.Controles_Personalizados
 
         private void EvaluarTeclasPresionadas(object sender, TextCompositionEventArgs e)
         {
-            switch (Convert.ToInt32(Convert.ToChar(e.Text)))
+            var n = Convert.ToInt32(Convert.ToChar(e.Text));
+            if (n >= 48 && n <= 57)
             {
-                case int n:
-                    if (n >= 48 && n <= 57)
-                    {
-                        e.Handled = false;
-                    }
-                    else if (n == 44)
-                    {
-                        e.Handled = false;
-                    }
-                    else if (n == 46)
-                    {
-                        e.Handled = false;
-                    }
-                    else if (n == 45)
-                    {
-                        e.Handled = false;
-                    }
-                    else
-                    {
-                        e.Handled = true;
-                    }
-                    break;
+                e.Handled = false;
+            }
+            else if (n == 44)
+            {
+                e.Handled = false;
+            }
+            else if (n == 46)
+            {
+                e.Handled = false;
+            }
+            else if (n == 45)
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                e.Handled = true;
             }
             txtAlturaEfectivaRepetidoras.MaxLength = 6;
         }

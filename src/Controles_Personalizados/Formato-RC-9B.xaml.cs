@@ -72,12 +72,12 @@ namespace App_Escritorio.Controles_Personalizados
                         for (int i = (int)txtEstporSistema.Value, j = 0; j < i; j++)
                         {
 
-                            EstacionesFijas9B myUC = new EstacionesFijas9B();
-                            myUC.txtIndicativo.Text = "F" + Convert.ToString(j + ultimoValor + 1);
-                            myUC.EFC = cmbEstructuraUtilizada.Text;
-                            myUC.AFC = cmbAntenaUtilizada.Text;
+                            EstacionesFijas9B estacion = new EstacionesFijas9B();
+                            estacion.txtIndicativo.Text = "F" + Convert.ToString(j + ultimoValor + 1);
+                            estacion.EFC = cmbEstructuraUtilizada.Text;
+                            estacion.AFC = cmbAntenaUtilizada.Text;
 
-                            stakPanelEstaFijas.Children.Add(myUC);
+                            stakPanelEstaFijas.Children.Add(estacion);
 
                         }
                     }
@@ -106,11 +106,10 @@ namespace App_Escritorio.Controles_Personalizados
             {
                 for (int i = 0; i < ultimoValor; i++)
                 {
-                    EstacionesFijas9B nuevaEstacionFija = new EstacionesFijas9B();
-                    nuevaEstacionFija = (EstacionesFijas9B)stakPanelEstaFijas.Children[i];
-                    nuevaEstacionFija.EFC = cmbEstructuraUtilizada.Text;
-                    nuevaEstacionFija.AFC = cmbAntenaUtilizada.Text;
-                    stakPanelEstaFijas.Children[i]=nuevaEstacionFija;
+                    var estacionFija = (EstacionesFijas9B)stakPanelEstaFijas.Children[i];
+                    estacionFija.EFC = cmbEstructuraUtilizada.Text;
+                    estacionFija.AFC = cmbAntenaUtilizada.Text;
+                    stakPanelEstaFijas.Children[i]=estacionFija;
                 }
             }
         }
@@ -166,7 +165,7 @@ namespace App_Escritorio.Controles_Personalizados
 
         #region Eventos de Validación
 
-        void UserControlLoaded1(object sender, RoutedEventArgs e)
+        void UserControlLoaded(object sender, RoutedEventArgs e)
         {
             SeleccionarEstructuras();
             SeleccionarAntenas();
@@ -199,7 +198,7 @@ namespace App_Escritorio.Controles_Personalizados
                 foreach (var ctr in e.AddedItems)
                 {
                     ActualizarAntenas((string)ctr);
-                    if (Validarfreq(((string)ctr)) == true)
+                    if (Validarfreq((string)ctr))
                     {
                         MessageBox.Show("Asegúrese de ingresar el mismo rango de frecuencias en la antena selecciona y en el Formulario FO-DRE-11");
                         cmbAntenaUtilizada.Text = "";
@@ -265,13 +264,13 @@ namespace App_Escritorio.Controles_Personalizados
 
         private void AnalizarPotencia(object sender, RoutedEventArgs e)
         {
-            double Potenci = 0;
+            double potencia = 0;
             try
             {
                 if (txtPotenciaMaxSalida.Text != string.Empty)
                 {
-                    Potenci = double.Parse(txtPotenciaMaxSalida.Text.Replace(".", ","));
-                    txtPotenciaMaxSalida.Text = Convert.ToString(Potenci);
+                    potencia = double.Parse(txtPotenciaMaxSalida.Text.Replace(".", ","));
+                    txtPotenciaMaxSalida.Text = Convert.ToString(potencia);
                 }
 
             }
@@ -308,9 +307,9 @@ namespace App_Escritorio.Controles_Personalizados
                         {
                             if (cmbEquipoUtilizado.Text == Equipos.NEquipo)
                             {
-                                double Potencieq = double.Parse(Equipos.Potencia.Replace(".", ","));
+                                double potenciaEquipo = double.Parse(Equipos.Potencia.Replace(".", ","));
 
-                                if (Potenci > Potencieq)
+                                if (potencia > potenciaEquipo)
                                 {
                                     MessageBox.Show("Ingrese una potencia inferior a la Máxima Potencia del Equipo");
                                     txtPotenciaMaxSalida.Text = "";
@@ -326,9 +325,9 @@ namespace App_Escritorio.Controles_Personalizados
 
                                             double Potenciamaxima = Potencia.Calcular(cmbFrecuencias.Text, GananciaAntena) / 1000;
 
-                                            bool AnalizarPotencia = float.Parse(txtPotenciaMaxSalida.Text.Replace(".", ",")) > Potenciamaxima ? true : false;
+                                            bool excede = float.Parse(txtPotenciaMaxSalida.Text.Replace(".", ",")) > Potenciamaxima;
 
-                                            if (AnalizarPotencia)
+                                            if (excede)
                                             {
                                                 MessageBox.Show("Por favor ingrese una potencia inferior a " + Potenciamaxima.ToString("#.#####") + " W");
                                                 txtPotenciaMaxSalida.Text = "";
@@ -344,9 +343,9 @@ namespace App_Escritorio.Controles_Personalizados
                 }
 
             }
-            catch (Exception mi)
+            catch (Exception ex)
             {
-                Console.WriteLine("Exception: {0}", mi.ToString());
+                Console.WriteLine("Exception: {0}", ex.ToString());
                 MessageBox.Show("Ingrese una potencia valida");
                 txtPotenciaMaxSalida.Text = "";
             }
@@ -374,7 +373,7 @@ namespace App_Escritorio.Controles_Personalizados
                         var valor = (EstacionesFijas9B)(stakPanelEstaFijas.Children[i]);
 
                             //Si no tiene chk true los agregamos a una lista
-                            if (!(valor.chkFijas.IsChecked == true))
+                            if (!(valor.chkSeleccionada.IsChecked == true))
                             {
                                 listaTemp.Add(valor);
                             }
@@ -411,7 +410,7 @@ namespace App_Escritorio.Controles_Personalizados
             lblFijas.Content = "";
         }
 
-        private void algo(object sender, RoutedEventArgs e)
+        private void AvisarSinFrecuencias(object sender, RoutedEventArgs e)
         {
 
             if (cmbFrecuencias.Text == string.Empty)

@@ -35,8 +35,8 @@ namespace App_Escritorio
         readonly WebClient _clienteAntena = new WebClient();
         readonly WebClient _clienteFrecuenciaAntena = new WebClient();
         WebClient _clienteModelo = new WebClient();
-        readonly WebClient _clienteCompletar = new WebClient();
         readonly WebClient _clienteGanancia = new WebClient();
+        readonly WebClient _clienteIdentificador = new WebClient();
         /// <summary>
         /// These readers wrap each reply body; each completion handler replaces its reader with a
         /// new one over the received bytes.
@@ -44,8 +44,8 @@ namespace App_Escritorio
         StreamReader _readerAntena;
         StreamReader _readerFrecuenciaAntena;
         StreamReader _readerModelo;
-        StreamReader _readerCompletar;
         StreamReader _readerGanancia;
+        StreamReader _readerIdentificador;
         readonly Funciones _ayuda = new Funciones();
 
         /// <summary>
@@ -74,9 +74,9 @@ namespace App_Escritorio
         {
             InitializeComponent();
             _clienteModelo.DownloadDataCompleted += MostrarModelo;
-            _clienteCompletar.DownloadDataCompleted += MostrarTodo;
+            _clienteGanancia.DownloadDataCompleted += MostrarGanancia;
             _clienteAntena.DownloadDataCompleted += MostrarAntena;
-            _clienteGanancia.DownloadDataCompleted += MostrarCodigo;
+            _clienteIdentificador.DownloadDataCompleted += MostrarCodigo;
             Load(this, null);
             cnsRangoFrecuencia();
             _clienteFrecuenciaAntena.DownloadDataCompleted += MostrarFrecuencia;
@@ -117,8 +117,7 @@ namespace App_Escritorio
                 _mensajeMa = new List<string>();
                 for (int x = 0; x < arregloDef.Length; x++)
                 {
-                    string marc = _ayuda.RemoverCaracteres(string.Format("{0}", arregloDef[x]));
-                    _mensajeMa.Add(marc);
+                    _mensajeMa.Add(_ayuda.RemoverCaracteres(arregloDef[x]));
                 } 
                 cmbMarcaAntena.ItemsSource = _mensajeMa;
             }
@@ -163,19 +162,18 @@ namespace App_Escritorio
         /// Handles completion of the gain request and fills the gain combo with a fresh list of
         /// cleaned pieces; CambiarGanancia expects each piece to be a number, a space and a unit.
         /// </summary>
-        private void MostrarTodo(object sender, DownloadDataCompletedEventArgs e)
+        private void MostrarGanancia(object sender, DownloadDataCompletedEventArgs e)
         {
             if (e.Error == null)
             {
                 Cursor = System.Windows.Input.Cursors.Arrow;
-                _readerCompletar = new StreamReader(new MemoryStream(e.Result));
+                _readerGanancia = new StreamReader(new MemoryStream(e.Result));
                 var list = new List<String>();
-                String[] arregloDef = _readerCompletar.ReadToEnd().Split(new[] { "\",\"" }, StringSplitOptions.None);
+                String[] arregloDef = _readerGanancia.ReadToEnd().Split(new[] { "\",\"" }, StringSplitOptions.None);
 
                 for (int x = 0; x < arregloDef.Length; x++)
                 {
-                    string ma = _ayuda.RemoverCaracteres(string.Format("{0}", arregloDef[x]));
-                    list.Add(ma);
+                    list.Add(_ayuda.RemoverCaracteres(arregloDef[x]));
                 }
                 txtGananciaAntena.ItemsSource = list;
             }
@@ -196,13 +194,13 @@ namespace App_Escritorio
             if (e.Error == null)
             {
                 Cursor = System.Windows.Input.Cursors.Arrow;
-                _readerGanancia = new StreamReader(new MemoryStream(e.Result));
-                string med = _readerGanancia.ReadToEnd();
-                if (med != string.Empty)
+                _readerIdentificador = new StreamReader(new MemoryStream(e.Result));
+                string respuesta = _readerIdentificador.ReadToEnd();
+                if (respuesta != string.Empty)
                 {
                     try
                     {
-                        String[] arregloDef = med.Split(new[] { "\",\"" }, StringSplitOptions.None);
+                        String[] arregloDef = respuesta.Split(new[] { "\",\"" }, StringSplitOptions.None);
                         lblIdMarca.Content = _ayuda.RemoverCaracteres(arregloDef[0]);
                         txtNAntena.Text = _ayuda.RemoverCaracteres(arregloDef[1]);
                     }
@@ -257,8 +255,7 @@ namespace App_Escritorio
                 String[] arregloDef = _readerFrecuenciaAntena.ReadToEnd().Split(new[] { "\",\"" }, StringSplitOptions.None);
                 for (int x = 0; x < arregloDef.Length; x++)
                 {
-                    string marc = _ayuda.RemoverCaracteres(string.Format("{0}", arregloDef[x]));
-                    _mensajeFrec.Add(marc);
+                    _mensajeFrec.Add(_ayuda.RemoverCaracteres(arregloDef[x]));
                 }
                 cmbFrecuenciasAntena.ItemsSource = _mensajeFrec;
             }
@@ -276,16 +273,16 @@ namespace App_Escritorio
         /// </summary>
         private void EvaluarTeclasPresionadas(object sender, System.Windows.Input.TextCompositionEventArgs e)
         {
-            int cont = Convert.ToInt32(Convert.ToChar(e.Text));
-            if (cont >= 48 && cont <= 57)
+            int codigo = Convert.ToInt32(Convert.ToChar(e.Text));
+            if (codigo >= 48 && codigo <= 57)
             {
                 e.Handled = false;
             }
-            else if (cont == 44)
+            else if (codigo == 44)
             {
                 e.Handled = false;
             }
-            else if (cont == 46)
+            else if (codigo == 46)
             {
                 e.Handled = false;
             }
@@ -294,7 +291,7 @@ namespace App_Escritorio
                 e.Handled = true;
             }
             // Both limits are set on every filtered key press, so from the first key press in any
-            // filtered box on, txtImpedianciaAntena and txtAlturaBaseAntena accept at most five
+            // filtered box on, txtImpedanciaAntena and txtAlturaBaseAntena accept at most five
             // typed characters.
             txtImpedanciaAntena.MaxLength = 5;
             txtAlturaBaseAntena.MaxLength = 5;
@@ -322,7 +319,7 @@ namespace App_Escritorio
         /// Keeps lblIdMarca out of sight; it still receives the first identifier piece from
         /// MostrarCodigo.
         /// </summary>
-        private void GridLoaded1(object sender, System.Windows.RoutedEventArgs e)
+        private void GridLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
             lblIdMarca.Visibility = System.Windows.Visibility.Hidden;
         }
@@ -418,12 +415,12 @@ namespace App_Escritorio
         {
             btnMarcaAntena.Visibility = System.Windows.Visibility.Hidden;
             InitiateSSLTrust();
-            if (Persistencia.mdba == true)
+            if (Persistencia.mdba)
             {
                 cmbFrecuenciasAntena.Visibility = System.Windows.Visibility.Visible;
                 cmbFrecuenciasAntenaMt.Visibility = System.Windows.Visibility.Hidden;
             }
-            if (Persistencia.mt == true)
+            if (Persistencia.mt)
             {
                 cmbFrecuenciasAntenaMt.Visibility = System.Windows.Visibility.Visible;
                 cmbFrecuenciasAntena.Visibility = System.Windows.Visibility.Hidden;
@@ -520,7 +517,7 @@ namespace App_Escritorio
                 try
                 {
                     string url = protocolo + direccionIP + "/ServicioTelratia.svc/GananciaAntena/" + Base64Encode(cmbMarcaAntena.Text) + "/" + Base64Encode(item);
-                    _clienteCompletar.DownloadDataAsync(new Uri(url));
+                    _clienteGanancia.DownloadDataAsync(new Uri(url));
                     Cursor = System.Windows.Input.Cursors.Wait;
                 }
                 catch (Exception ex)
@@ -547,13 +544,13 @@ namespace App_Escritorio
                     if (ganancia[1] == "dbi")
                     {
                         string url = protocolo + direccionIP + "/ServicioTelratia.svc/IdentificadorAntena/" + Base64Encode(cmbMarcaAntena.Text) + "/" + Base64Encode(cmbModeloAntena.Text) + "/" + ganancia[0].Replace(',', '.') + "/I";
-                        _clienteGanancia.DownloadDataAsync(new Uri(url));
+                        _clienteIdentificador.DownloadDataAsync(new Uri(url));
                         Cursor = System.Windows.Input.Cursors.Wait;
                     }
                     if (ganancia[1] == "dbd")
                     {
                         string url = protocolo + direccionIP + "/ServicioTelratia.svc/IdentificadorAntena/" + Base64Encode(cmbMarcaAntena.Text) + "/" + Base64Encode(cmbModeloAntena.Text) + "/" + ganancia[0].Replace(',', '.') + "/E";
-                        _clienteGanancia.DownloadDataAsync(new Uri(url));
+                        _clienteIdentificador.DownloadDataAsync(new Uri(url));
                         Cursor = System.Windows.Input.Cursors.Wait;
                     }
                 }
@@ -580,11 +577,9 @@ namespace App_Escritorio
         /// </summary>
         private void CambiarPunto(object sender, System.Windows.RoutedEventArgs e)
         {
-            string resultH = txtAlturaBaseAntena.Text.Replace(".", ",");
-            txtAlturaBaseAntena.Text = resultH;
+            txtAlturaBaseAntena.Text = txtAlturaBaseAntena.Text.Replace(".", ",");
 
-            string resultD = txtDiametroAntena.Text.Replace(".", ",");
-            txtDiametroAntena.Text = resultD;
+            txtDiametroAntena.Text = txtDiametroAntena.Text.Replace(".", ",");
         }
 
         /// <summary>

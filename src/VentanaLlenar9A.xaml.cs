@@ -10,19 +10,19 @@ using App_Escritorio.Clases;
 namespace App_Escritorio
 {
     /// <summary>
-    /// Lógica de interacción para Window1.xaml
+    /// Lógica de interacción para VentanaLlenar9A.xaml
     /// </summary>
-    public partial class Window1 : Window
+    public partial class VentanaLlenar9A : Window
     {
         Funciones ayuda = new Funciones();
         private int num9A;
         
-        public Window1()
+        public VentanaLlenar9A()
         {
             InitializeComponent();
         }
 
-        private void Window_Loaded_1(object sender, RoutedEventArgs e)
+        private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             if (Persistencia.Lista9A.Count != 0)
             {

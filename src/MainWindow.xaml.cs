@@ -63,8 +63,7 @@ namespace App_Escritorio
                     this.Cursor = System.Windows.Input.Cursors.Arrow;
                     // Only the first line of the downloaded text is read as the version.
                     _readerVersion = new StreamReader(new MemoryStream(e.Result));
-                    var texto = string.Empty;
-                    texto = _readerVersion.ReadLine();
+                    var texto = _readerVersion.ReadLine();
                     texto = _ayuda.RemoverCaracteres(texto);
                     // An empty version, or one equal to txtVersion, leaves the open form alone.
                     if (texto != string.Empty && texto != txtVersion.Text)

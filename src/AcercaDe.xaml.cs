@@ -5,9 +5,9 @@ namespace App_Escritorio
     /// <summary>
     /// Ventana Acerca de: el nombre y la versión del programa.
     /// </summary>
-    public partial class AcerdaDe : Window
+    public partial class AcercaDe : Window
     {
-        public AcerdaDe()
+        public AcercaDe()
         {
             InitializeComponent();
         }

@@ -31,16 +31,16 @@ namespace App_Escritorio
 
         public void CrearPestaña()
         {
-            var nes = new TabItem
+            var pestaña = new TabItem
             {
                 Header = "Estructura " + _tabItemIndex
             };
-            tbCtrlEstructura.Items.Add(nes);
-            nes.Focus();
+            tbCtrlEstructura.Items.Add(pestaña);
+            pestaña.Focus();
 
             // Creates a tab.
             var newForm = new Formato2A();
-            nes.Content = newForm;
+            pestaña.Content = newForm;
             newForm.lblNEstructura.Content = Convert.ToString(_tabItemIndex);
             newForm.txtRegistroEstructura.Content = "S" + _tabItemIndex;
             newForm.lblIdEstructura.Content = Convert.ToString(_contadorNuevaEstrucutura);
@@ -62,7 +62,7 @@ namespace App_Escritorio
         {
             if (tbCtrlEstructura.SelectedItem == null) return;
 
-            bool pertenece = true;
+            bool sePuedeEliminar = true;
             var currentTabCtrlEstructura = tbCtrlEstructura.SelectedItem;
             var currentTabEstructura = (Formato2A)((TabItem)currentTabCtrlEstructura).Content;
             var currentEstrucutura = currentTabEstructura.txtRegistroEstructura.ToString();
@@ -73,7 +73,7 @@ namespace App_Escritorio
                 {
                     if (enlace.EstructuraAsociada1 == estructura[1] || enlace.EstructuraAsociada2 == estructura[1])
                     {
-                        pertenece = false;
+                        sePuedeEliminar = false;
                     }
                 }
                 for (int i = 0; i < Persistencia.Circuito9B.Count; i++)
@@ -83,7 +83,7 @@ namespace App_Escritorio
 
                         if (circuito9.EstructuraAsociada1 == estructura[1])
                         {
-                            pertenece = false;
+                            sePuedeEliminar = false;
                         }
 
                     }
@@ -91,7 +91,7 @@ namespace App_Escritorio
                     {
                         if (estacionfija.EstructuraAsociada2 == estructura[1])
                         {
-                            pertenece = false;
+                            sePuedeEliminar = false;
                         }
                     }
 
@@ -102,7 +102,7 @@ namespace App_Escritorio
                     {
                         if (rep.EstructuraAsociadaRepetidora == estructura[1])
                         {
-                            pertenece = false;
+                            sePuedeEliminar = false;
                         }
                     }
 
@@ -111,13 +111,13 @@ namespace App_Escritorio
                         if (f.EstructuraAsociadaFija == estructura[1])
 
                         {
-                            pertenece = false;
+                            sePuedeEliminar = false;
                         }
                     }
                 }
 
             }
-            if (pertenece)
+            if (sePuedeEliminar)
             {
                 tbCtrlEstructura.Items.Remove(tbCtrlEstructura.SelectedItem);
                 RenombrarPestañas();
@@ -377,15 +377,15 @@ namespace App_Escritorio
                 {
                     var currentTab = (Formato2A)tbCtrlEstructura.SelectedContent;
 
-                    var nes2 = new TabItem
+                    var pestaña = new TabItem
                     {
                         Header = "Estructura " + _tabItemIndex
                     };
-                    tbCtrlEstructura.Items.Add(nes2);
-                    nes2.Focus();
+                    tbCtrlEstructura.Items.Add(pestaña);
+                    pestaña.Focus();
 
                     var ucItemCtEstructura = new Formato2A();
-                    nes2.Content = ucItemCtEstructura;
+                    pestaña.Content = ucItemCtEstructura;
 
                     ucItemCtEstructura.lblNEstructura.Content = Convert.ToString(_tabItemIndex);
                     ucItemCtEstructura.lblIdEstructura.Content = Convert.ToString(_contadorNuevaEstrucutura);
@@ -476,75 +476,62 @@ namespace App_Escritorio
 
                             if (estructura.AlturaEstructura == string.Empty)
                             {
-                                var AlturaEstructura = "La altura de la Estructura " + (i + 1);
-                                Mensaje.Add(AlturaEstructura);
+                                Mensaje.Add("La altura de la Estructura " + (i + 1));
                                 ucItem.txtAlturaEstructura.Background = Brushes.LightGoldenrodYellow;
                             }
 
                             if (estructura.TipoEstructura == string.Empty)
                             {
-                                var TipoEstructura = "El tipo de Estructura " + (i + 1);
-                                Mensaje.Add(TipoEstructura);
+                                Mensaje.Add("El tipo de Estructura " + (i + 1));
                             }
                             if (estructura.GradoLatitud == string.Empty)
                             {
-                                var GradoLatitud = "Los grados de la latitud de la Estructura" + (i + 1);
-                                Mensaje.Add(GradoLatitud);
+                                Mensaje.Add("Los grados de la latitud de la Estructura" + (i + 1));
                             }
                             if (estructura.MinutoLatitud == string.Empty)
                             {
-                                var MinutoLatitud = "Los minutos de la Latitud de la Estructura " + (i + 1);
-                                Mensaje.Add(MinutoLatitud);
+                                Mensaje.Add("Los minutos de la Latitud de la Estructura " + (i + 1));
                             }
                             if (estructura.SegundoLatitud == string.Empty)
                             {
-                                var SegundoLatitud = "Los segundos de la Latitud de la Estructura " + (i + 1);
-                                Mensaje.Add(SegundoLatitud);
+                                Mensaje.Add("Los segundos de la Latitud de la Estructura " + (i + 1));
                             }
                             if (estructura.GradoLongitud == string.Empty)
                             {
-                                var GradoLongitud = "Los grados de la Longitud de la Estructura " + (i + 1);
-                                Mensaje.Add(GradoLongitud);
+                                Mensaje.Add("Los grados de la Longitud de la Estructura " + (i + 1));
                             }
 
                             if (estructura.MinutoLongitud == string.Empty)
                             {
-                                var MinutoLongitud = "Los minutos de la Longitud de la Estructura " + (i + 1);
-                                Mensaje.Add(MinutoLongitud);
+                                Mensaje.Add("Los minutos de la Longitud de la Estructura " + (i + 1));
                             }
                             if (estructura.SegundoLongitud == string.Empty)
                             {
-                                var SegundoLongitud = "Los segundos de la Longitud de la Estructura " + (i + 1);
-                                Mensaje.Add(SegundoLongitud);
+                                Mensaje.Add("Los segundos de la Longitud de la Estructura " + (i + 1));
                             }
                             if (estructura.Provincia == string.Empty)
                             {
-                                var Provincia = "La provincia de la Estructura " + (i + 1);
-                                Mensaje.Add(Provincia);
+                                Mensaje.Add("La provincia de la Estructura " + (i + 1));
                             }
                             if (estructura.Canton == string.Empty)
                             {
-                                var Canton = "El cantón de la Estructura " + (i + 1);
-                                Mensaje.Add(Canton);
+                                Mensaje.Add("El cantón de la Estructura " + (i + 1));
                             }
                             if (estructura.Parroquia == string.Empty)
                             {
-                                var Parroquia = "La parroquia de la Estructura " + (i + 1);
-                                Mensaje.Add(Parroquia);
+                                Mensaje.Add("La parroquia de la Estructura " + (i + 1));
                             }
                             if (Persistencia.mdba)
                             {
                                 if (estructura.NombreNodo == string.Empty)
                                 {
-                                    var NombreNodo = "El nombre del nodo de la Estructura " + (i + 1);
-                                    Mensaje.Add(NombreNodo);
+                                    Mensaje.Add("El nombre del nodo de la Estructura " + (i + 1));
                                     ucItem.txtNombreNodo.Background = Brushes.LightGoldenrodYellow;
                                 }
                             }
                             if (estructura.Localidad == string.Empty)
                             {
-                                var Localidad = "La localidad de la Estructura " + (i + 1);
-                                Mensaje.Add(Localidad);
+                                Mensaje.Add("La localidad de la Estructura " + (i + 1));
                                 ucItem.txtLocalidad.Background = Brushes.LightGoldenrodYellow;
                             }
 

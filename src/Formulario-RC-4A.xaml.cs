@@ -94,7 +94,7 @@ namespace App_Escritorio
         {
             try
             {
-                bool b = true;
+                bool sePuedeEliminar = true;
                 Formato4A format = (Formato4A)((TabItem)tbCtrlEquipo.SelectedItem).Content;
                 string nombre = format.txtNEquipo.Text;
 
@@ -104,7 +104,7 @@ namespace App_Escritorio
                     {
                         if (item.EquipoUtilizado1 == nombre || item.EquipoUtilizado2 == nombre)
                         {
-                            b = false;
+                            sePuedeEliminar = false;
                         }
                     }
                     for (int i = 0; i < Persistencia.Circuito9B.Count; i++)
@@ -113,7 +113,7 @@ namespace App_Escritorio
                         {
                             if (item.EquipoUtilizado1 == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                         foreach (Clases.ClaseEstacionesFijas_9B item in Persistencia.Circuito9B[i]
@@ -121,7 +121,7 @@ namespace App_Escritorio
                         {
                             if (item.EquipoUtilizado2 == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                     }
@@ -131,33 +131,33 @@ namespace App_Escritorio
                         {
                             if (item.EquipoUtilizadoRepetidora == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                         foreach (Clases.Fijas_5A item in Persistencia.Circuitos5A[i].ListaFijas5A)
                         {
                             if (item.EquipoUtilizadoFija == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                         foreach (Clases.Moviles_5A item in Persistencia.Circuitos5A[i].ListaMoviles5A)
                         {
                             if (item.EquipoUtilizadoMovil == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                         foreach (Clases.Portatiles_5A item in Persistencia.Circuitos5A[i].ListaPortatiles5A)
                         {
                             if (item.EquipoUtilizadoPortatil == nombre)
                             {
-                                b = false;
+                                sePuedeEliminar = false;
                             }
                         }
                     }
                 }
-                if (b)
+                if (sePuedeEliminar)
                 {
                     tbCtrlEquipo.Items.Remove(tbCtrlEquipo.SelectedItem);
                     RenombrarPestañas();
@@ -174,7 +174,7 @@ namespace App_Escritorio
             }
         }
 
-        private void BtnGuadarEquipoClick(object sender, RoutedEventArgs e)
+        private void BtnGuardarEquipoClick(object sender, RoutedEventArgs e)
         {
             Comparar();
             if (_hacambiado)
@@ -190,7 +190,7 @@ namespace App_Escritorio
                 }
                 MessageBox.Show("Formulario FO-DRE-04 guardado", "Formulario FO-DRE-04", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
-            btnGuadarEquipo.IsEnabled = false;
+            btnGuardarEquipo.IsEnabled = false;
             btnValidar.Visibility = Visibility.Visible;
         }
 
@@ -236,7 +236,7 @@ namespace App_Escritorio
         private void Cerrar(object sender, CancelEventArgs e)
         {
             Comparar();
-            if (_hacambiado && btnGuadarEquipo.IsEnabled)
+            if (_hacambiado && btnGuardarEquipo.IsEnabled)
             {
                 MessageBoxResult result = MessageBox.Show("El Formulario FO-DRE-04 debe ser guardado. Haga clic en Sí para guardar y salir, No para salir sin guardar los cambios, o en Cancelar para no salir.", "Formulario FO-DRE-04", MessageBoxButton.YesNoCancel, MessageBoxImage.Exclamation);
                 switch (result)
@@ -345,7 +345,7 @@ namespace App_Escritorio
                 {
                     format.IsEnabled = false;
                     btnValidar.Content = "Habilitar";
-                    btnGuadarEquipo.IsEnabled = false;
+                    btnGuardarEquipo.IsEnabled = false;
                     btnNuevoEquipo.IsEnabled = false;
                     btnEliminarEquipo.IsEnabled = false;
                     btnDuplicarEquipo.IsEnabled = false;
@@ -359,7 +359,7 @@ namespace App_Escritorio
             }
         }
 
-        private void BtnNDuplicarEquipoClick(object sender, RoutedEventArgs e)
+        private void BtnDuplicarEquipoClick(object sender, RoutedEventArgs e)
         {
             if (tbCtrlEquipo.SelectedContent == null) return;
             Formato4A usercontrol = (Formato4A) tbCtrlEquipo.SelectedContent;
@@ -407,7 +407,7 @@ namespace App_Escritorio
                     Persistencia.Lista4A[0].Validar = false;
                     btnValidar.Content = "Validar";
                     btnValidar.Visibility = Visibility.Hidden;
-                    btnGuadarEquipo.IsEnabled = true;
+                    btnGuardarEquipo.IsEnabled = true;
                     btnNuevoEquipo.IsEnabled = true;
                     btnDuplicarEquipo.IsEnabled = true;
                     btnEliminarEquipo.IsEnabled = true;
@@ -459,41 +459,34 @@ namespace App_Escritorio
                             
                             if (equipo.Marca == "")
                             {
-                                string error=("La marca del Equipo "+(i+1));
-                                errores.Add(error);
+                                errores.Add("La marca del Equipo " + (i + 1));
                             }
                             if (equipo.Modelo == "")
                             {
-                                string error =("El modelo del Equipo " + (i + 1));
-                                errores.Add(error);
+                                errores.Add("El modelo del Equipo " + (i + 1));
                             }
                             if (equipo.Codigo == "")
                             {
-                                string error =("El Indicativo de Estación" + (i + 1));
-                                errores.Add(error);
+                                errores.Add("El Indicativo de Estación" + (i + 1));
                                 format.txtCodigoEquipo.Background =Brushes.LightGoldenrodYellow;
                             }
                             if (equipo.AnchodeBanda == "")
                             {
-                                string error =("El ancho de banda del Equipo" + (i + 1));
-                                errores.Add(error);
+                                errores.Add("El ancho de banda del Equipo" + (i + 1));
                                 format.txtABequipo.Background = Brushes.LightGoldenrodYellow;
                             }
                             if (equipo.Tipo == "")
                             {
-                                string error =("El tipo de Estación" + (i + 1));
-                                errores.Add(error);
+                                errores.Add("El tipo de Estación" + (i + 1));
                             }
                             if (equipo.Potencia == "")
                             {
-                                string error =("La potencia del Equipo " + (i + 1));
-                                errores.Add(error);
+                                errores.Add("La potencia del Equipo " + (i + 1));
                                 format.cmbPotencia.Background = Brushes.LightGoldenrodYellow;
                             }
                             if (equipo.Modulacion == "")
                             {
-                                string error =("La modulación del Equipo " + (i + 1));
-                                errores.Add(error);
+                                errores.Add("La modulación del Equipo " + (i + 1));
                                 format.txtTipoModulacionEquipo.Background = Brushes.LightGoldenrodYellow;
                             }
                         }
@@ -507,7 +500,7 @@ namespace App_Escritorio
                             }
                            
                             btnValidar.Content = "Habilitar";
-                            btnGuadarEquipo.IsEnabled = false;
+                            btnGuardarEquipo.IsEnabled = false;
                             btnNuevoEquipo.IsEnabled = false;
                             btnDuplicarEquipo.IsEnabled = false;
                             btnEliminarEquipo.IsEnabled = false;
@@ -554,7 +547,7 @@ namespace App_Escritorio
             Comparar();
             if (_hacambiado)
             {
-                btnGuadarEquipo.IsEnabled = true;
+                btnGuardarEquipo.IsEnabled = true;
             }
         }
     }

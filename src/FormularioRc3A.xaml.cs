@@ -85,7 +85,7 @@ namespace App_Escritorio
         {
             if (tbCtrlAntena.SelectedItem == null) return;
 
-            var existepestaña = true;
+            var sePuedeEliminar = true;
             var codigo = ((Formato3A)((TabItem)tbCtrlAntena.SelectedItem).Content).txtCodigoAntena.Text;
             if (codigo != null)
             {
@@ -94,7 +94,7 @@ namespace App_Escritorio
                 {
                     if (t.AntenaAsociada1 == codigo || t.AntenaAsociada2 == codigo)
                     {
-                        existepestaña = false;
+                        sePuedeEliminar = false;
                     }
 
                 }
@@ -105,7 +105,7 @@ namespace App_Escritorio
                     {
                         if (t.AntenaAsociada1 == codigo)
                         {
-                            existepestaña = false;
+                            sePuedeEliminar = false;
                         }
 
                     }
@@ -113,7 +113,7 @@ namespace App_Escritorio
                     {
                         if (t.AntenaAsociada2 == codigo)
                         {
-                            existepestaña = false;
+                            sePuedeEliminar = false;
                         }
 
                     }
@@ -126,7 +126,7 @@ namespace App_Escritorio
                     {
                         if (t.AntenaAsociadaRepetidora1 == codigo)
                         {
-                            existepestaña = false;
+                            sePuedeEliminar = false;
                         }
 
                     }
@@ -134,14 +134,14 @@ namespace App_Escritorio
                     {
                         if (t.AntenaAsociadaFija1 == codigo)
                         {
-                            existepestaña = false;
+                            sePuedeEliminar = false;
                         }
 
                     }
 
                 }
             }
-            if (existepestaña)
+            if (sePuedeEliminar)
             {
                 tbCtrlAntena.Items.Remove(tbCtrlAntena.SelectedItem);
                 RenombrarPestañas();
@@ -433,7 +433,7 @@ namespace App_Escritorio
                 }
                 else if (Persistencia.Lista3A.Count != 0)
                 {
-                    var listahay = new List<string>();
+                    var faltan = new List<string>();
                     var mensajes = string.Empty;
 
                     for (var i = 0; i < Persistencia.Lista3A.Count; i++)
@@ -443,50 +443,42 @@ namespace App_Escritorio
 
                         if (clase3A.Marca == string.Empty)
                         {
-                            var mensaje = "La marca de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("La marca de la Antena " + (i + 1));
                         }
                         if (clase3A.Modelo == string.Empty)
                         {
-                            var mensaje = "El modelo de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("El modelo de la Antena " + (i + 1));
                         }
                         if (clase3A.RangoFrecuencias == string.Empty)
                         {
-                            var mensaje = "El rango de frecuencias de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("El rango de frecuencias de la Antena " + (i + 1));
                         }
                         if (Persistencia.mt && Persistencia.Lista1A[0].TipoServicio == "MA-RU" && clase3A.RangoFrecuencias != "117.975-137")
                         {
-                            var mensaje = "Un rango de frecuencias correcto para la Antena " + (i + 1) + ", está fuera del rango para MOVIL AERONAUTICO";
-                            listahay.Add(mensaje);
+                            faltan.Add("Un rango de frecuencias correcto para la Antena " + (i + 1) + ", está fuera del rango para MOVIL AERONAUTICO");
                         }
                         if (clase3A.Tipo == string.Empty)
                         {
-                            var mensaje = "El tipo de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("El tipo de la Antena " + (i + 1));
                         }
                         if (clase3A.Polarizacion == string.Empty)
                         {
-                            var mensaje = "La polarización de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("La polarización de la Antena " + (i + 1));
                         }
                         if (clase3A.Ganancia == string.Empty)
                         {
-                            var mensaje = "La ganancia de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("La ganancia de la Antena " + (i + 1));
                             form3A.txtGananciaAntena.Background = System.Windows.Media.Brushes.LightGoldenrodYellow;
                         }
                         if (clase3A.Altura == string.Empty)
                         {
-                            var mensaje = "La altura de la Antena " + (i + 1);
-                            listahay.Add(mensaje);
+                            faltan.Add("La altura de la Antena " + (i + 1));
                             form3A.txtAlturaBaseAntena.Background = System.Windows.Media.Brushes.LightGoldenrodYellow;
                         }
 
                     }
 
-                    if ((listahay.Count == 0) && (mensajes == string.Empty))
+                    if ((faltan.Count == 0) && (mensajes == string.Empty))
                     {
                         for (var i = 0; i < Persistencia.Lista3A.Count; i++)
                         {
@@ -505,10 +497,10 @@ namespace App_Escritorio
                     else
                     {
                         App_Escritorio.Clases.Persistencia.Lista3A[0].Validar = false;
-                        var setliston = String.Join(Environment.NewLine, listahay.ToArray());
+                        var textoFaltan = String.Join(Environment.NewLine, faltan.ToArray());
                         MessageBox.Show(
                             @"Por favor ingrese:" + Environment.NewLine +
-                            setliston +
+                            textoFaltan +
                             Environment.NewLine + mensajes +
                             Environment.NewLine + @"Por favor asegúrese de haber guardado el Formulario",
                             "Error de Validación", MessageBoxButton.OK, MessageBoxImage.Error);

@@ -43,7 +43,7 @@ namespace App_Escritorio
         private StreamReader _readerPersonaNatural;
         private StreamReader _readerProfesional;
         private StreamReader _readerRuc;
-        private StreamReader _readernumeroFechaTramite;
+        private StreamReader _readerNumeroFechaTramite;
         /// <summary>
         /// Helper whose RemoverCaracteres is applied to every piece taken from a reply before it is
         /// shown.
@@ -53,7 +53,7 @@ namespace App_Escritorio
         /// Surname words of the legal representative from a RUC reply. Being a field, it keeps its
         /// words from one lookup to the next whenever a reply's surname piece is empty.
         /// </summary>
-        string[] APELLIDOS;
+        string[] _apellidos;
 
         /// <summary>
         /// Read from the application settings when the window is created. Every request URL is
@@ -194,7 +194,7 @@ namespace App_Escritorio
         /// Same pattern, warning and clearing as EvaluarCorreo, applied to the company e-mail box
         /// on losing focus.
         /// </summary>
-        private void EvaluarCorreoU(object sender, RoutedEventArgs e)
+        private void EvaluarCorreoEmpresa(object sender, RoutedEventArgs e)
         {
             if (txtMailEmpresa.Text != string.Empty && !System.Text.RegularExpressions.Regex.IsMatch(txtMailEmpresa.Text, @"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$"))
             {
@@ -528,9 +528,8 @@ namespace App_Escritorio
                     Cursor = Cursors.Arrow;
                     // e.Result is read only after e.Error is checked, because reading it after a
                     // failed download throws.
-                    _readernumeroFechaTramite = new StreamReader(new MemoryStream(e.Result));
-                    var linea = string.Empty;
-                    linea = _readernumeroFechaTramite.ReadLine();
+                    _readerNumeroFechaTramite = new StreamReader(new MemoryStream(e.Result));
+                    var linea = _readerNumeroFechaTramite.ReadLine();
 
                     if (linea != string.Empty)
                     {
@@ -595,8 +594,7 @@ namespace App_Escritorio
                     LimpiarEmpresa();
                     Cursor = Cursors.Arrow;
                     _readerRuc = new StreamReader(new MemoryStream(e.Result));
-                    var linea = string.Empty;
-                    linea = _readerRuc.ReadLine();
+                    var linea = _readerRuc.ReadLine();
 
                     if (linea != string.Empty)
                     {
@@ -638,12 +636,12 @@ namespace App_Escritorio
 
                             // The surname piece is split on single spaces before cleaning, so two
                             // spaces in a row produce an empty word and change the word count used
-                            // below. If the piece is empty, APELLIDOS keeps the previous lookup's
+                            // below. If the piece is empty, _apellidos keeps the previous lookup's
                             // words, but the empty-surname step further down blanks both surname
                             // boxes anyway.
                             if (registrosAdministrados[9] != string.Empty)
                             {
-                                APELLIDOS = string.Format("{0}", registrosAdministrados[9]).Split(' ');
+                                _apellidos = string.Format("{0}", registrosAdministrados[9]).Split(' ');
                             }
 
                             txtNombreRepresentanteLegal.Text = _ayudas.RemoverCaracteres(string.Format("{0}", registrosAdministrados[8]));
@@ -653,33 +651,33 @@ namespace App_Escritorio
                             // joining the third as the maternal surname: VEGA DEL RIO gives VEGA
                             // and DEL RIO, and DE LA TORRE ends as DE and LA TORRE. When neither
                             // word is short, both boxes stay empty from LimpiarEmpresa.
-                            if (APELLIDOS != null && APELLIDOS.Length == 3)
+                            if (_apellidos != null && _apellidos.Length == 3)
                             {
-                                if (APELLIDOS[0].Length <= 3)
+                                if (_apellidos[0].Length <= 3)
                                 {
-                                    txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[0] + " " + APELLIDOS[1]);
-                                    txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[2]);
+                                    txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[0] + " " + _apellidos[1]);
+                                    txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[2]);
                                 }
 
-                                if (APELLIDOS[1].Length <= 3)
+                                if (_apellidos[1].Length <= 3)
                                 {
-                                    txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[0]);
-                                    txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[1] + " " + APELLIDOS[2]);
+                                    txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[0]);
+                                    txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[1] + " " + _apellidos[2]);
                                 }
                             }
 
                             // Two words map one to each surname, and one word fills only the
                             // paternal surname. Four or more words match no case and leave both
                             // boxes empty.
-                            if (APELLIDOS != null && APELLIDOS.Length == 2)
+                            if (_apellidos != null && _apellidos.Length == 2)
                             {
-                                txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[0]);
-                                txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[1]);
+                                txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[0]);
+                                txtApellidoMaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[1]);
                             }
 
-                            if (APELLIDOS != null && APELLIDOS.Length == 1)
+                            if (_apellidos != null && _apellidos.Length == 1)
                             {
-                                txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(APELLIDOS[0]);
+                                txtApellidoPaternoRepresentanteLegal.Text = _ayudas.RemoverCaracteres(_apellidos[0]);
                             }
 
                             txtCIRepresentanteLegal.Text = _ayudas.RemoverCaracteres(string.Format("{0}", registrosAdministrados[10]));
@@ -748,8 +746,7 @@ namespace App_Escritorio
                     LimpiarEmpresa();
                     Cursor = Cursors.Arrow;
                     _readerPersonaNatural = new StreamReader(new MemoryStream(e.Result));
-                    var linea = string.Empty;
-                    linea = _readerPersonaNatural.ReadLine();
+                    var linea = _readerPersonaNatural.ReadLine();
 
                     if (linea != string.Empty)
                     {

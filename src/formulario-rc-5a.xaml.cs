@@ -277,7 +277,7 @@ namespace App_Escritorio
             }
         }
 
-        private void BtnGuadarClick(object sender, RoutedEventArgs e)
+        private void BtnGuardarClick(object sender, RoutedEventArgs e)
         {
             if (Comparar())
             {

@@ -12,7 +12,7 @@ using Brushes = System.Windows.Media.Brushes;
 namespace App_Escritorio
 {
     /// <summary>
-    /// Interaction logic for FORMULARIO_RC_9A.xaml
+    /// Interaction logic for formulario-rc-9a.xaml
     /// </summary>
     public partial class Formulario_RC_9A
     {
@@ -22,7 +22,7 @@ namespace App_Escritorio
         private readonly List<Clase_9A> _auxLista9A = new List<Clase_9A>();
         private bool _hacambiado;
         private Formato9A _form9A;
-        private int _l = 1;
+        private int _contarIndicativo = 1;
         private int _leqNum = 150000;
         private int _eqpId = 250000;
 
@@ -33,11 +33,11 @@ namespace App_Escritorio
 
         private void CrearPestaña()
         {
-            var p = new TabItem {Header = _contarTabItem};
-            tbCtrlForma9A.Items.Add(p);
-            p.Focus();
+            var pestaña = new TabItem {Header = _contarTabItem};
+            tbCtrlForma9A.Items.Add(pestaña);
+            pestaña.Focus();
             _form9A = new Formato9A();
-            p.Content = _form9A;
+            pestaña.Content = _form9A;
             _form9A.txtNEnlace.Text = "L" + _contarTabItem;
             _form9A.lblLeqNum.Content = _leqNum;
             _form9A.lblEqpId.Content = _eqpId;
@@ -47,10 +47,10 @@ namespace App_Escritorio
             _contarTabItem++;
             _leqNum++;
             _eqpId++;
-            _form9A.txtIndicativo1.Text = "F" + _l;
-            _l++;
-            _form9A.txtIndicativo2.Text = "F" + _l;
-            _l++;
+            _form9A.txtIndicativo1.Text = "F" + _contarIndicativo;
+            _contarIndicativo++;
+            _form9A.txtIndicativo2.Text = "F" + _contarIndicativo;
+            _contarIndicativo++;
         }
 
         private void BtnNuevaForma9AClick(object sender, RoutedEventArgs e)
@@ -60,8 +60,8 @@ namespace App_Escritorio
 
         private void BtnEliminarForma9AClick(object sender, RoutedEventArgs e)
         {
-            var p = MessageBox.Show("¿Desea eliminar el Formulario FO-DRE-10 actual?", "ELIMINAR FO-DRE-10", MessageBoxButton.OKCancel, MessageBoxImage.Question);
-            if (p == MessageBoxResult.OK)
+            var respuesta = MessageBox.Show("¿Desea eliminar el Formulario FO-DRE-10 actual?", "ELIMINAR FO-DRE-10", MessageBoxButton.OKCancel, MessageBoxImage.Question);
+            if (respuesta == MessageBoxResult.OK)
             {
                 tbCtrlForma9A.Items.Remove(tbCtrlForma9A.SelectedItem);
                 RenombrarPestañas();
@@ -72,24 +72,24 @@ namespace App_Escritorio
         {
             _contarPestaña = tbCtrlForma9A.Items.Count;
             _contarTabItem = tbCtrlForma9A.Items.Count + 1;
-            var x = 150000;
-            var w = 250000;
-            for (var r = 0; r < _contarPestaña; r++)
+            var leqNum = 150000;
+            var eqpId = 250000;
+            for (var i = 0; i < _contarPestaña; i++)
             {
-                var u = r + 1;
-                ((TabItem) tbCtrlForma9A.Items[r]).Header = u;
-                var y = (Formato9A) ((TabItem) tbCtrlForma9A.Items[r]).Content;
-                y.txtNEnlace.Text = "L" + u;
-                y.lblEqpId.Content = w;
-                w++;
-                y.lblEqpId1.Content = w;
-                y.lblLeqNum.Content = x;
+                var numero = i + 1;
+                ((TabItem) tbCtrlForma9A.Items[i]).Header = numero;
+                var forma9A = (Formato9A) ((TabItem) tbCtrlForma9A.Items[i]).Content;
+                forma9A.txtNEnlace.Text = "L" + numero;
+                forma9A.lblEqpId.Content = eqpId;
+                eqpId++;
+                forma9A.lblEqpId1.Content = eqpId;
+                forma9A.lblLeqNum.Content = leqNum;
                 tbCtrlForma9A.Items.Refresh();
-                w++;
-                x++;
+                eqpId++;
+                leqNum++;
             }
-            _eqpId = w;
-            _leqNum = x;
+            _eqpId = eqpId;
+            _leqNum = leqNum;
         }
 
         private void Load(object sender, RoutedEventArgs e)
@@ -140,7 +140,7 @@ namespace App_Escritorio
                 {
                     forma9A.IsEnabled = false;
                     btnValidar.Content = "Habilitar";
-                    btnGuadar.IsEnabled = false;
+                    btnGuardar.IsEnabled = false;
                     btnNuevoForm9A.IsEnabled = false;
                     btnEliminarForm9A.IsEnabled = false;
                 }
@@ -226,7 +226,7 @@ namespace App_Escritorio
             }
         }
 
-        private void BtnGuadarEquipoClick(object sender, RoutedEventArgs e)
+        private void BtnGuardarClick(object sender, RoutedEventArgs e)
         {
             Comparar();
             if (_hacambiado)
@@ -242,7 +242,7 @@ namespace App_Escritorio
                 }
                 MessageBox.Show("Formulario FO-DRE-10 guardado", "Formulario FO-DRE-10", MessageBoxButton.OK, MessageBoxImage.Information);
             }
-            btnGuadar.IsEnabled = false;
+            btnGuardar.IsEnabled = false;
             btnValidar.Visibility = Visibility.Visible;
         }
 
@@ -267,40 +267,40 @@ namespace App_Escritorio
 
         public string Validarfreq(string antena)
         {
-            var polarizacion1 = "";
+            var rangoFrecuencias = "";
             foreach (var rc3A in Persistencia.Lista3A)
             {
                 if (antena == rc3A.Codigo)
-                    polarizacion1 = rc3A.RangoFrecuencias;
+                    rangoFrecuencias = rc3A.RangoFrecuencias;
             }
-            return polarizacion1;
+            return rangoFrecuencias;
         }
 
         private void BtnValidarClick(object sender, RoutedEventArgs e)
         {
-            var bandera1 = true;
-            var b2 = true;
+            var antenasCompatibles = true;
+            var validando = true;
             try
             {
                 if (btnValidar.Content.ToString() == "Habilitar")
                 {
                     Persistencia.Lista9A[0].Validar = false;
-                    b2 = false;
+                    validando = false;
                     btnValidar.Content = "Validar";
                     btnValidar.Visibility = Visibility.Hidden;
-                    btnGuadar.IsEnabled = true;
+                    btnGuardar.IsEnabled = true;
                     btnNuevoForm9A.IsEnabled = true;
                     btnEliminarForm9A.IsEnabled = true;
-                    for (var auxilio = 0; auxilio < Persistencia.Lista9A.Count; auxilio++)
+                    for (var i = 0; i < Persistencia.Lista9A.Count; i++)
                     {
-                        var fo1 = (Formato9A) ((TabItem) tbCtrlForma9A.Items[auxilio]).Content;
-                        Persistencia.Lista9A[auxilio].Validar = false;
-                        fo1.IsEnabled = true;
-                        fo1.cmbAntenaUtilizada.IsEnabled = true;
-                        fo1.cmbAntenaUtilizada1.IsEnabled = true;
+                        var forma9A = (Formato9A) ((TabItem) tbCtrlForma9A.Items[i]).Content;
+                        Persistencia.Lista9A[i].Validar = false;
+                        forma9A.IsEnabled = true;
+                        forma9A.cmbAntenaUtilizada.IsEnabled = true;
+                        forma9A.cmbAntenaUtilizada1.IsEnabled = true;
                     }
                 }
-                if (b2 && Persistencia.Lista9A.Count != 0)
+                if (validando && Persistencia.Lista9A.Count != 0)
                 {
                     for (var i = 0; i < Persistencia.Lista9A.Count; i++)
                     {
@@ -309,23 +309,23 @@ namespace App_Escritorio
                         {
                             MessageBox.Show("Asegúrese de ingresar las polarizaciones de las Antenas, y que estás sean las mismas para las antenas escogidas en el Circuito" + (i + 1), "ERROR POLARIZACIÓN", MessageBoxButton.OK, MessageBoxImage.Error);
                             form9A.cmbAntenaUtilizada1.Text = "";
-                            bandera1 = false;
+                            antenasCompatibles = false;
                         }
                         if (form9A.cmbFrecuencias.Text != Validarfreq(form9A.cmbAntenaUtilizada.Text))
                         {
                             MessageBox.Show("Asegúrese que el rango de frecuencias de la antena (FO-DRE-02) seleccionada coincida con el rango del sistema (FO-DRE-10) en el Circuito" + (i + 1), "ERROR FRECUENCIAS", MessageBoxButton.OK, MessageBoxImage.Error);
                             form9A.cmbAntenaUtilizada.Text = "";
-                            bandera1 = false;
+                            antenasCompatibles = false;
                         }
                         if (form9A.cmbFrecuencias.Text != Validarfreq(form9A.cmbAntenaUtilizada1.Text))
                         {
                             MessageBox.Show("Asegúrese que el rango de frecuencias de la antena (FO-DRE-02) seleccionada coincida con el rango del sistema (FO-DRE-10) en el Circuito" + (i + 1), "ERROR FRECUENCIAS", MessageBoxButton.OK, MessageBoxImage.Error);
                             form9A.cmbAntenaUtilizada1.Text = "";
-                            bandera1 = false;
+                            antenasCompatibles = false;
                         }
                     }
                 }
-                if (bandera1 & b2)
+                if (antenasCompatibles & validando)
                 {
                     if (Persistencia.Lista9A.Count != 0)
                     {
@@ -336,61 +336,50 @@ namespace App_Escritorio
                             var f9A = (Formato9A) ((TabItem) tbCtrlForma9A.Items[r]).Content;
                             if (lr9A.BandaFrecuencia == string.Empty)
                             {
-                                var salidaLista = "El rango de frecuencias del Sistema " + (r + 1);
-                                alerta.Add(salidaLista);
+                                alerta.Add("El rango de frecuencias del Sistema " + (r + 1));
                             }
                             if (lr9A.TipoOperacion == string.Empty)
                             {
-                                var slTipoOperacion = "El tipo de operación del Sistema " + (r + 1);
-                                alerta.Add(slTipoOperacion);
+                                alerta.Add("El tipo de operación del Sistema " + (r + 1));
                             }
                             if (lr9A.NDistanciaEnlace == string.Empty)
                             {
-                                var salidaDE = "La distancia del enlace del Sistema " + (r + 1);
-                                alerta.Add(salidaDE);
+                                alerta.Add("La distancia del enlace del Sistema " + (r + 1));
                                 f9A.txtDistanciaEnlace.Background = Brushes.LightGoldenrodYellow;
                             }
                             if (lr9A.MaxPotenciaSalida1 == string.Empty)
                             {
-                                var salidaP1 = "La potencia F1 del Sistema " + (r + 1);
-                                alerta.Add(salidaP1);
+                                alerta.Add("La potencia F1 del Sistema " + (r + 1));
                                 f9A.txtPmaxima1.Background = Brushes.LightGoldenrodYellow;
                             }
                             if (lr9A.EstructuraAsociada1 == string.Empty)
                             {
-                                var salidaEF1 = "La estructura asociada F1 del Sistema " + (r + 1);
-                                alerta.Add(salidaEF1);
+                                alerta.Add("La estructura asociada F1 del Sistema " + (r + 1));
                             }
                             if (lr9A.AntenaAsociada1 == string.Empty)
                             {
-                                var salidaAF1 = "La antena asociada F1 del Sistema " + (r + 1);
-                                alerta.Add(salidaAF1);
+                                alerta.Add("La antena asociada F1 del Sistema " + (r + 1));
                             }
                             if (lr9A.EquipoUtilizado1 == string.Empty)
                             {
-                                var salidaAQF1 = "El equipo asociado F1 del Sistema " + (r + 1);
-                                alerta.Add(salidaAQF1);
+                                alerta.Add("El equipo asociado F1 del Sistema " + (r + 1));
                             }
                             if (lr9A.MaxPotenciaSalida2 == string.Empty)
                             {
-                                var salidaAF2 = "La potencia F2 del Sistema " + (r + 1);
-                                alerta.Add(salidaAF2);
+                                alerta.Add("La potencia F2 del Sistema " + (r + 1));
                                 f9A.txtPmaxima2.Background = Brushes.LightGoldenrodYellow;
                             }
                             if (lr9A.EstructuraAsociada2 == string.Empty)
                             {
-                                var salidaP2 = "La estructura asociada F2 del Sistema " + (r + 1);
-                                alerta.Add(salidaP2);
+                                alerta.Add("La estructura asociada F2 del Sistema " + (r + 1));
                             }
                             if (lr9A.AntenaAsociada2 == string.Empty)
                             {
-                                var salidaEF2 = "La antena asociada F2 del Sistema " + (r + 1);
-                                alerta.Add(salidaEF2);
+                                alerta.Add("La antena asociada F2 del Sistema " + (r + 1));
                             }
                             if (lr9A.EquipoUtilizado2 == string.Empty)
                             {
-                                var salidaAf2 = "El equipo asociado F2 del Sistema " + (r + 1);
-                                alerta.Add(salidaAf2);
+                                alerta.Add("El equipo asociado F2 del Sistema " + (r + 1));
                             }
                         }
                         if (alerta.Count == 0)
@@ -401,7 +390,7 @@ namespace App_Escritorio
                                 Persistencia.Lista9A[al].Validar = true;
                             }
                             btnValidar.Content = "Habilitar";
-                            btnGuadar.IsEnabled = false;
+                            btnGuardar.IsEnabled = false;
                             btnNuevoForm9A.IsEnabled = false;
                             btnEliminarForm9A.IsEnabled = false;
                             MessageBox.Show("Formulario FO-DRE-10 validado con éxito. Para EDITAR el Formulario presione Habilitar o para SALIR presione el ícono de cerrar.", "Formulario Validado", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -414,7 +403,7 @@ namespace App_Escritorio
                         }
                     }
                 }
-                else if (b2)
+                else if (validando)
                 {
                     Persistencia.Lista9A[0].Validar = false;
                     MessageBox.Show("Por favor llene el Formulario 9A; si ya lo hizó, asegúrese de guardarlo", "Error de Validación", MessageBoxButton.OK, MessageBoxImage.Error);
@@ -431,7 +420,7 @@ namespace App_Escritorio
             Comparar();
             if (_hacambiado)
             {
-                btnGuadar.IsEnabled = true;
+                btnGuardar.IsEnabled = true;
             }
         }
     }

@@ -38,9 +38,9 @@ namespace App_Escritorio
         /// </summary>
         public void CrearPestaña()
         {
-            var primerTab = new TabItem {Header = _contarTabItem};
-            tbCtrlForma9B.Items.Add(primerTab);
-            primerTab.Focus();
+            var pestaña = new TabItem {Header = _contarTabItem};
+            tbCtrlForma9B.Items.Add(pestaña);
+            pestaña.Focus();
 
             //ingresa el contrl de usuario en cada pestaña
             _form9B = new Formato9B
@@ -49,7 +49,7 @@ namespace App_Escritorio
                 lblEqpId1 = {Content = eqp_id}
             };
 
-            primerTab.Content = _form9B;
+            pestaña.Content = _form9B;
             _form9B.txtnSistema.Text = "SM" + _contarTabItem;
 
             _contarPestaña++;
@@ -57,7 +57,7 @@ namespace App_Escritorio
             eqp_id++;
         }
 
-        private void BtnNuevaForma5AClick(object sender, RoutedEventArgs e)
+        private void BtnNuevaForma9BClick(object sender, RoutedEventArgs e)
         {
             CrearPestaña();
         }
@@ -262,7 +262,7 @@ namespace App_Escritorio
                 //leyendo los datos ingresados en las pestañas y añadiéndolos a la lista
                 var contenido = (Formato9B)((TabItem)tbCtrlForma9B.Items[i]).Content;
 
-                //Aut0completar los labels que no tiene información
+                //Autocompletar los labels que no tiene información
                 if (contenido.lblTcsId1.Content.ToString() == string.Empty)
                 {
                     foreach (var objetoEstructuras in Persistencia.Lista2A)
@@ -304,31 +304,28 @@ namespace App_Escritorio
                     for (int j = 0; j < int.Parse(contenido.lblFijas.Content.ToString()); j++)
                     {
 
-                        EstacionesFijas9B CtrlUsasuario = new EstacionesFijas9B();
+                        var ctrlUsuario = (EstacionesFijas9B)contenido.stakPanelEstaFijas.Children[j];
 
-
-                        CtrlUsasuario = (EstacionesFijas9B)contenido.stakPanelEstaFijas.Children[j];
-
-                        //Aut0completar los labels que no tiene información
-                        if (CtrlUsasuario.lblTcsId.Content.ToString() == string.Empty)
+                        //Autocompletar los labels que no tiene información
+                        if (ctrlUsuario.lblTcsId.Content.ToString() == string.Empty)
                         {
                             foreach (var objetoEstructuras in Persistencia.Lista2A)
                             {
-                                if (objetoEstructuras.RegistroEstructura == CtrlUsasuario.txtEstrucAsociada.Text)
+                                if (objetoEstructuras.RegistroEstructura == ctrlUsuario.txtEstrucAsociada.Text)
                                 {
-                                    CtrlUsasuario.lblAdAdIdSi.Content = objetoEstructuras.IdEstructura;
-                                    CtrlUsasuario.lblSidSidId.Content = objetoEstructuras.SidId;
-                                    CtrlUsasuario.lblTcsId.Content = objetoEstructuras.TcsId;
+                                    ctrlUsuario.lblAdAdIdSi.Content = objetoEstructuras.IdEstructura;
+                                    ctrlUsuario.lblSidSidId.Content = objetoEstructuras.SidId;
+                                    ctrlUsuario.lblTcsId.Content = objetoEstructuras.TcsId;
                                 }
                             }
                         }
-                        if (CtrlUsasuario.lblEanId.Content.ToString() == string.Empty)
+                        if (ctrlUsuario.lblEanId.Content.ToString() == string.Empty)
                         {
                             foreach (var objetoAntenas in Persistencia.Lista3A)
                             {
-                                if (CtrlUsasuario.txtAntenaAsociada.Text == objetoAntenas.Codigo)
+                                if (ctrlUsuario.txtAntenaAsociada.Text == objetoAntenas.Codigo)
                                 {
-                                    CtrlUsasuario.lblEanId.Content = objetoAntenas.IdMarca;
+                                    ctrlUsuario.lblEanId.Content = objetoAntenas.IdMarca;
                                 }
                             }
                         }
@@ -340,11 +337,11 @@ namespace App_Escritorio
 
 
 
-                        var estacionesFijas = new ClaseEstacionesFijas_9B(leqNum_aux.ToString(), CtrlUsasuario.txtIndicativo.Text, CtrlUsasuario.txtAC.Text,
-                            CtrlUsasuario.txtEstrucAsociada.Text, CtrlUsasuario.lblAdAdIdSi.Content.ToString(), CtrlUsasuario.lblSidSidId.Content.ToString(), CtrlUsasuario.lblTcsId.Content.ToString(),
-                            CtrlUsasuario.txtAntenaAsociada.Text, CtrlUsasuario.lblEanId.Content.ToString(),
-                            CtrlUsasuario.txtPmax.Text,
-                            CtrlUsasuario.txtEquipoUtilizado.Text, eqp_id_aux.ToString(), CtrlUsasuario.txtDistCentralFija.Text, CtrlUsasuario.EFC, CtrlUsasuario.AFC);
+                        var estacionesFijas = new ClaseEstacionesFijas_9B(leqNum_aux.ToString(), ctrlUsuario.txtIndicativo.Text, ctrlUsuario.txtAC.Text,
+                            ctrlUsuario.txtEstrucAsociada.Text, ctrlUsuario.lblAdAdIdSi.Content.ToString(), ctrlUsuario.lblSidSidId.Content.ToString(), ctrlUsuario.lblTcsId.Content.ToString(),
+                            ctrlUsuario.txtAntenaAsociada.Text, ctrlUsuario.lblEanId.Content.ToString(),
+                            ctrlUsuario.txtPmax.Text,
+                            ctrlUsuario.txtEquipoUtilizado.Text, eqp_id_aux.ToString(), ctrlUsuario.txtDistCentralFija.Text, ctrlUsuario.EFC, ctrlUsuario.AFC);
 
                         circuito.ListaEstacionesFijas9B.Add(estacionesFijas);
 						leqNum_aux++;
@@ -419,18 +416,17 @@ namespace App_Escritorio
 
                         for (int j = 0; j < _auxCircuito9B[i].ListaEstacionesFijas9B.Count; j++)
                         {
-                            EstacionesFijas9B CtrlUsasuario = new EstacionesFijas9B();
-                            CtrlUsasuario = (EstacionesFijas9B)contenido.stakPanelEstaFijas.Children[j];
+                            var ctrlUsuario = (EstacionesFijas9B)contenido.stakPanelEstaFijas.Children[j];
 
 
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Ac2 = CtrlUsasuario.txtAC.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Indicativo2 = CtrlUsasuario.txtIndicativo.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].EstructuraAsociada2 = CtrlUsasuario.txtEstrucAsociada.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Tcs_Id2 = CtrlUsasuario.lblTcsId.Content.ToString();
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].AntenaAsociada2 = CtrlUsasuario.txtAntenaAsociada.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].EquipoUtilizado2 = CtrlUsasuario.txtEquipoUtilizado.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].DistanciaCentralFija = CtrlUsasuario.txtDistCentralFija.Text;
-                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].MaxPotenciaSalida2 = CtrlUsasuario.txtPmax.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Ac2 = ctrlUsuario.txtAC.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Indicativo2 = ctrlUsuario.txtIndicativo.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].EstructuraAsociada2 = ctrlUsuario.txtEstrucAsociada.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].Tcs_Id2 = ctrlUsuario.lblTcsId.Content.ToString();
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].AntenaAsociada2 = ctrlUsuario.txtAntenaAsociada.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].EquipoUtilizado2 = ctrlUsuario.txtEquipoUtilizado.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].DistanciaCentralFija = ctrlUsuario.txtDistCentralFija.Text;
+                            _auxCircuito9B[i].ListaEstacionesFijas9B[j].MaxPotenciaSalida2 = ctrlUsuario.txtPmax.Text;
 
 
                             if (_auxCircuito9B[i].ListaEstacionesFijas9B[j].HaCambiado)
@@ -454,7 +450,7 @@ namespace App_Escritorio
             }
         }
 
-        private void BtnGuadarClick(object sender, RoutedEventArgs e)
+        private void BtnGuardarClick(object sender, RoutedEventArgs e)
         {
             Comparar();
 
@@ -484,25 +480,25 @@ namespace App_Escritorio
 
         public bool ValidarPolarizacion(string antena1, string antena2)
         {
-            string aux1 = "";
-            string aux2 = "";
-            bool resp = false;
+            string polarizacion1 = "";
+            string polarizacion2 = "";
+            bool distintas = false;
             foreach (var objetoAntenas in Persistencia.Lista3A)
             {
                 if (antena1 == objetoAntenas.Codigo)
                 {
-                    aux1 = objetoAntenas.Polarizacion;
+                    polarizacion1 = objetoAntenas.Polarizacion;
                 }
                 if (antena2 == objetoAntenas.Codigo)
                 {
-                    aux2 = objetoAntenas.Polarizacion;
+                    polarizacion2 = objetoAntenas.Polarizacion;
                 }
             }
-            if (aux1 != aux2)
+            if (polarizacion1 != polarizacion2)
             {
-                resp = true;
+                distintas = true;
             }
-            return resp;
+            return distintas;
         }
 
         #region ValidarFreq
@@ -555,7 +551,6 @@ namespace App_Escritorio
                     for (int i = 0; i < Persistencia.Circuito9B.Count; i++)
                     {
 
-                        var objeto9B = Persistencia.Circuito9B[i];
 
                         //leyendo los datos ingresados en las pestañas y añadiéndolos a la clase
                         var contenido = (Formato9B)((TabItem)tbCtrlForma9B.Items[i]).Content;
@@ -584,44 +579,36 @@ namespace App_Escritorio
                             var contenido = (Formato9B)((TabItem)tbCtrlForma9B.Items[i]).Content;
                             if (objeto9B.BandaFrecuencia == string.Empty)
                             {
-                                string msg = "El rango de frecuencias del Sistema " + (i + 1);
-                                msgCv.Add(msg);
+                                msgCv.Add("El rango de frecuencias del Sistema " + (i + 1));
                             }
                             if (objeto9B.TipoOperacion == string.Empty)
                             {
-                                string msg2 = "El tipo de operación del Sistema " + (i + 1);
-                                msgCv.Add(msg2);
+                                msgCv.Add("El tipo de operación del Sistema " + (i + 1));
                             }
                             if (objeto9B.MaxPotenciaSalida1 == string.Empty)
                             {
-                                string msg3 = "La potencia EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg3);
+                                msgCv.Add("La potencia EC1 del Sistema " + (i + 1));
                                 contenido.txtPotenciaMaxSalida.Background = System.Windows.Media.Brushes.LightGoldenrodYellow;
                             }
                             if (objeto9B.EstructuraAsociada1 == string.Empty)
                             {
-                                string msg4 = "La estructura asociada EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg4);
+                                msgCv.Add("La estructura asociada EC1 del Sistema " + (i + 1));
                             }
                             if (objeto9B.Sid_Id_1 == string.Empty)
                             {
-                                string msg5 = "Vuelva a seleccionar la estructura asociada EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg5);
+                                msgCv.Add("Vuelva a seleccionar la estructura asociada EC1 del Sistema " + (i + 1));
                             }
                             if (objeto9B.AntenaAsociada1 == string.Empty)
                             {
-                                string msg6 = "La antena asociada EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg6);
+                                msgCv.Add("La antena asociada EC1 del Sistema " + (i + 1));
                             }
                             if (objeto9B.Ean_Id_1 == string.Empty)
                             {
-                                string msg7 = "Vuelva a seleccionar la antena asociada EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg7);
+                                msgCv.Add("Vuelva a seleccionar la antena asociada EC1 del Sistema " + (i + 1));
                             }
                             if (objeto9B.EquipoUtilizado1 == string.Empty)
                             {
-                                string msg8 = "El equipo asociado EC1 del Sistema " + (i + 1);
-                                msgCv.Add(msg8);
+                                msgCv.Add("El equipo asociado EC1 del Sistema " + (i + 1));
                             }
 
 
@@ -640,38 +627,31 @@ namespace App_Escritorio
 
                                 if (contenidoFijas.MaxPotenciaSalida2 == string.Empty)
                                 {
-                                    string msg3 = "La potencia F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg3);
+                                    msgCv.Add("La potencia F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.DistanciaCentralFija == string.Empty)
                                 {
-                                    string msgdist = "La distancia F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msgdist);
+                                    msgCv.Add("La distancia F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.EstructuraAsociada2 == string.Empty)
                                 {
-                                    string msg4 = "La estructura asociada F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg4);
+                                    msgCv.Add("La estructura asociada F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.Sid_Id2 == string.Empty)
                                 {
-                                    string msg5 = "Vuelva a seleccionar la estructura asociada F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg5);
+                                    msgCv.Add("Vuelva a seleccionar la estructura asociada F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.AntenaAsociada2 == string.Empty)
                                 {
-                                    string msg6 = "La antena asociada F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg6);
+                                    msgCv.Add("La antena asociada F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.Ean_Id2 == string.Empty)
                                 {
-                                    string msg7 = "Vuelva a seleccionar la antena asociada F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg7);
+                                    msgCv.Add("Vuelva a seleccionar la antena asociada F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                                 if (contenidoFijas.EquipoUtilizado2 == string.Empty)
                                 {
-                                    string msg8 = "El equipo asociado F" + (j + 1) + " del Sistema " + (i + 1);
-                                    msgCv.Add(msg8);
+                                    msgCv.Add("El equipo asociado F" + (j + 1) + " del Sistema " + (i + 1));
                                 }
                             }
                         }

@@ -22,7 +22,7 @@ namespace App_Escritorio.Formularios
             InitializeComponent();
         }
 
-        private void BtnResutadosClick(object sender, RoutedEventArgs e)
+        private void BtnResultadosClick(object sender, RoutedEventArgs e)
         {
             this.dtg2A.ItemsSource = Persistencia.Lista2A;
             this.dtg3A.ItemsSource = Persistencia.Lista3A;
@@ -85,8 +85,7 @@ namespace App_Escritorio.Formularios
                 }
                 // The argument order is repeaters, fixed, portables, mobiles, not the order in
                 // which the counts were read.
-                var listaPorEstacion = ayuda.CrearEstructuraVaciaMt(numRep, numFijas, numPortatiles, numMoviles);
-                idsCircuito.ListaDatosPorEstacion = listaPorEstacion;
+                idsCircuito.ListaDatosPorEstacion = ayuda.CrearEstructuraVaciaMt(numRep, numFijas, numPortatiles, numMoviles);
                 Persistencia.CircuitosIds5A.Add(idsCircuito);
             }
         }

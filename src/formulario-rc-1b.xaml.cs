@@ -34,9 +34,8 @@ namespace App_Escritorio
 
         /// <summary>
         /// Working copy of the form. Comparar creates it on first use when Load found nothing
-        /// saved; otherwise Load builds it as a separate copy of the stored entry. After a save,
-        /// the session list holds this same instance, so later Comparar calls write straight into
-        /// the stored entry.
+        /// saved; otherwise Load builds it as a separate copy of the stored entry. Guardar stores
+        /// a copy of it; only a Yes on closing stores this instance itself.
         /// </summary>
         private Clase_1B _objeto1B;
         private readonly WebClient ClienteProfesional = new WebClient();
@@ -50,7 +49,7 @@ namespace App_Escritorio
         private StreamReader ReaderProfesional;
         private StreamReader ReaderRuc;
         private StreamReader ReaderPersonaNatural;
-        private StreamReader ReadernumeroFechaTramite;
+        private StreamReader ReaderNumeroFechaTramite;
         private readonly Funciones _ayudas = new Funciones();
         /// <summary>
         /// Surname words from the last RUC reply. The field is not reset between lookups, so a
@@ -94,7 +93,7 @@ namespace App_Escritorio
         {
             try
             {
-                ServicePointManager.ServerCertificateValidationCallback = (c, e, f, i) => i == SslPolicyErrors.None;
+                ServicePointManager.ServerCertificateValidationCallback = (remitente, certificado, cadena, errores) => errores == SslPolicyErrors.None;
             }
             catch (Exception)
             { }
@@ -103,7 +102,7 @@ namespace App_Escritorio
         {
             // The length is read before the empty check but used only afterwards, for the switch
             // below.
-            int j = txtRuc.Text.Length;
+            int longitud = txtRuc.Text.Length;
             if (txtRuc.Text == string.Empty)
             {
                 MessageBox.Show("El campo de Ruc/CI debe ser llenado", "Advertencia RUC", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -111,13 +110,13 @@ namespace App_Escritorio
             }
             // Only lengths 10 and 13 reach the service. Any other length, for example 11, shows
             // the warning, clears the company and representative fields and empties the box.
-            switch (j)
+            switch (longitud)
             {
                 case 10:
                 case 13:
                     // A 13-character value is looked up as a RUC. The representative section and
                     // the activity box are enabled because ValidarRUC requires them.
-                    if (j == 13)
+                    if (longitud == 13)
                     {
                         try
                         {
@@ -138,7 +137,7 @@ namespace App_Escritorio
                         catch (Exception)
                         { }
                     }
-                    else if (j == 10)
+                    else if (longitud == 10)
                     {
                         try
                         {
@@ -223,8 +222,7 @@ namespace App_Escritorio
                     LimpiarEmpresa();
                     Cursor = Cursors.Arrow;
                     ReaderRuc = new StreamReader(new MemoryStream(e.Result));
-                    string dato = string.Empty;
-                    dato = ReaderRuc.ReadLine();
+                    string dato = ReaderRuc.ReadLine();
                     if (dato != string.Empty)
                     {
                         var campos = dato.Split(new[] { "\",\"" }, StringSplitOptions.None);
@@ -389,8 +387,7 @@ namespace App_Escritorio
                     LimpiarEmpresa();
                     Cursor = Cursors.Arrow;
                     ReaderPersonaNatural = new StreamReader(new MemoryStream(e.Result));
-                    string dato = string.Empty;
-                    dato = ReaderPersonaNatural.ReadLine();
+                    string dato = ReaderPersonaNatural.ReadLine();
                     if (dato != string.Empty)
                     {
                         var campos = dato.Split(new[] { "\",\"" }, StringSplitOptions.None);
@@ -461,9 +458,8 @@ namespace App_Escritorio
                 if (e.Error == null)
                 {
                     Cursor = Cursors.Arrow;
-                    ReadernumeroFechaTramite = new StreamReader(new MemoryStream(e.Result));
-                    string dato = string.Empty;
-                    dato = ReadernumeroFechaTramite.ReadLine();
+                    ReaderNumeroFechaTramite = new StreamReader(new MemoryStream(e.Result));
+                    string dato = ReaderNumeroFechaTramite.ReadLine();
                     if (dato != string.Empty)
                     {
                         var campos = dato.Split(new[] { "," }, StringSplitOptions.None);
@@ -686,7 +682,7 @@ namespace App_Escritorio
         /// <summary>
         /// Validará que el mail ingresado sea válido, caso contrario se limpiará el campo
         /// </summary>
-        private void EvaluarCorreoU(object sender, RoutedEventArgs e)
+        private void EvaluarCorreoEmpresa(object sender, RoutedEventArgs e)
         {
             // Applies the same pattern and clearing rule to the company mail. An empty box is
             // allowed through.
@@ -912,12 +908,12 @@ namespace App_Escritorio
         {
             // Chooses between the CI check and the RUC check by the current length of the box,
             // while both checks read the saved entry.
-            string v = txtRuc.Text;
-            if (v.Length == 10)
+            string cedulaOruc = txtRuc.Text;
+            if (cedulaOruc.Length == 10)
             {
                 ValidarCI();
             }
-            else if (v.Length == 13)
+            else if (cedulaOruc.Length == 13)
             {
                 ValidarRUC();
             }

@@ -196,15 +196,7 @@ namespace App_Escritorio
                 var ayuda = new Funciones();
                 Persistencia.AsociacionIds.Clear();
                 Persistencia.CircuitosIds5A.Clear();
-                foreach (var circuito in Persistencia.Circuitos5A)
-                {
-                    var datos = circuito.Lista5A[0];
-                    Persistencia.CircuitosIds5A.Add(new IdsCircuitos5A
-                    {
-                        ListaDatosPorEstacion = ayuda.CrearEstructuraVaciaMt(Convert.ToInt16(datos.NFijas), Convert.ToInt16(datos.NRepetidoras),
-                            Convert.ToInt16(datos.NMoviles), Convert.ToInt16(datos.NPortatiles))
-                    });
-                }
+                ayuda.CrearCircuitosMt();
                 ayuda.AsignarRepetidoras();
                 ayuda.AsignarFijas();
                 ayuda.AsignarMoviles();

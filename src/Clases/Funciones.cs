@@ -470,6 +470,42 @@ namespace App_Escritorio.Clases
             }
         }
 
+        public void CrearCircuitosMt()
+        {
+            foreach (var circuito in Persistencia.Circuitos5A)
+            {
+                var numRep = 0;
+                var numFijas = 0;
+                var numMoviles = 0;
+                var numPortatiles = 0;
+                var idsCircuito = new IdsCircuitos5A();
+                // Counts come from the first 5A row of the circuit, and an empty string counts as
+                // zero. For example, NRepetidoras "2" and NFijas "" give 2 repeaters and 0 fixed
+                // stations. Non-numeric text, or a value over 32767, makes Convert.ToInt16 throw.
+                if (circuito.Lista5A[0].NRepetidoras != string.Empty)
+                {
+                    numRep = Convert.ToInt16(circuito.Lista5A[0].NRepetidoras);
+                }
+                if (circuito.Lista5A[0].NFijas != string.Empty)
+                {
+                    numFijas = Convert.ToInt16(circuito.Lista5A[0].NFijas);
+                }
+                if (circuito.Lista5A[0].NPortatiles != string.Empty)
+                {
+                    numPortatiles = Convert.ToInt16(circuito.Lista5A[0].NPortatiles);
+                }
+                if (circuito.Lista5A[0].NMoviles != string.Empty)
+                {
+                    numMoviles = Convert.ToInt16(circuito.Lista5A[0].NMoviles);
+                }
+                // The counts go in as repeaters, fixed, portables, mobiles, not in the parameter
+                // order; CrearEstructuraVaciaMt only uses fixed plus repeaters and portables plus
+                // mobiles, so the two sums come out the same.
+                idsCircuito.ListaDatosPorEstacion = CrearEstructuraVaciaMt(numRep, numFijas, numPortatiles, numMoviles);
+                Persistencia.CircuitosIds5A.Add(idsCircuito);
+            }
+        }
+
         public List<IdsMT> CrearEstructuraVaciaMt(int fijas, int repetidoras, int moviles, int portatiles)
         {
             int cont = 0;

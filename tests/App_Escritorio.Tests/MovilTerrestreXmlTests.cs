@@ -34,15 +34,7 @@ namespace App_Escritorio.Tests
             var ayuda = new Funciones();
             Persistencia.AsociacionIds.Clear();
             Persistencia.CircuitosIds5A.Clear();
-            foreach (var circuito in Persistencia.Circuitos5A)
-            {
-                var cuentas = circuito.Lista5A[0];
-                Persistencia.CircuitosIds5A.Add(new IdsCircuitos5A
-                {
-                    ListaDatosPorEstacion = ayuda.CrearEstructuraVaciaMt(Convert.ToInt16(cuentas.NRepetidoras), Convert.ToInt16(cuentas.NFijas),
-                        Convert.ToInt16(cuentas.NPortatiles), Convert.ToInt16(cuentas.NMoviles)),
-                });
-            }
+            ayuda.CrearCircuitosMt();
             ayuda.AsignarRepetidoras();
             ayuda.AsignarFijas();
             ayuda.AsignarMoviles();
